@@ -1,0 +1,56 @@
+using ContinuityAppControlCenter.Helper;
+using Microsoft.UI.Xaml;
+using Microsoft.UI.Xaml.Data;
+using System;
+
+namespace ContinuityAppControlCenter.Converters.LanviRaConverter
+{
+    /// <summary>
+    /// value-> LanviRaPopWndType  parameter-> LanviRaPopWndType  String
+    /// </summary>
+    internal class LanviRaPopWndPageVisibilityConverter : IValueConverter
+    {
+        /// <summary>
+        /// Returns the names the XAML passes as parameters; the member Height is a name here, not a
+        /// size. Unlisted types return an empty string.
+        /// </summary>
+        private string EnumToString(EnumDefinition.LanviRaPopWndType type)
+        {
+            string result = string.Empty;
+
+            switch (type)
+            {
+                case EnumDefinition.LanviRaPopWndType.Short:
+                    result = "Short";
+                    break;
+                case EnumDefinition.LanviRaPopWndType.Height:
+                    result = "Height";
+                    break;
+                case EnumDefinition.LanviRaPopWndType.Medium:
+                    result = "Medium";
+                    break;
+            }
+
+            return result;
+        }
+        public object Convert(object value, Type targetType, object parameter, string language)
+        {
+            var paramToString = parameter as string;
+
+            // Visible only when the parameter equals the window type's name, compared
+            // case-sensitively. A null parameter never matches, and an unparsable value collapses.
+            if (Enum.TryParse(value.ToString(), out EnumDefinition.LanviRaPopWndType type))
+            {
+                string parameterString = EnumToString(type);
+                if (paramToString == parameterString) return Visibility.Visible;
+            }
+
+            return Visibility.Collapsed;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, string language)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+using lanvira;
+
+namespace SolleRa {
+  public partial class LanviRaBusinessCLRWrapper : IDisposable {
+    private unsafe ILanviRaBusiness *lanvira_business_ptr_;
+    private unsafe ILanviRaUI *lanvira_ui_ptr_;
+    private static LanviRaBusinessCLRWrapper lanvira_business_clr_wrapper_ptr_ = null;
+    private List<LanviRaUICLRWrapper> lanvira_ui_clr_wrapper_ptr_;
+
+    /// <summary>
+    /// Lazily creates one shared instance on first call; the null check is not locked, so
+    /// concurrent first calls could each construct one.
+    /// </summary>
+    public static LanviRaBusinessCLRWrapper GetInstance() {
+      if (lanvira_business_clr_wrapper_ptr_ == null) {
+        lanvira_business_clr_wrapper_ptr_ = new LanviRaBusinessCLRWrapper();
+      }
+      return lanvira_business_clr_wrapper_ptr_;
+    }
+
+    /// <summary>
+    /// Listeners are appended, never replaced or deduplicated; adding the same wrapper twice keeps
+    /// both entries.
+    /// </summary>
+    public void SetLanviRaUICLRWrapperPtr(LanviRaUICLRWrapper lanvira_ui_clr_wrapper_ptr) {
+      lanvira_ui_clr_wrapper_ptr_.Add(lanvira_ui_clr_wrapper_ptr);
+      GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Returns the live list, not a copy, so callers see later additions and can change it.
+    /// </summary>
+    public List<LanviRaUICLRWrapper> GetLanviRaUICLRWrapperPtr() {
+      return lanvira_ui_clr_wrapper_ptr_;
+    }
+
+    /// <summary>
+    /// Native release runs only on explicit Dispose, never from a finalizer path.
+    /// </summary>
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+      if (disposing) {
+        ReleaseNative();
+      }
+    }
+
+    public void Dispose() {
+      Dispose(true);
+      GC.SuppressFinalize(this);
+      GC.KeepAlive(this);
+    }
+  }
+}

@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+using smart_share;
+
+namespace SolleRa {
+  public partial class RecentAppsBusinessCLRWrapper : IDisposable {
+    unsafe IRecentAppsBusiness *recent_apps_business_ptr_;
+    unsafe IRecentAppsUI *recent_apps_ui_ptr_;
+    List<RecentAppsUICLRWrapper> recent_apps_ui_clr_wrapper_ptr_;
+    static RecentAppsBusinessCLRWrapper recent_apps_business_clr_wrapper_ptr_ = null;
+
+    /// <summary>
+    /// Lazily creates the shared instance; the null check is unlocked.
+    /// </summary>
+    public static RecentAppsBusinessCLRWrapper GetInstance() {
+      if (recent_apps_business_clr_wrapper_ptr_ == null) {
+        recent_apps_business_clr_wrapper_ptr_ = new RecentAppsBusinessCLRWrapper();
+      }
+      return recent_apps_business_clr_wrapper_ptr_;
+    }
+
+    /// <summary>
+    /// Appends the listener; duplicates are kept.
+    /// </summary>
+    public void SetRecentAppsUICLRWrapperPtr(RecentAppsUICLRWrapper lanvira_ui_clr_wrapper_ptr) {
+      recent_apps_ui_clr_wrapper_ptr_.Add(lanvira_ui_clr_wrapper_ptr);
+      GC.KeepAlive(this);
+    }
+
+    /// <summary>
+    /// Returns the live list, not a copy.
+    /// </summary>
+    public List<RecentAppsUICLRWrapper> GetRecentAppsUICLRWrapperPtr() {
+      return recent_apps_ui_clr_wrapper_ptr_;
+    }
+
+    /// <summary>
+    /// Native release runs only on explicit Dispose.
+    /// </summary>
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+      if (disposing) {
+        ReleaseNative();
+      }
+    }
+
+    public void Dispose() {
+      Dispose(true);
+      GC.SuppressFinalize(this);
+      GC.KeepAlive(this);
+    }
+  }
+}

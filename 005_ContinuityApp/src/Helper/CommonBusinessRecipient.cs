@@ -1,0 +1,140 @@
+using CommunityToolkit.Mvvm.Messaging;
+using ContinuityAppControlCenter.BusinessMethod;
+using ContinuityAppControlCenter.EventMessage;
+using ContinuityApp.WebView;
+using ContinuityApp.Services.Instances;
+using ContinuityAppControlCenter.AiModel;
+using ContinuityAppControlCenter.DeviceCapabilities;
+using ContinuityAppControlCenter.Feedback;
+using ContinuityAppControlCenter.DeviceConnect;
+using ContinuityAppControlCenter.DeviceManager;
+using ContinuityAppControlCenter.Setting;
+using ContinuityAppControlCenter.Recommend;
+using ContinuityApp.WebView.Setting;
+
+namespace ContinuityApp.Helper
+{
+    /// <summary>
+    /// Bridges CommonBusinessMessage events from the business layer to the JS handlers that post
+    /// responses to the web interface. Each case passes the payload on unchanged. Message types
+    /// with no case here are dropped silently.
+    /// </summary>
+    public class CommonBusinessRecipient : IRecipient<CommonBusinessMessage>
+    {
+        public CommonBusinessRecipient()
+        {
+            // Only messages sent on the CommonBusinessMessage.MessageToke channel arrive here. The
+            // weak-reference messenger holds this recipient weakly, so whoever creates it must
+            // keep a reference, or it can be collected and stop receiving.
+            WeakReferenceMessenger.Default.Register<CommonBusinessMessage, string>(this, CommonBusinessMessage.MessageToke);
+        }
+        /// <summary>
+        /// The messenger calls this synchronously on the sender's thread, so each Post call runs on
+        /// that thread too.
+        /// </summary>
+        public void Receive(CommonBusinessMessage message)
+        {
+            switch (message.CurBusinessType)
+            {
+                case CommonBusinessMessage.BusinessType.ConflictApp:
+                    {
+                        InstallConfictTipService.GetInstance().ShowInstallConfictTipWindows();
+                        break;
+                    }
+                case CommonBusinessMessage.BusinessType.WhiteUser:
+                    {
+                        InstallConfictTipService.GetInstance().ShowWhiteUserTipWindows();
+                        break;
+                    }
+                case CommonBusinessMessage.BusinessType.UserLoginStateChanged:
+                    {
+                        // One login state change is posted as all three responses. Pending login
+                        // requests, pending logout requests and login-change listeners all get the
+                        // same Param.
+                        JsAccountRequest.GetInstance().PostRequestLoginResponse(message.Param);
+                        JsAccountRequest.GetInstance().PostRequestLogoutResponse(message.Param);
+                        JsAccountRequest.GetInstance().PostLoginChangedResponse(message.Param);
+                        break;
+                    }
+                case CommonBusinessMessage.BusinessType.DeviceListChanged:
+                    {
+                        JsDeviceHandler.GetInstance().PostDeviceListResponse(message.Param);
+                        break;
+                    }
+                case CommonBusinessMessage.BusinessType.AppListChanged:
+                    {
+                        JsDeviceHandler.GetInstance().PostApplistResponse(message.Param);
+                        break;
+                    }
+                case CommonBusinessMessage.BusinessType.NetworkChanged:
+                    {
+                        JsSmartShareHandler.GetInstance().PostNetworkChangeResponse(message.Param);
+                        break;
+                    }
+                case CommonBusinessMessage.BusinessType.GetQrCodeResult:
+                    {
+                        // Only the QR code cases pass message.Id. The registration result carries
+                        // no Param.
+                        JsDeviceHandler.GetInstance().PostGetQrCodeResponse(message.Param, message.Code, message.Id);
+                        break;
+                    }
+                case CommonBusinessMessage.BusinessType.RegisterQrCodeResult:
+                    {
+                        JsDeviceHandler.GetInstance().PostRegisterQrCodeResultResponse(message.Code, message.Id);
+                        break;
+                    }
+                case CommonBusinessMessage.BusinessType.GetFeedbackTypeList:
+                    {
+                        JsFeedbackHandler.GetInstance().PostFeedbackTypeListResponse(message.Param);
+                        break;
+                    }
+                case CommonBusinessMessage.BusinessType.AddFeedbackResult:
+                    {
+                        JsFeedbackHandler.GetInstance().PostAddFeedbackResultResponse(message.Param);
+                        break;
+                    }
+                case CommonBusinessMessage.BusinessType.UploadFdsUrl:
+                    {
+                        JsFeedbackHandler.GetInstance().PostUploadFdsUrlResponse(message.Param);
+                        break;
+                    }
+                case CommonBusinessMessage.BusinessType.SharedDesktopFinishAnimation:
+                    {
+                        JsDeviceHandler.GetInstance().PostRegisterSharedDesktopStatusResponse(message.Param);
+                        break;
+                    }
+                case CommonBusinessMessage.BusinessType.OpenPrivoLorAppResult:
+                    {
+                        // The JsPrivoLorHandler cases all pass Code with Param and never an Id.
+                        JsPrivoLorHandler.GetInstance().PostRegisterOPenPrivoLorAppResponse(message.Param, message.Code);
+                        break;
+                    }
+                case CommonBusinessMessage.BusinessType.GetAccountInfoResult:
+                    {
+                        JsPrivoLorHandler.GetInstance().PostRegisterGetAccountInfoResponse(message.Param, message.Code);
+                        break;
+                    }
+                case CommonBusinessMessage.BusinessType.GetCloudSpaceResult:
+                    {
+                        JsPrivoLorHandler.GetInstance().PostRegisterGetCloudSPaceResponse(message.Param, message.Code);
+                        break;
+                    }
+                case CommonBusinessMessage.BusinessType.GetCloudDoadPathResult:
+                    {
+                        JsPrivoLorHandler.GetInstance().PostRegisterGetCloudDoadPathResponse(message.Param, message.Code);
+                        break;
+                    }
+                case CommonBusinessMessage.BusinessType.SetCloudDoadPathResult:
+                    {
+                        JsPrivoLorHandler.GetInstance().PostRegisterSetCloudDoadPathResponse(message.Param, message.Code);
+                        break;
+                    }
+                case CommonBusinessMessage.BusinessType.OpenBrowserResult:
+                    {
+                        JsPrivoLorHandler.GetInstance().PostRegisterOPenBrowserResponse(message.Param, message.Code);
+                        break;
+                    }
+            }
+        }
+    }
+}
