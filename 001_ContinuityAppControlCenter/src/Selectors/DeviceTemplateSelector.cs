@@ -1,4 +1,3 @@
-using ContinuityAppControlCenter.Models.DevModel;
 using ContinuityAppControlCenter.Models.DeviceModels;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;

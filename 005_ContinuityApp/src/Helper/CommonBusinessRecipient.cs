@@ -36,17 +36,17 @@ namespace ContinuityApp.Helper
         {
             switch (message.CurBusinessType)
             {
-                case CommonBusinessMessage.BusinessType.ConflictApp:
+                case CommonBusinessMessage.BusinessType.PopUpInstallConflictTip:
                     {
                         InstallConfictTipService.GetInstance().ShowInstallConfictTipWindows();
                         break;
                     }
-                case CommonBusinessMessage.BusinessType.WhiteUser:
+                case CommonBusinessMessage.BusinessType.PopWhiteUserTip:
                     {
                         InstallConfictTipService.GetInstance().ShowWhiteUserTipWindows();
                         break;
                     }
-                case CommonBusinessMessage.BusinessType.UserLoginStateChanged:
+                case CommonBusinessMessage.BusinessType.OnAccountLoginEvent:
                     {
                         // One login state change is posted as all three responses. Pending login
                         // requests, pending logout requests and login-change listeners all get the
@@ -56,80 +56,80 @@ namespace ContinuityApp.Helper
                         JsAccountRequest.GetInstance().PostLoginChangedResponse(message.Param);
                         break;
                     }
-                case CommonBusinessMessage.BusinessType.DeviceListChanged:
+                case CommonBusinessMessage.BusinessType.PostDeviceListToWeb:
                     {
                         JsDeviceHandler.GetInstance().PostDeviceListResponse(message.Param);
                         break;
                     }
-                case CommonBusinessMessage.BusinessType.AppListChanged:
+                case CommonBusinessMessage.BusinessType.PostAppListToWeb:
                     {
                         JsDeviceHandler.GetInstance().PostApplistResponse(message.Param);
                         break;
                     }
-                case CommonBusinessMessage.BusinessType.NetworkChanged:
+                case CommonBusinessMessage.BusinessType.OnNetworkChangeEvent:
                     {
                         JsSmartShareHandler.GetInstance().PostNetworkChangeResponse(message.Param);
                         break;
                     }
-                case CommonBusinessMessage.BusinessType.GetQrCodeResult:
+                case CommonBusinessMessage.BusinessType.PostGenerateQrCodeResultToWeb:
                     {
                         // Only the QR code cases pass message.Id. The registration result carries
                         // no Param.
                         JsDeviceHandler.GetInstance().PostGetQrCodeResponse(message.Param, message.Code, message.Id);
                         break;
                     }
-                case CommonBusinessMessage.BusinessType.RegisterQrCodeResult:
+                case CommonBusinessMessage.BusinessType.PostScanQrCodeResultToWeb:
                     {
                         JsDeviceHandler.GetInstance().PostRegisterQrCodeResultResponse(message.Code, message.Id);
                         break;
                     }
-                case CommonBusinessMessage.BusinessType.GetFeedbackTypeList:
+                case CommonBusinessMessage.BusinessType.PostFeedbackTypeListToWeb:
                     {
                         JsFeedbackHandler.GetInstance().PostFeedbackTypeListResponse(message.Param);
                         break;
                     }
-                case CommonBusinessMessage.BusinessType.AddFeedbackResult:
+                case CommonBusinessMessage.BusinessType.PostFeedbackAddResultToWeb:
                     {
                         JsFeedbackHandler.GetInstance().PostAddFeedbackResultResponse(message.Param);
                         break;
                     }
-                case CommonBusinessMessage.BusinessType.UploadFdsUrl:
+                case CommonBusinessMessage.BusinessType.postFeedbackUploadToFdsResultToWeb:
                     {
                         JsFeedbackHandler.GetInstance().PostUploadFdsUrlResponse(message.Param);
                         break;
                     }
-                case CommonBusinessMessage.BusinessType.SharedDesktopFinishAnimation:
+                case CommonBusinessMessage.BusinessType.PostSmartShareStatusToWeb:
                     {
                         JsDeviceHandler.GetInstance().PostRegisterSharedDesktopStatusResponse(message.Param);
                         break;
                     }
-                case CommonBusinessMessage.BusinessType.OpenPrivoLorAppResult:
+                case CommonBusinessMessage.BusinessType.PostOPenPrivoLorAppToWeb:
                     {
                         // The JsPrivoLorHandler cases all pass Code with Param and never an Id.
                         JsPrivoLorHandler.GetInstance().PostRegisterOPenPrivoLorAppResponse(message.Param, message.Code);
                         break;
                     }
-                case CommonBusinessMessage.BusinessType.GetAccountInfoResult:
+                case CommonBusinessMessage.BusinessType.PostCloudAccountToWeb:
                     {
                         JsPrivoLorHandler.GetInstance().PostRegisterGetAccountInfoResponse(message.Param, message.Code);
                         break;
                     }
-                case CommonBusinessMessage.BusinessType.GetCloudSpaceResult:
+                case CommonBusinessMessage.BusinessType.PostCloudSpaceSizeToWeb:
                     {
                         JsPrivoLorHandler.GetInstance().PostRegisterGetCloudSPaceResponse(message.Param, message.Code);
                         break;
                     }
-                case CommonBusinessMessage.BusinessType.GetCloudDoadPathResult:
+                case CommonBusinessMessage.BusinessType.PostCloudGetDownloadPathToWeb:
                     {
                         JsPrivoLorHandler.GetInstance().PostRegisterGetCloudDoadPathResponse(message.Param, message.Code);
                         break;
                     }
-                case CommonBusinessMessage.BusinessType.SetCloudDoadPathResult:
+                case CommonBusinessMessage.BusinessType.PostCloudSetDownloadPathToWeb:
                     {
                         JsPrivoLorHandler.GetInstance().PostRegisterSetCloudDoadPathResponse(message.Param, message.Code);
                         break;
                     }
-                case CommonBusinessMessage.BusinessType.OpenBrowserResult:
+                case CommonBusinessMessage.BusinessType.PostOPenBrowserToWeb:
                     {
                         JsPrivoLorHandler.GetInstance().PostRegisterOPenBrowserResponse(message.Param, message.Code);
                         break;

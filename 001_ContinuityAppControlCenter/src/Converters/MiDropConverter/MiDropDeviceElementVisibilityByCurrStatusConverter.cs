@@ -1,4 +1,4 @@
-using ContinuityAppControlCenter.Helper.EnumDefinition;
+using static ContinuityAppControlCenter.Helper.EnumDefinition;
 using ContinuityAppSharedLib;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Data;

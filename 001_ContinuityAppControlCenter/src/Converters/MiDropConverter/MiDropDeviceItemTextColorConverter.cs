@@ -1,4 +1,4 @@
-using ContinuityAppControlCenter.Helper.EnumDefinition;
+using static ContinuityAppControlCenter.Helper.EnumDefinition;
 using Microsoft.UI;
 using Microsoft.UI.Xaml.Data;
 using Microsoft.UI.Xaml.Media;

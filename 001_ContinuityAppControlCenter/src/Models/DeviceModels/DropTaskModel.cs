@@ -2,6 +2,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using System;
 using System.Runtime.CompilerServices;
 using static ContinuityAppControlCenter.Helper.EnumDefinition;
+using TaskStatus = ContinuityAppControlCenter.Helper.EnumDefinition.TaskStatus;
 
 namespace ContinuityAppControlCenter.Models.DeviceModels
 {

@@ -7,28 +7,6 @@ using System.Linq;
 namespace ContinuityAppControlCenter.Models.DeviceModels
 {
     /// <summary>
-    /// Used as bit flags by DeviceSynergyStage, yet None is 0 and Dragging is 1, so only one real
-    /// flag exists; any new member needs a distinct power-of-two value.
-    /// </summary>
-    public enum DeviceSynergyState
-    {
-        None,
-        Dragging,
-    }
-
-    /// <summary>
-    /// The sub-state of one synergy state. Normal is also what GetSubWorkState returns when nothing
-    /// is recorded.
-    /// </summary>
-    public enum DeviceSubWorkState
-    {
-        Normal,
-        Openning,
-        Openned,
-        OpenFailed
-    }
-
-    /// <summary>
     /// 手柄功能状态
     /// </summary>
     public class DeviceSynergyStage : ObservableObject

@@ -223,7 +223,7 @@ namespace ContinuityAppControlCenter.Models.ToastModels
             RightButtonContent = rightButtonContent;
             switch (NotifyType)
             {
-                case NotifyToastType.NormalType:
+                case NotifyToastType.CommonNotifyType:
                     if (leftButtonContent?.Length > 0 || rightButtonContent?.Length > 0)
                     {
                         // Normal notices use a larger top margin only when at least one button has

@@ -1,6 +1,5 @@
 using ContinuityAppControlCenter.Helper;
-using ContinuityAppControlCenter.Helper.EnumDefinition;
-using ContinuityAppControlCenter.Helper.Logger;
+using static ContinuityAppControlCenter.Helper.EnumDefinition;
 using ContinuityAppControlCenter.Models.DeviceModels;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;

@@ -1,7 +1,7 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using ContinuityAppControlCenter.Helper;
-using ContinuityAppControlCenter.Helper.EnumDefinition;
+using static ContinuityAppControlCenter.Helper.EnumDefinition;
 using ContinuityAppControlCenter.Models.DeviceModels;
 using ContinuityAppControlCenter.Services.UI.MainView.Interfaces;
 using Microsoft.Extensions.DependencyInjection;

@@ -18,7 +18,6 @@ using ContinuityAppControlCenter.Helper;
 using Windows.ApplicationModel.DataTransfer;
 using Windows.Storage;
 using SolleRa;
-using ContinuityAppControlCenter.Wins.AppMainWin;
 using ContinuityAppControlCenter.Wins.MiDropWindow;
 using Microsoft.UI.Xaml.Shapes;
 using ContinuityAppControlCenter.ViewModels;

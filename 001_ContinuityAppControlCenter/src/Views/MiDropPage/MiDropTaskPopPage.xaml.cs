@@ -1,5 +1,5 @@
 using ContinuityAppControlCenter.Helper;
-using ContinuityAppControlCenter.Helper.EnumDefinition;
+using static ContinuityAppControlCenter.Helper.EnumDefinition;
 using ContinuityAppControlCenter.Services.UI.MainView.Interfaces;
 using ContinuityAppControlCenter.ViewModels.MiDropViewModel;
 using SolleRa;

@@ -228,7 +228,7 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
 
             var businessMessage = new CommonBusinessMessage
             {
-                CurBusinessType = CommonBusinessMessage.BusinessType.LanviRaWindowBusiness
+                CurBusinessType = CommonBusinessMessage.BusinessType.MiDropWindowBusiness
             };
 
             WeakReferenceMessenger.Default.Send(businessMessage, CommonBusinessMessage.MessageToke);

@@ -3,7 +3,6 @@ using ContinuityAppControlCenter.Services.UI.MainView.Interfaces;
 using ContinuityAppControlCenter.ViewModels.MiDropViewModel;
 using ContinuityAppControlCenter.Views.MiDropPage;
 using ContinuityAppSharedLib;
-using ContinuityAppSharedLib.Win32;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.UI;
 using Microsoft.UI.Windowing;

@@ -5,7 +5,6 @@ using ContinuityAppControlCenter.Helper;
 using ContinuityAppControlCenter.Services.Business.MainBusiness.Interfaces;
 using ContinuityAppControlCenter.Services.UI.MainView.Instances;
 using ContinuityAppControlCenter.Services.UI.MainView.Interfaces;
-using ContinuityAppControlCenter.ViewModels.ToastTipWindow;
 using ContinuityAppSharedLib;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.UI.Dispatching;
@@ -26,7 +25,6 @@ using Windows.Storage.Pickers;
 using Windows.UI.WindowManagement;
 using WinRT.Interop;
 using static System.Net.Mime.MediaTypeNames;
-using ToastNotification = ContinuityAppControlCenter.Services.UI.MainView.Instances.ToastNotification;
 
 namespace ContinuityAppControlCenter.Services.Business.MainBusiness.Instances
 {
@@ -139,7 +137,7 @@ namespace ContinuityAppControlCenter.Services.Business.MainBusiness.Instances
                 // The toast title shows the first file's name, and the count covers all of the
                 // selected files.
                 var FileDisplayName = System.IO.Path.GetFileName(pickfiles[0]);
-                _miDropUIService.ShowMiDropToastWindow(FileDisplayName, pickfiles, (uint)pickfiles.Count, isLocalOpenEnable, false); },
+                _miDropUIService.ShowMiDropToastWindow(FileDisplayName, pickfiles.ToList(), (uint)pickfiles.Count, isLocalOpenEnable, false); },
                 Microsoft.UI.Dispatching.DispatcherQueuePriority.Low);  
         }
 
@@ -160,10 +158,10 @@ namespace ContinuityAppControlCenter.Services.Business.MainBusiness.Instances
             {
                 // The key depends on the method: the control centre sends a bool, the settings
                 // page sends an integer status.
-                case ControlCenterMethodDefine.SetMiDropControlCenterStatusMethod:
+                case ControlCenterMethodDefine.kSetMiDropControlCenterStatus:
                     Params.Add("control_center_status", open);
                     break;
-                case ControlCenterMethodDefine.SetMiDropStatusMethod:
+                case ControlCenterMethodDefine.kSetMiDropStatus:
                     Params.Add("status", curmidropstatus);
                     break;
             }
@@ -187,8 +185,8 @@ namespace ContinuityAppControlCenter.Services.Business.MainBusiness.Instances
         {
             return source switch
             {
-                EnumDefinition.Source.ControlCenter => ControlCenterMethodDefine.SetMiDropControlCenterStatusMethod,
-                EnumDefinition.Source.Client => ControlCenterMethodDefine.SetMiDropStatusMethod,
+                EnumDefinition.Source.ControlCenter => ControlCenterMethodDefine.kSetMiDropControlCenterStatus,
+                EnumDefinition.Source.Client => ControlCenterMethodDefine.kSetMiDropStatus,
                 _ => throw new ArgumentException("Invalid source value", nameof(source)),
             };
         }

@@ -1,4 +1,4 @@
-using ContinuityAppControlCenter.Helper.EnumDefinition;
+using static ContinuityAppControlCenter.Helper.EnumDefinition;
 using System.Windows.Input;
 
 namespace ContinuityAppControlCenter.Services.Business.MainBusiness.Interfaces

@@ -16,9 +16,8 @@ using System.Threading.Tasks;
 
 namespace ContinuityAppControlCenter.Services.UI.MainView.Instances;
 
-using static CommonDefine;
 using static SolleRa.ClrClipboardSyncWrapper;
-using static ContinuityAppControlCenter.Helper.ResourcesHelper;
+using static global::ContinuityAppControlCenter.Helper.ResourcesHelper;
 
 /// <summary>
 /// Receives clipboard-sync callbacks from the native wrapper and keeps the toasts it opens: one

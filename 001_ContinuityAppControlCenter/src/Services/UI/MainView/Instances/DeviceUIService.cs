@@ -14,11 +14,9 @@ using ContinuityAppSharedLib;
 using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.UI.Dispatching;
-using static ContinuityAppControlCenter.CommonDefine;
 
 namespace ContinuityAppControlCenter.Services.UI.MainView.Instances;
 
-using static CommonDefine;
 using static SolleRa.ConnectionClrWrapper;
 
 /// <summary>

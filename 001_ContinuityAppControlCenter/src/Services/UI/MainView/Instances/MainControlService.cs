@@ -17,7 +17,6 @@ using System.Text.Json;
 using System.Text.Encodings.Web;
 using System.Text.Unicode;
 using System.Text.Json.Nodes;
-using ContinuityAppSharedLib.MessageBox;
 
 namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
 {

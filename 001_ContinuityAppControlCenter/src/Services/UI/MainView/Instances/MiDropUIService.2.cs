@@ -1,18 +1,11 @@
 using CommunityToolkit.Mvvm.Messaging;
 using CommunityToolkit.Mvvm.Messaging.Messages;
-using ContinuityAppControlCenter.Controllers.Messenger.Files.MiDrop;
 using ContinuityAppControlCenter.Helper;
-using ContinuityAppControlCenter.Helper.Extensions;
 using ContinuityAppControlCenter.Helper.onetrack;
-using ContinuityAppControlCenter.Helper.SkinRefence;
-using ContinuityAppControlCenter.NativeApi;
-using ContinuityAppControlCenter.Notification.Renders.UI;
 using ContinuityAppControlCenter.Services.UI.MainView.Interfaces;
 using ContinuityAppControlCenter.ViewModels;
 using ContinuityAppControlCenter.ViewModels.MiDropViewModel;
 using ContinuityAppControlCenter.Wins.MiDropWindow;
-using ContinuityAppControlCenter.Wins.NotifyToastWindow;
-using ContinuityAppControlCenter.Wins.TopMostWindow;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.UI.Dispatching;
 using Microsoft.UI.Windowing;
@@ -23,7 +16,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using static ContinuityAppControlCenter.Helper.EnumDefinition;
-using static ContinuityAppControlCenter.Helper.HResultHelper;
 
 namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
 {

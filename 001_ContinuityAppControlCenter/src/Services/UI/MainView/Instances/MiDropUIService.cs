@@ -1,6 +1,6 @@
 using Microsoft.Extensions.DependencyInjection;
 using ContinuityAppControlCenter.Helper;
-using ContinuityAppControlCenter.Helper.EnumDefinition;
+using static ContinuityAppControlCenter.Helper.EnumDefinition;
 using ContinuityAppControlCenter.Helper.onetrack;
 using ContinuityAppControlCenter.Models.DeviceModels;
 using ContinuityAppControlCenter.Models.ToastModels;

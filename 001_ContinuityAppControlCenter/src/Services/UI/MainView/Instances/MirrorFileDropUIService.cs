@@ -1,9 +1,7 @@
 using ContinuityAppControlCenter.Helper;
 using ContinuityAppControlCenter.Services.UI.MainView.Interfaces;
 using ContinuityAppSharedLib;
-using CSWinRTInterface;
 using Microsoft.Extensions.DependencyInjection;
-using MiDrop;
 using SolleRa;
 using Microsoft.UI.Xaml;
 using System;
@@ -13,7 +11,6 @@ using System.Reflection;
 using System.Threading.Tasks;
 using static ContinuityAppControlCenter.Helper.EnumDefinition;
 using WinUI = Microsoft.UI;
-using static ContinuityAppControlCenter.Helper.DeviceHelper;
 
 namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
 {

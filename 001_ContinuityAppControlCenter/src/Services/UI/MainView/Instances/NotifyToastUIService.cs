@@ -1,3 +1,4 @@
+using ContinuityAppControlCenter.Models.BaseWindow;
 using ContinuityAppControlCenter.Models.ToastModels;
 using ContinuityAppControlCenter.Services.UI.MainView.Interfaces;
 using ContinuityAppSharedLib;

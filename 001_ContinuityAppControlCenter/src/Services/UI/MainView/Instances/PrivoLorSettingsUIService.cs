@@ -46,7 +46,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
             {
                 // Init failures are only logged and not rethrown. A failed registration leaves the
                 // service without callbacks while the rest of startup continues.
-                LogHelper.Debug("MiDropUIService", "catch exception:" + ex.Message + ", " + ex.StackTrace, nameof(((IBaseUIService)this).Init));
+                LogHelper.Debug("MiDropUIService", "catch exception:" + ex.Message + ", " + ex.StackTrace, nameof(IBaseUIService.Init));
             }
         }
 
@@ -64,7 +64,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
             // without logging.
             curUIDiapatcherQueue.TryEnqueue(() =>
             {
-                LogHelper.Debug(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name, nameof(((PrivoLorSettingsUICLRWrapper)this).OnGetCloudSpaceSize));
+                LogHelper.Debug(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name, nameof(PrivoLorSettingsUICLRWrapper.OnGetCloudSpaceSize));
                 try
                 {
                     var cloud_size_json = new JsonObject();
@@ -90,7 +90,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                 {
                     // A failure here is logged as a warning, and the page then receives no message
                     // for this callback.
-                    LogHelper.Warn(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name + ", exception: " + ex.Message, nameof(((PrivoLorSettingsUICLRWrapper)this).OnGetCloudSpaceSize));
+                    LogHelper.Warn(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name + ", exception: " + ex.Message, nameof(PrivoLorSettingsUICLRWrapper.OnGetCloudSpaceSize));
                 }
             });
         }
@@ -99,7 +99,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
         {
             curUIDiapatcherQueue.TryEnqueue(() =>
             {
-                LogHelper.Debug(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name, nameof(((PrivoLorSettingsUICLRWrapper)this).OnGetDownloadPath));
+                LogHelper.Debug(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name, nameof(PrivoLorSettingsUICLRWrapper.OnGetDownloadPath));
                 try
                 {
                     var cloud_download_dir_json = new JsonObject();
@@ -116,7 +116,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Warn(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name + ", exception: " + ex.Message, nameof(((PrivoLorSettingsUICLRWrapper)this).OnGetDownloadPath));
+                    LogHelper.Warn(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name + ", exception: " + ex.Message, nameof(PrivoLorSettingsUICLRWrapper.OnGetDownloadPath));
                 }
             });
         }
@@ -125,7 +125,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
         {
             curUIDiapatcherQueue.TryEnqueue(() =>
             {
-                LogHelper.Debug(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name, nameof(((PrivoLorSettingsUICLRWrapper)this).OnOpenBrower));
+                LogHelper.Debug(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name, nameof(PrivoLorSettingsUICLRWrapper.OnOpenBrower));
                 try
                 {
                     // Opening a browser has no payload. The page relies solely on Code to learn
@@ -141,7 +141,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Warn(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name + ", exception: " + ex.Message, nameof(((PrivoLorSettingsUICLRWrapper)this).OnOpenBrower));
+                    LogHelper.Warn(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name + ", exception: " + ex.Message, nameof(PrivoLorSettingsUICLRWrapper.OnOpenBrower));
                 }
             });
         }
@@ -150,7 +150,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
         {
             curUIDiapatcherQueue.TryEnqueue(() =>
             {
-                LogHelper.Debug(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name, nameof(((PrivoLorSettingsUICLRWrapper)this).OnOpenPrivoLorApp));
+                LogHelper.Debug(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name, nameof(PrivoLorSettingsUICLRWrapper.OnOpenPrivoLorApp));
                 try
                 {
                     // As with the browser launch, only Code carries the outcome. Param stays
@@ -166,7 +166,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Warn(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name + ", exception: " + ex.Message, nameof(((PrivoLorSettingsUICLRWrapper)this).OnOpenPrivoLorApp));
+                    LogHelper.Warn(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name + ", exception: " + ex.Message, nameof(PrivoLorSettingsUICLRWrapper.OnOpenPrivoLorApp));
                 }
             });
         }
@@ -175,7 +175,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
         {
             curUIDiapatcherQueue.TryEnqueue(() =>
             {
-                LogHelper.Debug(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name, nameof(((PrivoLorSettingsUICLRWrapper)this).OnSetDownloadPath));
+                LogHelper.Debug(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name, nameof(PrivoLorSettingsUICLRWrapper.OnSetDownloadPath));
                 try
                 {
                     var result = new JsonObject();
@@ -194,7 +194,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Warn(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name + ", exception: " + ex.Message, nameof(((PrivoLorSettingsUICLRWrapper)this).OnSetDownloadPath));
+                    LogHelper.Warn(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name + ", exception: " + ex.Message, nameof(PrivoLorSettingsUICLRWrapper.OnSetDownloadPath));
                 }
             });
         }
@@ -205,7 +205,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
             {
                 // This log line includes the data center and result code but leaves out the user
                 // id.
-                LogHelper.Debug(GetType().Name, $"-->{MethodBase.GetCurrentMethod().Name}, data_center:{data_center}, result_code: {result_code}", nameof(((PrivoLorSettingsUICLRWrapper)this).OnGetUserInfo));
+                LogHelper.Debug(GetType().Name, $"-->{MethodBase.GetCurrentMethod().Name}, data_center:{data_center}, result_code: {result_code}", nameof(PrivoLorSettingsUICLRWrapper.OnGetUserInfo));
                 try
                 {
                     var user_info = new JsonObject();
@@ -223,7 +223,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.Warn(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name + ", exception: " + ex.Message, nameof(((PrivoLorSettingsUICLRWrapper)this).OnGetUserInfo));
+                    LogHelper.Warn(GetType().Name, "-->" + MethodBase.GetCurrentMethod().Name + ", exception: " + ex.Message, nameof(PrivoLorSettingsUICLRWrapper.OnGetUserInfo));
                 }
             });
         }

@@ -11,7 +11,6 @@ using ContinuityAppControlCenter.Models.ToastModels;
 using static ContinuityAppControlCenter.Helper.EnumDefinition;
 using ContinuityAppControlCenter.Helper;
 using Microsoft.UI.Dispatching;
-using static ContinuityAppSharedLib.CommonDefine;
 using System.Text.Json.Nodes;
 using static ContinuityAppControlCenter.Helper.IocHelper;
 

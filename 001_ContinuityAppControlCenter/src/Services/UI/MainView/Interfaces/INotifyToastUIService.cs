@@ -1,4 +1,5 @@
 using ContinuityAppControlCenter.Helper;
+using ContinuityAppControlCenter.Models.BaseWindow;
 using ContinuityAppControlCenter.Models.ToastModels;
 using System;
 using System.Threading.Tasks;

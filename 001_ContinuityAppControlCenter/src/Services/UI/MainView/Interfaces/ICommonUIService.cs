@@ -1,0 +1,8 @@
+using SolleRa.CommonSpace;
+
+namespace ContinuityAppControlCenter.Services.UI.MainView.Interfaces
+{
+    public interface ICommonUIService : IBaseUIService, ICommonWrapperUI
+    {
+    }
+}

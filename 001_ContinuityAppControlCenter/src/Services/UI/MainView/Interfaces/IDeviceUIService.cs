@@ -1,0 +1,8 @@
+using SolleRa;
+
+namespace ContinuityAppControlCenter.Services.UI.MainView.Interfaces
+{
+    public interface IDeviceUIService : IBaseUIService, ConnectionUIWrapper
+    {
+    }
+}

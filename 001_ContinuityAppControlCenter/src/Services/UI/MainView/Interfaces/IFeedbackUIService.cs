@@ -1,0 +1,8 @@
+using SolleRa.FeedbackSpace;
+
+namespace ContinuityAppControlCenter.Services.UI.MainView.Interfaces
+{
+    public interface IFeedbackUIService : IBaseUIService, FeedbackUICLRWrapper
+    {
+    }
+}
