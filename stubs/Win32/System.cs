@@ -33,3 +33,13 @@ namespace Windows.Win32.System.SystemServices
 {
     internal enum SFGAO_FLAGS : uint { }
 }
+
+namespace Windows.Win32.System.DataExchange
+{
+    internal unsafe partial struct COPYDATASTRUCT
+    {
+        internal nuint dwData;
+        internal uint cbData;
+        internal void* lpData;
+    }
+}

@@ -287,4 +287,22 @@ public partial class Win32Helper
     {
         SendCopyMessage((HWND)hWnd, files, kCopyDataParam);
     }
+
+    /// <summary>
+    /// WM_COPYDATA to the window: dwData is the message id, the data the text in UTF-16 with its
+    /// terminating NUL.
+    /// </summary>
+    private static unsafe void SendCopyMessage(HWND hWnd, string data, int messageId)
+    {
+        fixed (char* text = data)
+        {
+            var copyData = new Windows.Win32.System.DataExchange.COPYDATASTRUCT
+            {
+                dwData = (nuint)messageId,
+                cbData = (uint)((data.Length + 1) * sizeof(char)),
+                lpData = text
+            };
+            PInvoke.SendMessage(hWnd, PInvoke.WM_COPYDATA, default, (LPARAM)(nint)(&copyData));
+        }
+    }
 }

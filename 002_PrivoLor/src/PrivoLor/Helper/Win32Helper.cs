@@ -6,6 +6,7 @@ using Windows.Win32;
 using Windows.Win32.Graphics.Dwm;
 using Windows.Win32.UI.Shell;
 using Windows.Win32.UI.WindowsAndMessaging;
+using Microsoft.UI;
 using Microsoft.UI.Xaml;
 using WinRT.Interop;
 using Microsoft.UI.Windowing;
@@ -17,7 +18,6 @@ using System.Runtime;
 using System.Runtime.ConstrainedExecution;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
-using PrivoLor.Constants;
 using Microsoft.Win32.SafeHandles;
 
 
@@ -309,5 +309,23 @@ internal partial class Win32Helper
         int monitorWidth = monitorInfo.rcMonitor.Right - monitorInfo.rcMonitor.Left; // monitor pixel width
         int monitorHeight = monitorInfo.rcMonitor.Bottom - monitorInfo.rcMonitor.Top; // monitor pixel height
         return (monitorWidth, monitorHeight);
+    }
+
+    /// <summary>
+    /// WM_COPYDATA to the window: dwData is the message id, the data the text in UTF-16 with its
+    /// terminating NUL.
+    /// </summary>
+    private static unsafe void SendCopyMessage(HWND hWnd, string data, int messageId)
+    {
+        fixed (char* text = data)
+        {
+            var copyData = new Windows.Win32.System.DataExchange.COPYDATASTRUCT
+            {
+                dwData = (nuint)messageId,
+                cbData = (uint)((data.Length + 1) * sizeof(char)),
+                lpData = text
+            };
+            PInvoke.SendMessage(hWnd, PInvoke.WM_COPYDATA, default, (LPARAM)(nint)(&copyData));
+        }
     }
 }
