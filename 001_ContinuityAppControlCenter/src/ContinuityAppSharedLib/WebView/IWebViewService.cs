@@ -1,7 +1,6 @@
 using Microsoft.Web.WebView2.Core;
-using PrivoLor.WebView;
 
-namespace PrivoLor.Services.Interfaces;
+namespace ContinuityAppSharedLib.WebView;
 
 public interface IWebViewService
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace PrivoLor.WebView
+namespace ContinuityAppSharedLib.WebView
 {
     /// <summary>
     /// One pending callback registration: the query id to answer and whether it stays registered
@@ -22,7 +22,7 @@ namespace PrivoLor.WebView
     /// Maps a command name to the query ids waiting for its reply. A name may hold several ids; the
     /// list is removed once it becomes empty.
     /// </summary>
-    internal class JsCallbackManager
+    public class JsCallbackManager
     {
         private Dictionary<string, List<JsContext>> _jsNameIds = new();
 

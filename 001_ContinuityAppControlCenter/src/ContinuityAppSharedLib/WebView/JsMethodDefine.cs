@@ -1,6 +1,6 @@
 using System.Text.Json;
 
-namespace PrivoLor.WebView
+namespace ContinuityAppSharedLib.WebView
 {
     /// <summary>
     /// The envelope a page sends: the query mode plus the message payload.

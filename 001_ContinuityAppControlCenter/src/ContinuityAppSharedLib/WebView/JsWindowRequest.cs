@@ -6,11 +6,10 @@ using Microsoft.Windows.AppLifecycle;
 using Windows.ApplicationModel;
 using Windows.Graphics.Capture;
 using WinRT.Interop;
-using PrivoLor.Helper;
-using PrivoLor.Services.Interfaces;
+using Microsoft.UI.Xaml;
 using JsonObject = System.Text.Json.Nodes.JsonObject;
 
-namespace PrivoLor.WebView;
+namespace ContinuityAppSharedLib.WebView;
 
 /// <summary>
 /// Routes window-related requests posted by the web page. Keeps the query ids of "register_*"
@@ -36,6 +35,8 @@ public class JsWindowRequest {
     private static Lazy<JsWindowRequest> _instance = new(() => {
         return new JsWindowRequest();
     });
+
+    private static IJsWindowHost Host => Application.Current as IJsWindowHost;
 
     public static JsWindowRequest GetInstance()
     {
@@ -80,7 +81,7 @@ public class JsWindowRequest {
             {
             } else if (method == "hide_native_shade")
             {
-                App.Current.StartupWindow.HideSplash();
+                Host?.HideSplash();
             } else if (method == "closeAuthPage")
             {
                 // This response goes to the second web view, the one showing the auth page, and is
@@ -90,9 +91,7 @@ public class JsWindowRequest {
                     Code = 0,
                     Message = ""
                 });
-                var webViewTwo = IocHelper.GetService<IWebViewServiceTwo>();
-                webViewTwo?.PostResponse(method, responseText, query_id);
-                App.Current.StartupWindow.ShowDataProtectionCodeVerification(false);
+                Host?.CloseAuthPage(method, responseText, query_id);
             }
             else if (method == "set_js_log")
             {
@@ -130,7 +129,7 @@ public class JsWindowRequest {
     /// </summary>
     public void PostWebWindowActiveStatus(string method, long query_id)
     {
-        var webview = IocHelper.GetService<IWebViewService>();
+        var webview = Host?.WebViewService;
         var data = new JsonObject();
         data["active"] = _isWindowActived;
         var responseText = JsonSerializer.Serialize(new JsResponseContext()
@@ -147,7 +146,7 @@ public class JsWindowRequest {
     /// </summary>
     public void RegisterCloseClientWindow()
     {
-        var webview = IocHelper.GetService<IWebViewService>();
+        var webview = Host?.WebViewService;
         var data = new JsonObject();
         data["is_closing"] = true;
         var responseText = JsonSerializer.Serialize(new JsResponseContext()
@@ -165,7 +164,7 @@ public class JsWindowRequest {
         LogHelper.Debug(LogConsts.AppTag, $"JsWindowRequest is_closed : {is_closed}");
         if (is_closed)
         {
-            App.Current?.StartupWindow?.Close();
+            Host?.CloseStartupWindow();
         }
     }
 

@@ -1,4 +1,4 @@
-namespace PrivoLor.WebView;
+namespace ContinuityAppSharedLib.WebView;
 
 /// <summary>
 /// Request asks for work; Cancel withdraws a pending one.
