@@ -5,19 +5,19 @@ using System.Runtime.InteropServices;
 using lanvira;
 
 namespace SolleRa {
-  public partial class LanviRaBusinessCLRWrapper : IDisposable {
+  public partial class MiDropBusinessCLRWrapper : IDisposable {
     private unsafe ILanviRaBusiness *lanvira_business_ptr_;
     private unsafe ILanviRaUI *lanvira_ui_ptr_;
-    private static LanviRaBusinessCLRWrapper lanvira_business_clr_wrapper_ptr_ = null;
-    private List<LanviRaUICLRWrapper> lanvira_ui_clr_wrapper_ptr_;
+    private static MiDropBusinessCLRWrapper lanvira_business_clr_wrapper_ptr_ = null;
+    private List<MiDropUICLRWrapper> lanvira_ui_clr_wrapper_ptr_;
 
     /// <summary>
     /// Lazily creates one shared instance on first call; the null check is not locked, so
     /// concurrent first calls could each construct one.
     /// </summary>
-    public static LanviRaBusinessCLRWrapper GetInstance() {
+    public static MiDropBusinessCLRWrapper GetInstance() {
       if (lanvira_business_clr_wrapper_ptr_ == null) {
-        lanvira_business_clr_wrapper_ptr_ = new LanviRaBusinessCLRWrapper();
+        lanvira_business_clr_wrapper_ptr_ = new MiDropBusinessCLRWrapper();
       }
       return lanvira_business_clr_wrapper_ptr_;
     }
@@ -26,7 +26,7 @@ namespace SolleRa {
     /// Listeners are appended, never replaced or deduplicated; adding the same wrapper twice keeps
     /// both entries.
     /// </summary>
-    public void SetLanviRaUICLRWrapperPtr(LanviRaUICLRWrapper lanvira_ui_clr_wrapper_ptr) {
+    public void SetMiDropUICLRWrapperPtr(MiDropUICLRWrapper lanvira_ui_clr_wrapper_ptr) {
       lanvira_ui_clr_wrapper_ptr_.Add(lanvira_ui_clr_wrapper_ptr);
       GC.KeepAlive(this);
     }
@@ -34,7 +34,7 @@ namespace SolleRa {
     /// <summary>
     /// Returns the live list, not a copy, so callers see later additions and can change it.
     /// </summary>
-    public List<LanviRaUICLRWrapper> GetLanviRaUICLRWrapperPtr() {
+    public List<MiDropUICLRWrapper> GetMiDropUICLRWrapperPtr() {
       return lanvira_ui_clr_wrapper_ptr_;
     }
 
