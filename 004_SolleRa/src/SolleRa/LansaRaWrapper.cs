@@ -22,6 +22,11 @@ namespace SolleRa {
       Module1.InitLansaRaLog();
     }
 
+    //start the runtime; command_line is the program's joined command line
+    public void Init(string command_line) {
+      Module1.InitLansaRa(command_line);
+    }
+
     public void UnInit() {
       Module1.UnInitLansaRa();
     }
@@ -49,6 +54,10 @@ namespace SolleRa {
     //handle scenario which maybe cause uwp resume or activate
     public void HandleLorroTraEnableRuntime() {
       Module1.EnalbeLorroTraRuntime();
+    }
+
+    public string HandleGetSystemLanguage() {
+      return Module1.GetSystemLanguage();
     }
 
     public void HandleSetPowerSaveMode([MarshalAs(UnmanagedType.U1)] bool power_save_mode) {

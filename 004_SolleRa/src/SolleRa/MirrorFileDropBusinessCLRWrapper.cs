@@ -10,6 +10,7 @@ namespace SolleRa {
     private unsafe IMirrorFileDropBusiness *pBusiness_;
     private unsafe IMirrorFileDropUI *pUI_;
     private List<IMirrorFileDropUICLRWrapper> pMirrorUI_;
+    private MirrorFileDropBusiness business_;
 
     /// <summary>
     /// Lazily creates the shared instance without locking.
@@ -22,6 +23,29 @@ namespace SolleRa {
     }
 
     /// <summary>
+    /// Creates the listener list and forwards each native event to every listener.
+    /// </summary>
+    public MirrorFileDropBusinessCLRWrapper() {
+      pMirrorUI_ = new List<IMirrorFileDropUICLRWrapper>();
+      business_ = MirrorFileDropBusiness.Instance;
+      business_.ShowMirrorPopDialog += (type, device_id, device_name, task_id, file_list) => {
+        foreach (IMirrorFileDropUICLRWrapper ui in GetUI().ToArray()) {
+          ui.OnShowMirrorPopDialog((MirrorDeviceTypeWrapper)type, device_id, device_name, task_id, file_list);
+        }
+      };
+      business_.UpdateProgress += (device_id, task_id, current, total, seconds) => {
+        foreach (IMirrorFileDropUICLRWrapper ui in GetUI().ToArray()) {
+          ui.OnUpdateProgress(device_id, task_id, current, total, seconds);
+        }
+      };
+      business_.MirrorTaskStateChanged += (state, task_id, device_id, fail) => {
+        foreach (IMirrorFileDropUICLRWrapper ui in GetUI().ToArray()) {
+          ui.OnMirrorTaskStateChanged((MirrorTaskStateWrapper)state, task_id, device_id, (MirrorFileFailWrapper)fail);
+        }
+      };
+    }
+
+    /// <summary>
     /// Appends the listener; entries are never removed here.
     /// </summary>
     public void AddUI(IMirrorFileDropUICLRWrapper ui_ptr) {
@@ -31,6 +55,11 @@ namespace SolleRa {
 
     public List<IMirrorFileDropUICLRWrapper> GetUI() {
       return pMirrorUI_;
+    }
+
+    //cancel a mirror drop; the listeners then get MirrorTaskStateWrapper.kCancelled
+    public void HandleCancelTask(string device_id, UInt64 task_id, [MarshalAs(UnmanagedType.U1)] bool user_cancel) {
+      business_.CancelTask(device_id, task_id);
     }
 
     /// <summary>

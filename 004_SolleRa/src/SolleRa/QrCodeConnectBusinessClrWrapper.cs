@@ -51,6 +51,16 @@ namespace SolleRa {
       return ui_list;
     }
 
+    //request a QR code for this PC; the result comes through OnGenerateQrCodeResult
+    public void HandleGetQrCode(Int32 qr_request_id) {
+      smart_share.QrCodeConnectBusiness.Instance.GenerateQrCode(qr_request_id);
+    }
+
+    //ask to be told when a device scans the code; the result comes through OnScanQrCodeResult
+    public void HandleRegisterQrCodeResult(Int32 qr_request_id) {
+      smart_share.QrCodeConnectBusiness.Instance.RegisterQrCodeResult(qr_request_id);
+    }
+
     protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
     }
 
@@ -62,6 +72,14 @@ namespace SolleRa {
   }
 
   internal class QrCodeConnectBusinessClrWrapperImpl : QrCodeConnectBusinessClrWrapper, QrCodeConnectUIClrWrapper {
+    /// <summary>
+    /// The Impl is the native side's UI: the business reports its results here.
+    /// </summary>
+    public QrCodeConnectBusinessClrWrapperImpl() {
+      smart_share.QrCodeConnectBusiness.Instance.QrCodeGenerated += OnGenerateQrCodeResult;
+      smart_share.QrCodeConnectBusiness.Instance.QrCodeScanned += OnScanQrCodeResult;
+    }
+
     /// <summary>
     /// Forwards to every listener in registration order using a snapshot.
     /// </summary>

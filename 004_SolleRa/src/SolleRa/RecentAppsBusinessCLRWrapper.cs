@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 
 using smart_share;
@@ -19,6 +20,22 @@ namespace SolleRa {
         recent_apps_business_clr_wrapper_ptr_ = new RecentAppsBusinessCLRWrapper();
       }
       return recent_apps_business_clr_wrapper_ptr_;
+    }
+
+    /// <summary>
+    /// Creates the listener list and forwards each device's app list to every listener.
+    /// </summary>
+    public RecentAppsBusinessCLRWrapper() {
+      recent_apps_ui_clr_wrapper_ptr_ = new List<RecentAppsUICLRWrapper>();
+      RecentAppsBusiness.Instance.AppsDataList += (device_id, apps) => {
+        AppsInfoWrapper info = new AppsInfoWrapper {
+          device_id = device_id,
+          apps_list = apps.Select(app => new AppDataWrapper { app_name = app.Name, package_name = app.Package, icon_data = app.Icon }).ToList()
+        };
+        foreach (RecentAppsUICLRWrapper ui in GetRecentAppsUICLRWrapperPtr().ToArray()) {
+          ui.OnAppsDataList(info);
+        }
+      };
     }
 
     /// <summary>
@@ -43,6 +60,10 @@ namespace SolleRa {
       if (disposing) {
         ReleaseNative();
       }
+    }
+
+    private void ReleaseNative() {
+      GC.KeepAlive(this);
     }
 
     public void Dispose() {

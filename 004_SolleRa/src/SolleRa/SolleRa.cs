@@ -213,6 +213,19 @@ namespace SolleRa
     };
 
     /// <summary>
+    /// The type of DeviceInfoWrapper.device_type in the connection list; the values follow DeviceTypeWrapper.
+    /// </summary>
+    public enum CDeviceTypeWrapper
+    {
+        PC,
+        Phone,
+        Pad,
+        ApplePhone,
+        ApplePad,
+        ApplePC
+    };
+
+    /// <summary>
     /// MiracastSet is 0, so it is also the value of an unset field.
     /// </summary>
     public enum DialogTypeWrapper
@@ -239,7 +252,9 @@ namespace SolleRa
     public enum DeviceReceivingStateWrapper : byte
     {
         kReceivingIdle = 0,
-        kReceiving = 32
+        kReceiving = 32,
+        kApproving = 64,
+        kReceivingError = 128
     };
 
     /// <summary>
@@ -249,7 +264,53 @@ namespace SolleRa
     public enum DeviceSendingStateWrapper : byte
     {
         kSendingIdle = 0,
-        kSending = 16
+        kSending = 16,
+        kPreparing = 4,
+        kSendingError = 8
+    };
+
+    /// <summary>
+    /// A nearby device as the file-transfer business sees it. This is a value type, so each callback gets its own
+    /// copy.
+    /// </summary>
+    public struct BleDeviceInfoWrapper
+    {
+        public UInt32 id;
+        public String name;
+        public bool busy_with_me;
+        public DeviceReceivingStateWrapper receive_state;
+        public DeviceSendingStateWrapper send_state;
+        public bool found_by_lyra_broadcast;
+        public bool found_by_lyra_service;
+        public bool discovered;
+        public DeviceTypeWrapper device_type;
+        public int rssi;
+    };
+
+    /// <summary>
+    /// One app of a device's recent-apps list; icon_data is the icon as the device sends it.
+    /// </summary>
+    public struct AppDataWrapper
+    {
+        public String app_name;
+        public String package_name;
+        public String icon_data;
+    };
+
+    public struct AppsInfoWrapper
+    {
+        public String device_id;
+        public System.Collections.Generic.IEnumerable<AppDataWrapper> apps_list;
+    };
+
+    /// <summary>
+    /// Where synced clipboard content comes from.
+    /// </summary>
+    public enum ClipboardSyncDataSourceWrapper
+    {
+        CDSW_SOURCE_PHONE,
+        CDSW_SOURCE_PAD,
+        CDSW_SOURCE_PC
     };
 
     /// <summary>
@@ -401,6 +462,32 @@ namespace SolleRa
         /// 设备列表更新
         /// </summary>
         void OnUpdateDeviceList(System.Collections.Generic.IEnumerable<DeviceInfoWrapper> device_info_list);
+    };
+
+    /// <summary>
+    /// 剪贴板同步接口
+    /// </summary>
+    public interface ClrClipboardSyncWrapperUI
+    {
+        void OnTransferProgress(int sequence_id, UInt64 total_len, UInt64 transferred_len, bool text_show);
+        void OnPopUpClipboardSyncDialog(int sequence_id, PopUpDialogTypeWrapper type, String device_name, ClipboardSyncDataSourceWrapper source, bool text_show);
+        void OnCloseClipboardSyncDialog(int sequence_id, PopUpDialogTypeWrapper type);
+    };
+
+    /// <summary>
+    /// 接力桌面接口
+    /// </summary>
+    public interface CLRDesktopManagerUIInterfaceUI
+    {
+        void OnDeviceScreenShareOpened(ScreenShareStatesWrapper state, String device_id);
+        void OnShowRemoteSwitchOffWindow();
+        void OnPhoneAppUninstalled();
+        void OnMaxScreenWarning();
+        void OnUnSupportScreenShare();
+        void OnScreenShareConflict();
+        void OnScreenSharePermission(String device_name);
+        void OnShowAPUsedWindow();
+        void OnShowRunPinAppTips(RunPinAppTipsTypeWrapper type);
     };
 
     public interface IFirewallWrapperUI
@@ -607,12 +694,13 @@ namespace SolleRa
     public enum PopUpDialogTypeWrapper
     { 
         /// <summary>
-        /// SyncTip is 0, and the rest follow in order up to RtkErrorTip at 3.
+        /// SyncTip is 0, and the rest follow in order up to DeletedTip at 4.
         /// </summary>
         SyncTip, 
         Progress, 
         ConflictTip, 
-        RtkErrorTip
+        RtkErrorTip,
+        DeletedTip
     };
 }
 

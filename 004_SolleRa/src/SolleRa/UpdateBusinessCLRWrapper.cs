@@ -19,10 +19,31 @@ namespace SolleRa {
     }
 
     /// <summary>
+    /// Forwards the update business's results to the listener, when one is set.
+    /// </summary>
+    public UpdateBusinessCLRWrapper() {
+      smart_share.UpdateBusiness.Instance.AutoInstallUpdate += (version, change_logs, can_skip) => update_ui_clr_wrapper_ptr_?.OnAutoInstallUpdate(version, change_logs, can_skip);
+      smart_share.UpdateBusiness.Instance.ManualRequestPackege += (result, path) => update_ui_clr_wrapper_ptr_?.OnManualRequestPackege(result, path);
+    }
+
+    /// <summary>
     /// Overwrites the single held listener; null clears it.
     /// </summary>
     public void SetUpdateUICLRWrapperPtr(UpdateUICLRWrapper update_ui_clr_wrapper_ptr) {
       update_ui_clr_wrapper_ptr_ = update_ui_clr_wrapper_ptr;
+      if (update_ui_clr_wrapper_ptr_ != null) {
+        smart_share.UpdateBusiness.Instance.CheckUpdate();
+      }
+    }
+
+    //download the offered package; the result comes through OnManualRequestPackege
+    public void HandleRequestPackege() {
+      smart_share.UpdateBusiness.Instance.RequestPackege();
+    }
+
+    //start the installer of the downloaded package (downloading it first if needed)
+    public void HandleInstallPackege() {
+      smart_share.UpdateBusiness.Instance.InstallPackege();
     }
 
     public UpdateUICLRWrapper GetUpdateUICLRWrapperPtr() {

@@ -22,6 +22,23 @@ namespace SolleRa.CommonSpace {
     }
 
     /// <summary>
+    /// Creates the listener list and forwards each native radio event to every listener.
+    /// </summary>
+    public HwRadioWrapper() {
+      pNetUI_ = new List<IHwRadioWrapperUI>();
+      HWRadioBusiness.Instance.RadioStateChange += (type, state) => {
+        foreach (IHwRadioWrapperUI ui in GetUI().ToArray()) {
+          ui.OnHWRadioStateChange((HWRadioTypeWrapper)type, state);
+        }
+      };
+      HWRadioBusiness.Instance.RepairFailed += type => {
+        foreach (IHwRadioWrapperUI ui in GetUI().ToArray()) {
+          ui.OnRepairHWRadioFailed((HWRadioTypeWrapper)type);
+        }
+      };
+    }
+
+    /// <summary>
     /// Appends the listener; duplicates are kept.
     /// </summary>
     public void AddUI(IHwRadioWrapperUI ui) {
@@ -34,6 +51,11 @@ namespace SolleRa.CommonSpace {
     /// </summary>
     public List<IHwRadioWrapperUI> GetUI() {
       return pNetUI_;
+    }
+
+    //switch the Wi-Fi and Bluetooth radios back on
+    public void HandleRepairHWRadio() {
+      HWRadioBusiness.Instance.RepairHWRadio();
     }
 
     /// <summary>

@@ -22,6 +22,28 @@ namespace SolleRa.CommonSpace {
     }
 
     /// <summary>
+    /// Creates the listener list and forwards each native service event to every listener.
+    /// </summary>
+    public ServiceCheckerCLrWrapper() {
+      pServiceUI_ = new List<IServiceCheckerWrapperUI>();
+      ServiceCheckerBusiness.Instance.ServiceStateChange += status => {
+        foreach (IServiceCheckerWrapperUI ui in GetUI().ToArray()) {
+          ui.OnMiServiceStateChange(status);
+        }
+      };
+      ServiceCheckerBusiness.Instance.ShowSvrError += service => {
+        foreach (IServiceCheckerWrapperUI ui in GetUI().ToArray()) {
+          ui.OnShowSvrError((ServiceTypeWrapper)service);
+        }
+      };
+      ServiceCheckerBusiness.Instance.RepairServiceSuccess += service => {
+        foreach (IServiceCheckerWrapperUI ui in GetUI().ToArray()) {
+          ui.OnRepairServiceSuccess((ServiceTypeWrapper)service);
+        }
+      };
+    }
+
+    /// <summary>
     /// Appends the listener; duplicates are kept.
     /// </summary>
     public void AddUI(IServiceCheckerWrapperUI ui) {
@@ -36,6 +58,11 @@ namespace SolleRa.CommonSpace {
       return pServiceUI_;
     }
 
+    //restart the services found down
+    public void HandleRepairService() {
+      ServiceCheckerBusiness.Instance.RepairService();
+    }
+
     /// <summary>
     /// Native release runs only on explicit Dispose.
     /// </summary>
@@ -43,6 +70,10 @@ namespace SolleRa.CommonSpace {
       if (disposing) {
         ReleaseNative();
       }
+    }
+
+    private void ReleaseNative() {
+      GC.KeepAlive(this);
     }
 
     public void Dispose() {

@@ -21,6 +21,15 @@ namespace SolleRa.CommonSpace {
     }
 
     /// <summary>
+    /// Forwards the tray icon's clicks to the listener, when one is set.
+    /// </summary>
+    public TrayControlWrapper() {
+      TrayControlBusiness.Instance.OpenTrayBox += (x, y) => pNetUI_?.OnOpenTrayBox(x, y);
+      TrayControlBusiness.Instance.OpenControlCenter += () => pNetUI_?.OnOpenControlCenter();
+      TrayControlBusiness.Instance.TrayDoubleClick += () => pNetUI_?.OnTrayDoubleClick();
+    }
+
+    /// <summary>
     /// Replaces any earlier listener; only one is held.
     /// </summary>
     public void AddUI(ITrayControlWrapperUI ui) {
@@ -29,6 +38,16 @@ namespace SolleRa.CommonSpace {
 
     public ITrayControlWrapperUI GetUI() {
       return pNetUI_;
+    }
+
+    //create the tray icon
+    public void InitTrayWindow() {
+      TrayControlBusiness.Instance.InitTrayWindow();
+    }
+
+    //redraw the tray icon for the current system theme
+    public void HandleUpdateThemeTray() {
+      TrayControlBusiness.Instance.UpdateThemeTray();
     }
 
     /// <summary>

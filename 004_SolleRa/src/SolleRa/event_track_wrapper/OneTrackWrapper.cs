@@ -28,5 +28,19 @@ namespace SolleRa.event_track_wrapper
             pBusiness_ = Module1.CreateOneTrackBussiness();
             GC.KeepAlive(this);
         }
+
+        /// <summary>
+        /// Records the event with its properties while tracking is enabled.
+        /// </summary>
+        public void TrackEvent(string event_name, TrackEventPropertiesWrapper properties)
+        {
+            OneTrackBussiness.Instance.TrackEvent(event_name, properties.str_properties, properties.int64_properties,
+                                                  properties.double_prpperties, properties.bool_properties);
+        }
+
+        public void SetEnableTrack(bool enable)
+        {
+            OneTrackBussiness.Instance.SetEnableTrack(enable);
+        }
     }
 }

@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+
+using smart_share;
+
+namespace SolleRa {
+  public class CLRDesktopManagerWrapper {
+    private static CLRDesktopManagerWrapper pWrapper = null;
+    private List<CLRDesktopManagerUIInterfaceUI> pDesktopUI_;
+
+    /// <summary>
+    /// Lazily creates the shared instance without locking.
+    /// </summary>
+    public static CLRDesktopManagerWrapper GetInstance() {
+      if (pWrapper == null) {
+        pWrapper = new CLRDesktopManagerWrapper();
+      }
+      return pWrapper;
+    }
+
+    /// <summary>
+    /// Creates the listener list and forwards each shared-desktop state the native side reports.
+    /// </summary>
+    public CLRDesktopManagerWrapper() {
+      pDesktopUI_ = new List<CLRDesktopManagerUIInterfaceUI>();
+      ScreenShareDesktopBusiness.Instance.ScreenShareOpened += (state, device_id) => {
+        foreach (CLRDesktopManagerUIInterfaceUI ui in GetUI().ToArray()) {
+          ui.OnDeviceScreenShareOpened((ScreenShareStatesWrapper)state, device_id);
+        }
+      };
+    }
+
+    public void AddUI(CLRDesktopManagerUIInterfaceUI ui) {
+      pDesktopUI_.Add(ui);
+      GC.KeepAlive(this);
+    }
+
+    public List<CLRDesktopManagerUIInterfaceUI> GetUI() {
+      return pDesktopUI_;
+    }
+  }
+}

@@ -1,0 +1,149 @@
+// Stands in for the native continuity library: the device-list features of "smart_share": the connection list and
+// the selected device, QR-code connect, a device's recent apps and its shared-desktop state. All of them read the
+// devices from DeviceStore (the data file) and report changes as the file changes.
+using NativeLibraries;
+using QRCoder;
+
+namespace smart_share
+{
+    public sealed class ConnectionBusiness
+    {
+        public static ConnectionBusiness Instance { get; } = new();
+
+        public event Action<List<DeviceRecord>>? DeviceListChanged;
+
+        private ConnectionBusiness()
+        {
+            DeviceStore.DevicesChanged += (_, after) => DeviceListChanged?.Invoke(new List<DeviceRecord>(after));
+        }
+
+        public List<DeviceRecord> Devices() => DeviceStore.Devices;
+
+        public void UpdateSelectDevice(string device_id)
+        {
+            if (DeviceStore.Select(device_id))
+            {
+                DeviceListChanged?.Invoke(DeviceStore.Devices);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A QR code carries "continuity-qr://connect?pc=NAME&amp;request=ID". A device that scans it writes that text to
+    /// qr_scan.txt in its folder; the scan is answered to each registered result request with the device's id.
+    /// </summary>
+    public sealed class QrCodeConnectBusiness
+    {
+        public static QrCodeConnectBusiness Instance { get; } = new();
+
+        private readonly List<string> codes_ = new();
+        private readonly List<int> result_requests_ = new();
+
+        public event Action<int, int, string>? QrCodeGenerated;
+        public event Action<int, int, string>? QrCodeScanned;
+
+        private QrCodeConnectBusiness()
+        {
+            DeviceStore.QrCodeScanned += OnScanned;
+        }
+
+        public static string Payload(int qr_request_id) =>
+            $"continuity-qr://connect?pc={Uri.EscapeDataString(Environment.MachineName)}&request={qr_request_id}";
+
+        public void GenerateQrCode(int qr_request_id)
+        {
+            string payload = Payload(qr_request_id);
+            try
+            {
+                byte[] png = PngByteQRCodeHelper.GetQRCode(payload, QRCodeGenerator.ECCLevel.M, 8);
+                lock (codes_)
+                {
+                    codes_.Add(payload);
+                }
+                QrCodeGenerated?.Invoke(qr_request_id, 0, "data:image/png;base64," + Convert.ToBase64String(png));
+            }
+            catch (Exception e)
+            {
+                NativeSettings.Log($"qr code {qr_request_id} failed: {e.Message}");
+                QrCodeGenerated?.Invoke(qr_request_id, 1, "");
+            }
+        }
+
+        public void RegisterQrCodeResult(int qr_request_id)
+        {
+            lock (codes_)
+            {
+                result_requests_.Add(qr_request_id);
+            }
+        }
+
+        private void OnScanned(DeviceRecord device, string text)
+        {
+            int err;
+            List<int> requests;
+            lock (codes_)
+            {
+                err = codes_.Remove(text) ? 0 : 1;
+                requests = new List<int>(result_requests_);
+                result_requests_.Clear();
+            }
+            if (requests.Count == 0 && int.TryParse(text[(text.LastIndexOf('=') + 1)..], out int generated))
+            {
+                requests.Add(generated);
+            }
+            requests.ForEach(r => QrCodeScanned?.Invoke(r, err, device.IdHash));
+        }
+    }
+
+    public sealed class RecentAppsBusiness
+    {
+        public static RecentAppsBusiness Instance { get; } = new();
+
+        public event Action<string, List<AppRecord>>? AppsDataList;
+
+        private RecentAppsBusiness()
+        {
+            DeviceStore.DevicesChanged += (before, after) =>
+            {
+                foreach (DeviceRecord d in after.Where(a => a.Online && a.Apps.Count > 0))
+                {
+                    DeviceRecord? old = before.FirstOrDefault(b => b.Id == d.Id && b.Online);
+                    if (old == null || !old.Apps.SequenceEqual(d.Apps))
+                    {
+                        AppsDataList?.Invoke(d.IdHash, d.Apps);
+                    }
+                }
+            };
+        }
+
+        public void Start() => DeviceStore.Devices.FindAll(d => d.Online && d.Apps.Count > 0).ForEach(d => AppsDataList?.Invoke(d.IdHash, d.Apps));
+    }
+
+    public sealed class ScreenShareDesktopBusiness
+    {
+        public static ScreenShareDesktopBusiness Instance { get; } = new();
+
+        /// <summary>Native shared-desktop states, by value.</summary>
+        public const int kClosed = 0, kOpened = 1;
+
+        public event Action<int, string>? ScreenShareOpened;
+
+        private ScreenShareDesktopBusiness()
+        {
+            DeviceStore.DevicesChanged += (before, after) =>
+            {
+                foreach (DeviceRecord d in after)
+                {
+                    bool was = before.Any(b => b.Id == d.Id && b.Online && b.SmartShareDesktop);
+                    bool now = d.Online && d.SmartShareDesktop;
+                    if (was != now)
+                    {
+                        ScreenShareOpened?.Invoke(now ? kOpened : kClosed, d.IdHash);
+                    }
+                }
+            };
+        }
+
+        public void Start() => DeviceStore.Devices.FindAll(d => d.Online && d.SmartShareDesktop).ForEach(d => ScreenShareOpened?.Invoke(kOpened, d.IdHash));
+    }
+}
