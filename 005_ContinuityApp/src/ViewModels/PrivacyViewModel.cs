@@ -222,7 +222,7 @@ namespace ContinuityApp.ViewModels
             var result = PrivacyService.GetInstance().SetPrivacy(true);
             if (result)
             {
-                LansaRaWrapper.GetInstance().HandleMiContEnableRuntime();  // 控制中心隐私政策开启
+                LansaRaWrapper.GetInstance().HandleLorroTraEnableRuntime();  // 控制中心隐私政策开启
                 PostAgreeDateToWeb("register_privacy_agree", true, JsSetPrivacy.RegisterPrivacyAgreeId);
                 LogHelper.Debug(LogConsts.AppTag, "[Privacy] AgreementAgree is Success");
             }
@@ -427,7 +427,7 @@ namespace ContinuityApp.ViewModels
                     LogHelper.Debug(LogConsts.AppTag, "[Privacy] Withdraw HandleMiContDisableRuntime");
 
                     PrivoLorSettingsCLRWrapper.GetInstance().ResetDownloadPath();
-                    isWithdrawSuccess = LansaRaWrapper.GetInstance().HandleMiContDisableRuntime();
+                    isWithdrawSuccess = LansaRaWrapper.GetInstance().HandleLorroTraDisableRuntime();
                     if (!isWithdrawSuccess)
                     {
                         WithdrawFailedFunction();

@@ -152,7 +152,7 @@ namespace ContinuityAppControlCenter.Controls.MiDropControl
             // drag is refused. A busy device skips this check.
             if (!dropDeviceModels.Busy)
             {
-                if (dropDeviceModels.ReceiveState == DeviceReceivingStateWrapper.LANSARA_DEVICE_RECEIVING_WAIT_FIRST_CONFIRM || dropDeviceModels.SendState == DeviceSendingStateWrapper.LANSARA_DEVICE_SENDING_WAIT_RECEIVER_CONFIRM)
+                if (dropDeviceModels.ReceiveState == DeviceReceivingStateWrapper.kApproving || dropDeviceModels.SendState == DeviceSendingStateWrapper.kPreparing)
                 {
                     return;
                 }

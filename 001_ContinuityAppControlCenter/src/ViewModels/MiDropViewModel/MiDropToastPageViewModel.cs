@@ -818,8 +818,8 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
                         // model.
                         if (dropDeviceModels.Busy == false)// 当busy为false时代表该设备上无传输任务
                         {
-                            if ((dropDeviceModels.ReceiveState == DeviceReceivingStateWrapper.DeviceReceivingError
-                                || dropDeviceModels.SendState == DeviceSendingStateWrapper.DeviceSendingError)) { _isExecuting = false; return; }// 当该设备上无传输任务且存在传输异常状态时  禁止进行发送
+                            if ((dropDeviceModels.ReceiveState == DeviceReceivingStateWrapper.kReceivingError
+                                || dropDeviceModels.SendState == DeviceSendingStateWrapper.kSendingError)) { _isExecuting = false; return; }// 当该设备上无传输任务且存在传输异常状态时  禁止进行发送
                         }
 
                         if (!IsFromMenu)
@@ -828,7 +828,7 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
                             // held by the wrapper, so it skips this check.
                             if (_fileList.Count == 0) { _isExecuting = false; return; }
                             //发送文件目录
-                            SendMutiFileByID(value, TaskFromTypeWrapper.EXPLORER_DROP);
+                            SendMutiFileByID(value, TaskFromTypeWrapper.kAdd);
                         }
                         else
                         {
@@ -928,7 +928,7 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
                         LogHelper.Debug("MiDropToastPageViewModel", $"-->DropFolderOrMultiFileCommand-->id:{value} fileListCount:{_fileList.Count} isFromMenu:{IsFromMenu}");
                         if (_fileList.Count <= 0) { return; }
                         // 发送文件
-                        SendMutiFileByID(value, TaskFromTypeWrapper.EXPLORER_DRAG);
+                        SendMutiFileByID(value, TaskFromTypeWrapper.kAdd);
                     }
                 });
             }

@@ -111,8 +111,8 @@ namespace ContinuityAppControlCenter.Views.MiDropPage
             // busy device still accepts one and shows the mask.
             if (deviceVM.Busy == false)
             {
-                if (deviceVM.ReceiveState == DeviceReceivingStateWrapper.Approving ||
-               deviceVM.SendState == DeviceSendingStateWrapper.Preparing)
+                if (deviceVM.ReceiveState == DeviceReceivingStateWrapper.kApproving ||
+               deviceVM.SendState == DeviceSendingStateWrapper.kPreparing)
                 {
                     return;
                 }
@@ -176,7 +176,7 @@ namespace ContinuityAppControlCenter.Views.MiDropPage
                     }
                 }
             }
-            MiDropBusinessCLRWrapper.GetInstance().HandleCreateSendTask(item.ID, resPathList, desPath, TaskFromTypeWrapper.ContextMenu);
+            MiDropBusinessCLRWrapper.GetInstance().HandleCreateSendTask(item.ID, resPathList, desPath, TaskFromTypeWrapper.kDeviceDrag);
         }
         #endregion
         private void AutoScroll_DragOver(object sender, DragEventArgs e)
@@ -237,8 +237,8 @@ namespace ContinuityAppControlCenter.Views.MiDropPage
             {
                 // This is the same idle-but-approving-or-preparing rule as File_DragEnter; keep
                 // the two in step.
-                if (item.Busy == false && (item.ReceiveState == DeviceReceivingStateWrapper.Approving ||
-               item.SendState == DeviceSendingStateWrapper.Preparing))
+                if (item.Busy == false && (item.ReceiveState == DeviceReceivingStateWrapper.kApproving ||
+               item.SendState == DeviceSendingStateWrapper.kPreparing))
                 {
                     _sendTaskListVM.AddFileButtonEnable = false;
                     LogDebug($"-->GridViewItem_Click AddFileButtonEnable:{_sendTaskListVM.AddFileButtonEnable}");

@@ -151,7 +151,7 @@ namespace ContinuityAppControlCenter.Views.MiDropPage
             //设备正忙于接收或发送时不接受拖入
             if (device.Busy)
             {
-                if (device.ReceiveState == DeviceReceivingStateWrapper.Receiving || device.SendState == DeviceSendingStateWrapper.Sending)
+                if (device.ReceiveState == DeviceReceivingStateWrapper.kReceiving || device.SendState == DeviceSendingStateWrapper.kSending)
                 {
                     return;
                 }
@@ -205,7 +205,7 @@ namespace ContinuityAppControlCenter.Views.MiDropPage
                 // If every dropped item was filtered out, no task is created.
                 if (paths.Count > 0)
                 {
-                    MiDropBusinessCLRWrapper.GetInstance().HandleCreateSendTask(DropSendListPageVM.CurDevice.ID, paths, parentDirec, TaskFromTypeWrapper.Drag2);
+                    MiDropBusinessCLRWrapper.GetInstance().HandleCreateSendTask(DropSendListPageVM.CurDevice.ID, paths, parentDirec, TaskFromTypeWrapper.kFileDrag);
                 }
             }
         }
@@ -268,7 +268,7 @@ namespace ContinuityAppControlCenter.Views.MiDropPage
                             // Hides the drag area so the task list takes its place.
                             DropSendListPageVM.DragAreaVisibility = false;
                         }
-                        MiDropBusinessCLRWrapper.GetInstance().HandleCreateSendTask(DropSendListPageVM.CurDevice.ID, paths, parentDirec, TaskFromTypeWrapper.AddFileBtn);
+                        MiDropBusinessCLRWrapper.GetInstance().HandleCreateSendTask(DropSendListPageVM.CurDevice.ID, paths, parentDirec, TaskFromTypeWrapper.kAdd);
                     }
                 }
             }

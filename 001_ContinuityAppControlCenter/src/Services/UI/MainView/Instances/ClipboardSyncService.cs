@@ -55,26 +55,26 @@ internal class ClipboardSyncService : IClipboardSyncService, ClrClipboardSyncWra
             {
                 // A transferring close takes the toast out of the dictionary, so later progress
                 // updates for that sequence_id are dropped.
-                if (type == PopUpDialogTypeWrapper.PDT_TRANSFERING)
+                if (type == PopUpDialogTypeWrapper.Progress)
                 {
                     if (_models_dict.TryGetValue(sequence_id, out model))
                     {
                         _models_dict.Remove(sequence_id);
                     }
                 }
-                else if (type == PopUpDialogTypeWrapper.PDT_SYNC_TIP)
+                else if (type == PopUpDialogTypeWrapper.SyncTip)
                 {
                     // Tip closes ignore sequence_id and clear whichever tip of that type is held
                     // now, even if a newer pop-up replaced the one the close was sent for.
                     model = _sync_tip_model;
                     _sync_tip_model = null;
                 }
-                else if (type == PopUpDialogTypeWrapper.PDT_DELETED_TIP)
+                else if (type == PopUpDialogTypeWrapper.DeletedTip)
                 {
                     model = _deleted_tip_model;
                     _deleted_tip_model = null;
                 }
-                else if (type == PopUpDialogTypeWrapper.PDT_CONFLICT_TIP)
+                else if (type == PopUpDialogTypeWrapper.ConflictTip)
                 {
                     model = _confict_model;
                     _confict_model = null;
@@ -106,7 +106,7 @@ internal class ClipboardSyncService : IClipboardSyncService, ClrClipboardSyncWra
             try
             {
                 // For deleted and conflict tips, add a delay before showing them
-                if (type == PopUpDialogTypeWrapper.PDT_DELETED_TIP || type == PopUpDialogTypeWrapper.PDT_CONFLICT_TIP)
+                if (type == PopUpDialogTypeWrapper.DeletedTip || type == PopUpDialogTypeWrapper.ConflictTip)
                 {
                     await Task.Delay(600);
 
@@ -127,7 +127,7 @@ internal class ClipboardSyncService : IClipboardSyncService, ClrClipboardSyncWra
                 }
                 // A conflict tip replaces the progress toast of the same sequence_id and removes
                 // it from the dictionary, so progress updates for it stop.
-                if (type == PopUpDialogTypeWrapper.PDT_CONFLICT_TIP)
+                if (type == PopUpDialogTypeWrapper.ConflictTip)
                 {
                     // Close existing dialog for this sequence_id before showing conflict tip
                     lock (_models_dict)
@@ -151,7 +151,7 @@ internal class ClipboardSyncService : IClipboardSyncService, ClrClipboardSyncWra
                     _confict_model.SetToastTimeout(5);
                     _uiService.ShowCommonToast(_confict_model);
                 }
-                else if (type == PopUpDialogTypeWrapper.PDT_DELETED_TIP)
+                else if (type == PopUpDialogTypeWrapper.DeletedTip)
                 {
                     var title = ResourcesHelper.Resources("ClipboardSyncTipTitle");
                     var deleted_tip = ResourcesHelper.Resources("ClipboardSyncDeletedTip");
@@ -162,7 +162,7 @@ internal class ClipboardSyncService : IClipboardSyncService, ClrClipboardSyncWra
                     _deleted_tip_model.SetToastTimeout(5);
                     _uiService.ShowCommonToast(_deleted_tip_model);
                 }
-                else if (type == PopUpDialogTypeWrapper.PDT_SYNC_TIP)
+                else if (type == PopUpDialogTypeWrapper.SyncTip)
                 {
                     var title = ResourcesHelper.Resources("ClipboardSyncTipTitle");
                     // The resource text holds a "{device_name}" placeholder; if the resource is
@@ -234,7 +234,7 @@ internal class ClipboardSyncService : IClipboardSyncService, ClrClipboardSyncWra
                         model.ShowAppIcon = true;
                         // Transferring uses only the left button plus right_action; other dialog
                         // types show both labels, both calling left_action.
-                        if (type == PopUpDialogTypeWrapper.PDT_TRANSFERING)
+                        if (type == PopUpDialogTypeWrapper.Progress)
                         {
                             model.SetToastButton(left_btn, null, left_action, null, right_action);
                         }

@@ -232,7 +232,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                             // A device counts as busy when it is busy with this PC, or when both
                             // its receive and send states are non-None. If either state is None,
                             // it is treated as not busy.
-                            if (info.busy_with_me || (!(info.receive_state == DeviceReceivingStateWrapper.kNone || info.send_state == DeviceSendingStateWrapper.kNone)))
+                            if (info.busy_with_me || (!(info.receive_state == DeviceReceivingStateWrapper.kReceivingIdle || info.send_state == DeviceSendingStateWrapper.kSendingIdle)))
                             {
                                 device.BusyWithNoMe = true;
                                 // While this PC is receiving and `flag` mirrors that, every device
@@ -257,7 +257,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                             {
                                 device.BusyWithNoMe = false;
                             }
-                            UpdateDropListButtonState(info.id, info.busy_with_me, info.receive_state == (DeviceReceivingStateWrapper.kNone), info.send_state == (DeviceSendingStateWrapper.kNone));
+                            UpdateDropListButtonState(info.id, info.busy_with_me, info.receive_state == (DeviceReceivingStateWrapper.kReceivingIdle), info.send_state == (DeviceSendingStateWrapper.kSendingIdle));
 
                             LogDebug($"-->MiDropUICLRWrapper.OnDeviceUpdated:miDropFromControlCenterPageVm.DropDevices device.id" + info.id + " ,device.Name:" + info.name + " ,device.Icon:" + GetDeviceIcon(info) + " ,device.FoundBylyraBroadcast" + info.found_by_lyra_broadcast + " ,device.FoundByLyraService" + info.found_by_lyra_service + $" Busy:{device.Busy} ReceiveState:{device.ReceiveState} SendState:{device.SendState} ");
                             break;
@@ -637,7 +637,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                     }
                     if (item != null)
                     {
-                        if (state == TaskStateWrapper.kStarted)
+                        if (state == TaskStateWrapper.kFileReceiving)
                         {
                             item.CurDeviceStatus = DropDeviceStatus.Connected;
                             if (task != null)
@@ -649,7 +649,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                             // that OnUpdateProgress feeds.
                             ShowPopUpTaskTipWindow(item, taskInfo, MiDropPopWndType.Height, NotifyContentType.RECEIVING_R);
                         }
-                        else if (state == TaskStateWrapper.kCreated || state == TaskStateWrapper.kWaitUserReply)
+                        else if (state == TaskStateWrapper.kWaitInQueue || state == TaskStateWrapper.kWaitReceive)
                         {
                             // 0 is the enum's default, so this only moves a device with no status
                             // yet to Prepare, without overriding an active status.
@@ -674,7 +674,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                             // Once connecting begins, any pending request toast is closed.
                             ClosePopUpTaskTipWindow();
                         }
-                        else if (state == TaskStateWrapper.kWaitConnnect)
+                        else if (state == TaskStateWrapper.kCreatingAP)
                         {
                             item.CurDeviceStatus = DropDeviceStatus.Waiting;
                             if (task != null)
@@ -684,7 +684,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                             }
                             SetTaskListTaskTitle(TaskStatus.Waiting, task);
                         }
-                        else if (state == TaskStateWrapper.kSucceeded)
+                        else if (state == TaskStateWrapper.kDone)
 
                         {
                             if (type == TaskTypeWrapper.kSend)
@@ -725,7 +725,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                             item.ProcessValue = 0;
                             RemoveTaskFromTaskList(task_id);
                         }
-                        else if (state == TaskStateWrapper.kUserCancelBeforeStarted)
+                        else if (state == TaskStateWrapper.kAborted)
                         {
                             item.CurDeviceStatus = DropDeviceStatus.Normal;
                             SetTaskListTaskTitle(TaskStatus.Normal, task);
@@ -734,7 +734,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                             item.ProcessValue = 0;
                             RemoveTaskFromTaskList(task_id);
                         }
-                        else if (state == TaskStateWrapper.kCancelBeforeStarted)
+                        else if (state == TaskStateWrapper.kCancelled)
                         {
                             LogInfo($"[midrop] task state change to kCancelled,task id{task_id},device_hash_id{device_id}");
                             // When the engine has no task, only a send cancel changes the device
@@ -779,7 +779,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
 
                             }
                         }
-                        else if (state == TaskStateWrapper.kCancelConnectDevice)
+                        else if (state == TaskStateWrapper.kConnectDeviceCancelled)
                         {
                             LogInfo($"[midrop] task state change to kConnectDeviceCancelled,task id{task_id},device_hash_id{device_id}");
                             if (task == null)
@@ -825,7 +825,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                             ShowPopUpTaskTipWindow(item, taskInfo, MiDropPopWndType.Short, NotifyContentType.TIME_OUT);
 
                         }
-                        else if (state == TaskStateWrapper.kExceptionQuit)
+                        else if (state == TaskStateWrapper.kFailed)
                         {
                             if (type == TaskTypeWrapper.kSend)
                             {
@@ -842,7 +842,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                             }
                             SetTaskListTaskTitle(TaskStatus.Failed, task);
                         }
-                        else if (state == TaskStateWrapper.kRunning && task != null)
+                        else if (state == TaskStateWrapper.kFileSending && task != null)
                         {
                             if (task.CurTaskStatus != TaskStatus.Prepare)
                             {
@@ -876,16 +876,16 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                     {
                         // OnTaskStateChanged only enqueues, so DropTasks is not modified during
                         // this loop. The removals run later on the dispatcher.
-                        OnTaskStateChanged(TaskStateWrapper.kUserCancelBeforeStarted, (task.CurrentTaskType == CurrentTaskType.kSend) ? TaskTypeWrapper.kSend : TaskTypeWrapper.kReceive, (UInt16)task.TaskId, device_info.id);
+                        OnTaskStateChanged(TaskStateWrapper.kAborted, (task.CurrentTaskType == CurrentTaskType.kSend) ? TaskTypeWrapper.kSend : TaskTypeWrapper.kReceive, (UInt16)task.TaskId, device_info.id);
                     }
                 else
                 {
                     LogInfo($"[midrop] OnNotStartedTaskRemoved add not exist device,id is {device_info.id}");
                     OnTaskSucceededitem = BleDeviceToUIDevice(device_info);
                 }
-                // This is a fresh TaskInfoWrapper whose task_type keeps its default value. The
-                // toast is shown unless that default equals kSend.
-                TaskInfoWrapper taskInfo = new TaskInfoWrapper();
+                // This is a fresh TaskInfoWrapper of no task type (kNone, not the default kSend), so
+                // the toast is shown.
+                TaskInfoWrapper taskInfo = new TaskInfoWrapper { task_type = TaskTypeWrapper.kNone };
                 ShowPopUpTaskTipWindow(OnTaskSucceededitem, taskInfo, MiDropPopWndType.Height, NotifyContentType.BLE_ERROR);
                 LogInfo("[midrop] OnNotStartedTaskRemoved end");
             });
@@ -905,36 +905,36 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                 MiDropPopWndType type = MiDropPopWndType.Short;
                 switch (error)
                 {
-                    case MiDropErrorWrapper.kTransferNetworkBreak:
-                        // A network break is reported with the disk-full content, R for receive
+                    case MiDropErrorWrapper.kDiskFull:
+                        // A full disk is reported with the disk-full content, R for receive
                         // and S for send.
                         contentType = receive ? NotifyContentType.DISI_FULL_R : NotifyContentType.DISK_FULL_S;
                         break;
-                    case MiDropErrorWrapper.kFileNotFound:
+                    case MiDropErrorWrapper.kFileOpenFailed:
                         contentType = NotifyContentType.OPEN_FILE_ERROR;
                         break;
-                    case MiDropErrorWrapper.kFolder:
+                    case MiDropErrorWrapper.kFileDeleted:
                         contentType = receive ? NotifyContentType.FILE_CHANGED_R : NotifyContentType.FILE_CHANGED_S;
                         break;
-                    case MiDropErrorWrapper.kCreateConnectionFailed:
-                    case MiDropErrorWrapper.kIpInvalid:
-                    case MiDropErrorWrapper.kConnectionBroken:
+                    case MiDropErrorWrapper.kCreateApFailed:
+                    case MiDropErrorWrapper.kConnectApFailed:
+                    case MiDropErrorWrapper.kNetError:
                         contentType = NotifyContentType.NETWORK_ERROR;
                         break;                 
-                    case MiDropErrorWrapper.kCheckWifiStateTimeout:
-                    case MiDropErrorWrapper.kRouteInvalid:
+                    case MiDropErrorWrapper.kChannelOccupied:
+                    case MiDropErrorWrapper.kChannelOccupiedByProject:
                         contentType = NotifyContentType.CHANNEL_OCCUPIED;
                         break;
-                    case MiDropErrorWrapper.kGetConnectingStatusTimeout:
+                    case MiDropErrorWrapper.kConnectDeviceWlanError:
                         contentType = NotifyContentType.CONNECT_DEVICE_WLAN_ERROR;
                         break;
                     case MiDropErrorWrapper.kFileNameTooLong:
                         contentType = NotifyContentType.FILE_NAME_TOO_LONG;
                         break;
-                    case MiDropErrorWrapper.kPhoneBusy:
+                    case MiDropErrorWrapper.kOtherBusinessBusy:
                         contentType = NotifyContentType.OTHER_BUSINESS_BUSY;
                         break;
-                    case MiDropErrorWrapper.kTargetDeviceBusy:
+                    case MiDropErrorWrapper.kConnectDeviceBusy:
                         contentType = NotifyContentType.CONNECTDEVICE_BUSY;
                         break;
                     default:
@@ -1228,12 +1228,12 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                     MiDropPopDialogType miDropPopDialogType = MiDropPopDialogType.CancelTask;
                     switch (type)
                     {
-                        case DialogTypeWrapper.kMiracasetTipPop:
+                        case DialogTypeWrapper.MiracastSet:
                             miDropPopDialogType = MiDropPopDialogType.MiracastSet;
                             break;
                         // These two dialog types are shown as toasts instead of the topmost
                         // window, so they return before the window is created.
-                        case DialogTypeWrapper.kReceivedFileInvalidPop:
+                        case DialogTypeWrapper.FilePathNotExist:
                             if (_miDropToastPageVm == null)
                             {
                                 item = unDropTabItem;
@@ -1246,11 +1246,11 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                             {
                                 item.CurDeviceStatus = DropDeviceStatus.Normal;
                             }
-                            TaskInfoWrapper taskInfo = new TaskInfoWrapper();
+                            TaskInfoWrapper taskInfo = new TaskInfoWrapper { task_type = TaskTypeWrapper.kNone };
                             taskInfo.task_id = 0;
                             ShowPopUpTaskTipWindow(item, taskInfo, MiDropPopWndType.Short, NotifyContentType.FILE_NOT_EXIST);
                             return;
-                        case DialogTypeWrapper.kOtherHMABusinessTipPop:
+                        case DialogTypeWrapper.OtherBusinessBusy:
                             if (miDropFromControlCenterPageVm == null)
                             {
                                 item = unDropTabItem;
@@ -1263,7 +1263,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                             {
                                 item.CurDeviceStatus = DropDeviceStatus.Normal;
                             }
-                            TaskInfoWrapper taskInfo2 = new TaskInfoWrapper();
+                            TaskInfoWrapper taskInfo2 = new TaskInfoWrapper { task_type = TaskTypeWrapper.kNone };
                             taskInfo2.task_id = 0;
                             ShowPopUpTaskTipWindow(item, taskInfo2, MiDropPopWndType.Short, NotifyContentType.OTHER_BUSINESS_BUSY);
                             return;
@@ -1552,17 +1552,17 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
             DropDeviceType type=DropDeviceType.kPhone;
             switch(devicetype)
             {
-                case DeviceTypeWrapper.kPc:
+                case DeviceTypeWrapper.PC:
                     type = DropDeviceType.kPC; break;
-                case DeviceTypeWrapper.kPad:
+                case DeviceTypeWrapper.Pad:
                     type = DropDeviceType.kPad; break;
-                case DeviceTypeWrapper.kPhone:
+                case DeviceTypeWrapper.Phone:
                     type = DropDeviceType.kPhone; break;
-                case DeviceTypeWrapper.kApplePhone:
+                case DeviceTypeWrapper.ApplePhone:
                     type = DropDeviceType.kApplePhone; break;
-                case DeviceTypeWrapper.kApplePad:
+                case DeviceTypeWrapper.ApplePad:
                     type = DropDeviceType.kApplePad; break;
-                case DeviceTypeWrapper.kApplePC:
+                case DeviceTypeWrapper.ApplePC:
                     type = DropDeviceType.kApplePC; break;
             }
             return type;
@@ -1572,21 +1572,21 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
             DropDeviceType type = DropDeviceType.kPhone;
             switch (info.device_type)
             {
-                case DeviceTypeWrapper.kPc:
+                case DeviceTypeWrapper.PC:
                     type = DropDeviceType.kPC; break;
-                case DeviceTypeWrapper.kPad:
+                case DeviceTypeWrapper.Pad:
                     type = DropDeviceType.kPad; break;
-                case DeviceTypeWrapper.kPhone:
+                case DeviceTypeWrapper.Phone:
                     type = DropDeviceType.kPhone; break;
-                case DeviceTypeWrapper.kApplePhone:
+                case DeviceTypeWrapper.ApplePhone:
                     type = DropDeviceType.kApplePhone; break;
-                case DeviceTypeWrapper.kApplePad:
+                case DeviceTypeWrapper.ApplePad:
                     type = DropDeviceType.kApplePad; break;
-                case DeviceTypeWrapper.kApplePC:
+                case DeviceTypeWrapper.ApplePC:
                     type = DropDeviceType.kApplePC; break;
             }
             DropDeviceModels dropDeviceModels=new DropDeviceModels(info.id, type, info.name, info.rssi, info.found_by_lyra_service, info.found_by_lyra_broadcast, info.busy_with_me, info.receive_state, info.send_state);
-            if (info.busy_with_me || (!(info.receive_state == DeviceReceivingStateWrapper.kNone || info.send_state == DeviceSendingStateWrapper.kNone)))
+            if (info.busy_with_me || (!(info.receive_state == DeviceReceivingStateWrapper.kReceivingIdle || info.send_state == DeviceSendingStateWrapper.kSendingIdle)))
                 dropDeviceModels.BusyWithNoMe = true;
             else
                 dropDeviceModels.BusyWithNoMe = false;
@@ -1599,22 +1599,22 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
         {
             switch (type)
             {
-                case TaskStateWrapper.kStarted:
-                case TaskStateWrapper.kRunning:
+                case TaskStateWrapper.kFileReceiving:
+                case TaskStateWrapper.kFileSending:
                     return TaskStatus.Connected;
-                case TaskStateWrapper.kCreated:
-                case TaskStateWrapper.kWaitUserReply:
+                case TaskStateWrapper.kWaitInQueue:
+                case TaskStateWrapper.kWaitReceive:
                     return TaskStatus.Prepare;
                 case TaskStateWrapper.kConnecting:
                     return TaskStatus.Connecting;
-                case TaskStateWrapper.kWaitConnnect:
+                case TaskStateWrapper.kCreatingAP:
                     return TaskStatus.Waiting;
                 case TaskStateWrapper.kTimeout:
-                case TaskStateWrapper.kCancelBeforeStarted:
-                case TaskStateWrapper.kCancelConnectDevice:
-                case TaskStateWrapper.kUserCancelBeforeStarted:
+                case TaskStateWrapper.kCancelled:
+                case TaskStateWrapper.kConnectDeviceCancelled:
+                case TaskStateWrapper.kAborted:
                 case TaskStateWrapper.kRejected:
-                case TaskStateWrapper.kSucceeded:
+                case TaskStateWrapper.kDone:
                     return TaskStatus.Normal;
                 default:
                     return TaskStatus.Normal;
@@ -2023,7 +2023,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
             midropWindowShow = curPopWndContent == NotifyContentType.SEND_REQUIRE_R;
             if (midropWindowShow)
             {
-                OnTaskStateChanged(TaskStateWrapper.kCancelBeforeStarted, TaskTypeWrapper.kReceive, curPopWndTaskID, curPopWndDeviceID);
+                OnTaskStateChanged(TaskStateWrapper.kCancelled, TaskTypeWrapper.kReceive, curPopWndTaskID, curPopWndDeviceID);
 
                 MiDropBusinessCLRWrapper.GetInstance().HandleRejectTask(curPopWndTaskID, curPopWndDeviceID);
             }
@@ -2055,7 +2055,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
         public void ShowInvalidDevicePopWindow(DropDeviceModels item)
         {
             TaskInfoWrapper taskInfo = new TaskInfoWrapper();
-            taskInfo.task_type = TaskTypeWrapper.kUnkown;
+            taskInfo.task_type = TaskTypeWrapper.kNone;
             ShowPopUpTaskTipWindow(item, taskInfo, MiDropPopWndType.Short, NotifyContentType.DEVICE_OFFLINE);
         }
         private string GetDeviceIcon(BleDeviceInfoWrapper info)
@@ -2070,22 +2070,22 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
             string deviceIcon;
             switch (info.device_type)
             {
-                case DeviceTypeWrapper.kPad:
+                case DeviceTypeWrapper.Pad:
                     deviceIcon = GetIconPath("midropPad");
                     break;
-                case DeviceTypeWrapper.kPc:
+                case DeviceTypeWrapper.PC:
                     deviceIcon = GetIconPath("midropPc");
                     break;
-                case DeviceTypeWrapper.kPhone:
+                case DeviceTypeWrapper.Phone:
                     deviceIcon = GetIconPath("midropphone");
                     break;
-                case DeviceTypeWrapper.kApplePad:
+                case DeviceTypeWrapper.ApplePad:
                     deviceIcon = GetIconPath("ApplePad");
                     break;
-                case DeviceTypeWrapper.kApplePC:
+                case DeviceTypeWrapper.ApplePC:
                     deviceIcon = GetIconPath("ApplePC");
                     break;
-                case DeviceTypeWrapper.kApplePhone:
+                case DeviceTypeWrapper.ApplePhone:
                     deviceIcon = GetIconPath("ApplePhone");
                     break;
                 default:

@@ -138,7 +138,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
             {
                 // A failure reported with task_id 0 is not tied to one task. Every known task is
                 // switched to a failed toast, and the maps are cleared afterwards.
-                if (task_id == 0 && state == MirrorTaskStateWrapper.MIRROR_TASK_STATE_FAILED)
+                if (task_id == 0 && state == MirrorTaskStateWrapper.kFailed)
                 {
                     LogHelper.Debug(GetType().Name, $"-->{MethodBase.GetCurrentMethod().Name}, Global failed device_id : {device_id}, reason:{fail}");
                     HandleGlobalFailure(fail);
@@ -151,13 +151,13 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
 
                 switch (state)
                 {
-                    case MirrorTaskStateWrapper.MIRROR_TASK_STATE_COMPLETED:
+                    case MirrorTaskStateWrapper.kDone:
                         UpdateToastForCompletedTask(task_id, taskInfo);
                         break;
-                    case MirrorTaskStateWrapper.MIRROR_TASK_STATE_FAILED:
+                    case MirrorTaskStateWrapper.kFailed:
                         UpdateToastForFailedTask(task_id, taskInfo, fail);
                         break;
-                    case MirrorTaskStateWrapper.MIRROR_TASK_STATE_CANCELLED:
+                    case MirrorTaskStateWrapper.kCancelled:
                         UpdateToastForCancelledTask(task_id, taskInfo);
                         break;
                 }
@@ -237,7 +237,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
 
             // Only a network failure gets its own message. Every other failure reason is shown as
             // a transfer error.
-            var content = fail == MirrorFileFailWrapper.MIRROR_FILE_FAIL_NETWORK_ERROR 
+            var content = fail == MirrorFileFailWrapper.MWlanOrBle 
                 ? NotifyContentType.NETWORK_ERROR 
                 : NotifyContentType.TRANSFER_ERROR;
 

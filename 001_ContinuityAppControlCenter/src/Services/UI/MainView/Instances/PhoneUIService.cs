@@ -337,19 +337,19 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                     string text1 = "";
                     switch (type)
                     {
-                        case RunPinAppTipsTypeWrapper.DEVICE_NOT_FOUND:
+                        case RunPinAppTipsTypeWrapper.kDeviceNotFound:
                             text0 = ResourcesHelper.Resources("DeviceNotFoundTitle/Text");
                             text1 = ResourcesHelper.Resources("DeviceNotFound/Text");
                             break;
                         // Conflict and "already exists" have a body but no title.
-                        case RunPinAppTipsTypeWrapper.CONFLICT:
+                        case RunPinAppTipsTypeWrapper.kOtherBusinessBusy:
                             text1 = ResourcesHelper.Resources("SmartShareDesktopConflict/Text");
                             break;
-                        case RunPinAppTipsTypeWrapper.DIFF_ACCOUNT:
+                        case RunPinAppTipsTypeWrapper.kNotSameAccount:
                             text0 = ResourcesHelper.Resources("NotSameAccountDeviceTitle/Text");
                             text1 = ResourcesHelper.Resources("NotSameAccountDevice/Text");
                             break;
-                        case RunPinAppTipsTypeWrapper.IS_EXIST:
+                        case RunPinAppTipsTypeWrapper.kShortcutAlreadyExist:
                             text1 = ResourcesHelper.Resources("ShortcutAlreadyExist/Text");
                             break;
                     }
