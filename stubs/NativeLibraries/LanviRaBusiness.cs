@@ -406,7 +406,7 @@ namespace lanvira
             }
         }
 
-        public void OpenDownloadFolder() => NativeSettings.ShellOpen(DownloadFolder);
+        public void OpenDownloadFolder() => NativeSettings.ShellOpen(Directory.CreateDirectory(DownloadFolder).FullName);
 
         public void ExecuteFile() => NativeSettings.ShellOpen(last_received_.Length > 0 ? last_received_ : DownloadFolder);
 

@@ -6,8 +6,6 @@ using NativeLibraries;
 
 public static unsafe class Module1
 {
-    private static bool runtime_enabled_;
-
     public static void InitLansaRaLog()
     {
         NativeSettings.LogEnabled = true;
@@ -41,22 +39,18 @@ public static unsafe class Module1
         smart_share.DeviceStore.Stop();
         lanvira.LanviRaBusiness.Instance.CancelAll();
         lyra_cast.MirrorFileDropBusiness.Instance.CancelAll();
-        runtime_enabled_ = false;
         return !smart_share.DeviceStore.Running;
     }
 
     public static void EnalbeLorroTraRuntime()
     {
         smart_share.DeviceStore.Start();
-        runtime_enabled_ = true;
         lanvira.LanviRaBusiness.Instance.Start();
         smart_share.RecentAppsBusiness.Instance.Start();
         smart_share.ScreenShareDesktopBusiness.Instance.Start();
         smart_share.ServiceCheckerBusiness.Instance.Start();
         smart_share.CommonBusiness.Instance.Start();
     }
-
-    public static bool RuntimeEnabled => runtime_enabled_;
 
     public static void SetPowerSaveMode(bool enabled)
     {

@@ -87,10 +87,13 @@ namespace SolleRa {
 
     /// <summary>
     /// Listeners are appended, never replaced or deduplicated; adding the same wrapper twice keeps
-    /// both entries. The new listener is told at once of the devices already in range.
+    /// both entries. The new listener is told at once of a radio that is off and of the devices in range.
     /// </summary>
     public void SetMiDropUICLRWrapperPtr(MiDropUICLRWrapper lanvira_ui_clr_wrapper_ptr) {
       lanvira_ui_clr_wrapper_ptr_.Add(lanvira_ui_clr_wrapper_ptr);
+      if (!smart_share.HWRadioBusiness.Instance.RadioOn) {
+        lanvira_ui_clr_wrapper_ptr.OnHWRadioStateChanged(false);
+      }
       foreach (BleDeviceInfo device in lanvira_business_.Devices()) {
         lanvira_ui_clr_wrapper_ptr.OnDeviceAdded(ToWrapper(device));
       }
