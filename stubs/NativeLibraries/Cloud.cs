@@ -1,7 +1,7 @@
 // Stands in for the native continuity library: the account (BrivaTro sign-in) and the "privolor" cloud settings.
 // The sign-in service and the cloud are plain stand-ins: the signed-in user is the local profile account.json under
-// CONTINUITY_NATIVE_HOME ({"user_id", "name", "avatar", "data_center", "cloud_total", "cloud_used"}; no file = signed
-// out). The cloud download path is really stored (settings.json, privolor_download_path).
+// CONTINUITY_NATIVE_HOME ({"user_id", "name", "avatar", "data_center", "cloud_total", "cloud_used"}; no file, or
+// signed_out in settings.json, = signed out). The cloud download path is really stored (settings.json, privolor_download_path).
 using System.Text.Json.Nodes;
 using NativeLibraries;
 
@@ -12,7 +12,7 @@ namespace NativeLibraries
         public static JsonObject? Read()
         {
             string file = Path.Combine(NativeSettings.Home, "account.json");
-            return File.Exists(file) ? JsonNode.Parse(File.ReadAllText(file)) as JsonObject : null;
+            return File.Exists(file) && !NativeSettings.GetBool("signed_out", false) ? JsonNode.Parse(File.ReadAllText(file)) as JsonObject : null;
         }
     }
 }
@@ -25,6 +25,26 @@ namespace smart_share
 
         public event Action<string, string, string>? LoginSuccess;
         public event Action? Logout;
+        public event Action? LoginFailed;
+
+        /// <summary>The sign-in service is a stand-in: signing in succeeds when this PC holds a profile.</summary>
+        public void Login()
+        {
+            NativeSettings.Set("signed_out", "false");
+            if (LocalProfile.Read() == null)
+            {
+                LoginFailed?.Invoke();
+                return;
+            }
+            ReportLogin();
+        }
+
+        /// <summary>Signs out; the profile stays on this PC for the next sign-in.</summary>
+        public void SignOut()
+        {
+            NativeSettings.Set("signed_out", "true");
+            Logout?.Invoke();
+        }
 
         /// <summary>Reports the login state of the local profile.</summary>
         public void ReportLogin()

@@ -117,6 +117,13 @@ namespace smart_share
         }
 
         public void Start() => DeviceStore.Devices.FindAll(d => d.Online && d.Apps.Count > 0).ForEach(d => AppsDataList?.Invoke(d.IdHash, d.Apps));
+
+        /// <summary>The device whose recent apps the shared desktop lists: its list is reported at once.</summary>
+        public void SetDevice(string device_id)
+        {
+            DeviceRecord? d = DeviceStore.Find(device_id);
+            AppsDataList?.Invoke(device_id, d != null && d.Online ? d.Apps : new List<AppRecord>());
+        }
     }
 
     public sealed class ScreenShareDesktopBusiness
@@ -145,5 +152,25 @@ namespace smart_share
         }
 
         public void Start() => DeviceStore.Devices.FindAll(d => d.Online && d.SmartShareDesktop).ForEach(d => ScreenShareOpened?.Invoke(kOpened, d.IdHash));
+
+        /// <summary>Opens one of the device's apps on the shared desktop: the device is told through open_app.txt in its folder.</summary>
+        public bool OpenApp(string device_id, string package_name)
+        {
+            DeviceRecord? d = DeviceStore.Find(device_id);
+            if (d == null || !d.Online)
+            {
+                return false;
+            }
+            try
+            {
+                File.AppendAllText(Path.Combine(d.Folder, "open_app.txt"), package_name + Environment.NewLine);
+                return true;
+            }
+            catch (IOException e)
+            {
+                NativeSettings.Log($"open {package_name} on {device_id} failed: {e.Message}");
+                return false;
+            }
+        }
     }
 }

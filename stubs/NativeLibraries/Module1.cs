@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Runtime.InteropServices;
 using NativeLibraries;
 
-public static unsafe class Module1
+public static unsafe partial class Module1
 {
     public static void InitLansaRaLog()
     {

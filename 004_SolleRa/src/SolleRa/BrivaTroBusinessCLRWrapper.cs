@@ -33,6 +33,11 @@ namespace SolleRa {
           ui.OnLogout();
         }
       };
+      BrivaTroBusiness.Instance.LoginFailed += () => {
+        foreach (BrivaTroUICLRWrapper ui in GetBrivaTroUICLRWrapperPtr().ToArray()) {
+          ui.OnLoginFailed();
+        }
+      };
     }
 
     /// <summary>
@@ -42,6 +47,16 @@ namespace SolleRa {
       brivatro_ui_clr_wrapper_ptr_.Add(brivatro_ui_clr_wrapper_ptr);
       BrivaTroBusiness.Instance.ReportLogin();
       GC.KeepAlive(this);
+    }
+
+    //sign in; the result comes through OnLoginSuccess or OnLoginFailed
+    public void HandleLogin() {
+      BrivaTroBusiness.Instance.Login();
+    }
+
+    //sign out; the result comes through OnLogout
+    public void HandleLogout() {
+      BrivaTroBusiness.Instance.SignOut();
     }
 
     public List<BrivaTroUICLRWrapper> GetBrivaTroUICLRWrapperPtr() {

@@ -35,6 +35,11 @@ namespace SolleRa {
       GC.KeepAlive(this);
     }
 
+    //open one of the device's apps on the shared desktop; false when the device cannot be reached
+    public bool HandleOpenApp(string device_id, string package_name) {
+      return ScreenShareDesktopBusiness.Instance.OpenApp(device_id, package_name);
+    }
+
     public List<CLRDesktopManagerUIInterfaceUI> GetUI() {
       return pDesktopUI_;
     }

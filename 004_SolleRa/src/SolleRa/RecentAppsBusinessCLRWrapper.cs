@@ -46,6 +46,11 @@ namespace SolleRa {
       GC.KeepAlive(this);
     }
 
+    //choose the device whose recent apps are listed; its list comes through OnAppsDataList
+    public void HandleSetDevice(string device_id) {
+      RecentAppsBusiness.Instance.SetDevice(device_id);
+    }
+
     /// <summary>
     /// Returns the live list, not a copy.
     /// </summary>

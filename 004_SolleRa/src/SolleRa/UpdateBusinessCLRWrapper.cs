@@ -24,6 +24,8 @@ namespace SolleRa {
     public UpdateBusinessCLRWrapper() {
       smart_share.UpdateBusiness.Instance.AutoInstallUpdate += (version, change_logs, can_skip) => update_ui_clr_wrapper_ptr_?.OnAutoInstallUpdate(version, change_logs, can_skip);
       smart_share.UpdateBusiness.Instance.ManualRequestPackege += (result, path) => update_ui_clr_wrapper_ptr_?.OnManualRequestPackege(result, path);
+      smart_share.UpdateBusiness.Instance.ManualCheckUpdateDone += (version, change_logs, can_skip) => update_ui_clr_wrapper_ptr_?.OnManualCheckUpdate(version, change_logs, can_skip);
+      smart_share.UpdateBusiness.Instance.ManualCheckTimeout += () => update_ui_clr_wrapper_ptr_?.OnManualCheckTimeout();
     }
 
     /// <summary>
@@ -34,6 +36,11 @@ namespace SolleRa {
       if (update_ui_clr_wrapper_ptr_ != null) {
         smart_share.UpdateBusiness.Instance.CheckUpdate();
       }
+    }
+
+    //the user's check for an update; the answer comes through OnManualCheckUpdate or OnManualCheckTimeout
+    public void HandleManualCheckUpdate() {
+      smart_share.UpdateBusiness.Instance.ManualCheckUpdate();
     }
 
     //download the offered package; the result comes through OnManualRequestPackege

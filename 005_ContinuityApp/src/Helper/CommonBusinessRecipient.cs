@@ -1,15 +1,7 @@
 using CommunityToolkit.Mvvm.Messaging;
-using ContinuityAppControlCenter.BusinessMethod;
 using ContinuityAppControlCenter.EventMessage;
 using ContinuityApp.WebView;
 using ContinuityApp.Services.Instances;
-using ContinuityAppControlCenter.AiModel;
-using ContinuityAppControlCenter.DeviceCapabilities;
-using ContinuityAppControlCenter.Feedback;
-using ContinuityAppControlCenter.DeviceConnect;
-using ContinuityAppControlCenter.DeviceManager;
-using ContinuityAppControlCenter.Setting;
-using ContinuityAppControlCenter.Recommend;
 using ContinuityApp.WebView.Setting;
 
 namespace ContinuityApp.Helper
@@ -132,6 +124,13 @@ namespace ContinuityApp.Helper
                 case CommonBusinessMessage.BusinessType.PostOPenBrowserToWeb:
                     {
                         JsPrivoLorHandler.GetInstance().PostRegisterOPenBrowserResponse(message.Param, message.Code);
+                        break;
+                    }
+                case CommonBusinessMessage.BusinessType.MiDropStatusBussiness:
+                    {
+                        // The control centre switched MiDrop: its PC-side request (a JsPcControlMessage) goes into
+                        // the bridge, and the settings page hears of it.
+                        MainHelper.GetInstance().SendPcControlRequest(message.Param);
                         break;
                     }
             }

@@ -19,11 +19,6 @@ using ContinuityApp.WebView;
 using NLog;
 using NLog.Config;
 using SolleRa.CommonSpace;
-using ContinuityAppControlCenter.UtilService;
-using ContinuityAppControlCenter.LocalSettings;
-using ContinuityAppControlCenter.DeviceConnect;
-using ContinuityAppControlCenter.Router;
-using ContinuityAppControlCenter.BusinessMethod;
 
 namespace ContinuityApp.Helper
 {
@@ -161,9 +156,9 @@ namespace ContinuityApp.Helper
         public static void SendMiDropFilesCopyData(in string files)
         {
             var windowName = "ZalneRen";
-            var windowClass = "";
+            string windowClass = null;
             var msg = TcpReceiveMessageTyps.kMessageTypes_DropFiles;
-            Win32Helper.SendCopyData(windowName, windowClass, files, msg);
+            Win32Helper.SendCopyData(windowClass, windowName, files, msg);
         }
         /// <summary>
         /// Same route as the drop files, but with the pin-app message type.
@@ -171,9 +166,9 @@ namespace ContinuityApp.Helper
         public static void SendRunPinAppCopyData(in string pin_app_info)
         {
             var windowName = "ZalneRen";
-            var windowClass = "";
+            string windowClass = null;
             var msg = TcpReceiveMessageTyps.kMessageTypes_PinApp;
-            Win32Helper.SendCopyData(windowName, windowClass, pin_app_info, msg);
+            Win32Helper.SendCopyData(windowClass, windowName, pin_app_info, msg);
         }
         public static void SendCopyDataToWindow(IntPtr hWnd, string strContent, int iWparam)
         {
@@ -198,14 +193,14 @@ namespace ContinuityApp.Helper
                     Layout = NLog.Layouts.Layout.FromString("${longdate} [${threadid}] ${level:uppercase=true} ${message} ${exception:format=tostring}"),
                     FileName = logPath + "\\ContinuityApp_Log.txt",
                 };
-                // AutoFlush writes each line at once. ConcurrentWrites lets several processes
-                // append to the same file.
+                // AutoFlush writes each line at once. Not keeping the file open lets several
+                // processes append to the same file.
                 fileTarget.AutoFlush = true;
                 fileTarget.MaxArchiveFiles = 10;
                 // Archives at 2 MiB (2 * 1024 * 1024) and keeps 10 archives, so about 22 MiB at
                 // most on disk.
                 fileTarget.ArchiveAboveSize = 2097152;
-                fileTarget.ConcurrentWrites = true;
+                fileTarget.KeepFileOpen = false;
                 config.AddRule(LogLevel.Debug, LogLevel.Fatal, fileTarget, "*");
                 LogManager.Configuration = config;
                 // Any failure above is swallowed, and the app then runs without file logging.
@@ -401,6 +396,28 @@ namespace ContinuityApp.Helper
             };
             var webViewService = App.Current.Services.GetService<IWebViewService>();
             webViewService.SendRequest(msg);
+        }
+
+        /// <summary>
+        /// A request raised on the PC side (a JsPcControlMessage as JSON text, with its negative query id) goes into
+        /// the bridge as a persistent request, as ResetChargingProtect's does.
+        /// </summary>
+        public void SendPcControlRequest(string jsonMessage)
+        {
+            var jsPcControlMessage = JsonSerializer.Deserialize<JsPcControlMessage>(jsonMessage);
+            var request = new JsRequest();
+            if (jsPcControlMessage.Params != null)
+            {
+                request.Params = JsonSerializer.Deserialize<Dictionary<string, object>>(jsPcControlMessage.Params);
+            }
+            request.Method = jsPcControlMessage.Method;
+            var msg = new JsMessage()
+            {
+                Id = jsPcControlMessage.Id,
+                Request = request,
+                Persistent = true
+            };
+            App.Current.Services.GetService<IWebViewService>()?.SendRequest(msg);
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using ContinuityApp.Models;
 using ContinuityApp.Processors.AppProcessors;
 using ContinuityApp.Services.Instances;
 using Microsoft.UI.Windowing;

@@ -1,5 +1,4 @@
 using ContinuityAppSharedLib;
-using ContinuityApp.Controllers.SearchingControllers;
 using ContinuityApp.Services.Instances;
 using Microsoft.UI.Windowing;
 using Microsoft.UI.Xaml;

@@ -1,3 +1,6 @@
+using ContinuityApp.Helper;
+using ContinuityApp.PopWindows;
+using ContinuityApp.Services.Instances;
 using SolleRa.event_track_wrapper;
 
 namespace ContinuityApp.UserControls;

@@ -6,6 +6,7 @@ using Microsoft.UI.Xaml;
 
 using ContinuityAppSharedLib;
 using ContinuityApp.Helper;
+using ContinuityApp.WebView.Setting;
 using ContinuityApp.WebView.Setting.Setting;
 using ContinuityApp.PopWindows;
 

@@ -2,9 +2,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using ContinuityAppControlCenter.Helper;
 using ContinuityAppSharedLib;
-using ContinuityAppSharedLib.Utils;
 using ContinuityApp.Services.Instances;
-using ContinuityApp.UI.ContinuityApp.v2.WindowHelper;
 using ContinuityApp.WebView;
 using ContinuityApp.WebView.Setting;
 using Microsoft.UI.Dispatching;
@@ -192,7 +190,7 @@ namespace ContinuityApp.ViewModels
             WithDrawButtonTextBlockVisibility = Visibility.Collapsed;
             WithDrawButtonLoadingPlayer = Visibility.Visible;
             WithDrawButtonAnble = false;
-            _privacyWithdrawProtocolChecked = false;
+            PrivacyWithdrawProtocolChecked = false;
 
             bool isWithdrawSuccess = await WithdrawFunction();
             // On failure the window stays open, and the error canvases are already set from the
@@ -246,7 +244,7 @@ namespace ContinuityApp.ViewModels
             NetworkErrorCanvasVisibility = Visibility.Collapsed;
             WithDrawFailCanvasVisibility = Visibility.Collapsed;
 
-            _privacyWithdrawProtocolChecked = false;
+            PrivacyWithdrawProtocolChecked = false;
         }
 
         [RelayCommand]

@@ -4,7 +4,6 @@ using ContinuityAppControlCenter.Helper;
 using ContinuityAppSharedLib;
 using Microsoft.UI.Xaml;
 using SolleRa.CommonSpace;
-using SolleRa.Settings;
 using static SolleRa.CommonSpace.ServiceCheckerCLrWrapper;
 using WindowGlobalHelper = ContinuityAppSharedLib.GlobalHelper;
 
@@ -53,14 +52,14 @@ namespace ContinuityApp.Services.Instances
                     LogHelper.Debug(LogConsts.AppTag, "ShowServiceCheckTipDialog is showed ，_isDialogShowed");
                     return;
                 }
-                // Set before the await so a second error queued while the dialog is open returns
-                // early instead of opening another dialog.
-                _isDialogShowed = true;
                 if (WindowGlobalHelper.ServiceCheckTipDialog.IsLoaded)
                 {
                     LogHelper.Debug(LogConsts.AppTag, "ShowServiceCheckTipDialog is showed");
                     return;
                 }
+                // Set before the await so a second error queued while the dialog is open returns
+                // early instead of opening another dialog.
+                _isDialogShowed = true;
 
                 LogHelper.Debug(LogConsts.AppTag, "ShowIServiceCheckTipDialog");
                 ServiceCheckTip serviceCheckerTip = new ServiceCheckTip();

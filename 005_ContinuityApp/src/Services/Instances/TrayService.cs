@@ -3,7 +3,6 @@ using ContinuityApp.PopWindows;
 using ContinuityAppSharedLib;
 using ContinuityApp.Services.Interfaces;
 using SolleRa.CommonSpace;
-using PrivacyClrWrapper.Consts;
 using Windows.System.Threading;
 using Windows.UI.ViewManagement;
 using System;
@@ -131,13 +130,14 @@ namespace ContinuityApp.Services.Instances
                 if (isAgreePrivacy)
                 {
                     // A pending mandatory update takes priority; with privacy agreed and no
-                    // mandatory update, this tick does nothing.
+                    // mandatory update, the control centre opens.
                     if (OTAService.GetInstance().IsHasUpdata && OTAService.GetInstance().IsEnforceUpdate)
                     {
                         LogHelper.Debug(LogConsts.AppTag, " OTA TrayControl  OnClickTimerTick HasUpdata && IsEnforceUpdate ");
                         OTAService.GetInstance().ShowUpdateWindowOnLowerRightCorner();
                         return;
                     }
+                    ContinuityAppControlCenter.ContinuityAppControlCenter.ShowMainPanel();
                 }
                 else
                 {

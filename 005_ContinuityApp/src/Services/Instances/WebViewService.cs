@@ -1,12 +1,8 @@
-using Com.Landetia.System.SharedLib.Utils;
-using ContinuityApp.DataCenter.Controller;
-using ContinuityApp.Diagnostics.Log.Helpers;
-using ContinuityApp.Diagnostics.Log.Helpers.LogEncryption;
 using ContinuityApp.Helper;
+using ContinuityApp.PopWindows;
 using ContinuityApp.Services.Interfaces;
 using ContinuityAppControlCenter.Helper;
 using ContinuityAppSharedLib;
-using ContinuityAppStorage;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.UI.Dispatching;
 using Microsoft.Web.WebView2.Core;
@@ -23,14 +19,13 @@ using WinRT.Interop;
 using Windows.Foundation;
 using Windows.Storage;
 using Windows.Storage.Streams;
-using static ContinuityApp.View.Pages.MainPage;
 
 namespace ContinuityApp.Services.Instances
 {
     public class WebViewService : IWebViewService
     {
         private readonly JsCallbackManager _jsCallbackManager = new();
-        private readonly string filterUrl = @"mi*";
+        private readonly string filterUrl = @"https://hyper-connect-windows.example/*";
         private readonly string _online_service_url = @"https://chat.support.vendor.example/page/index/v2?tag=cn&token=YOUR_CHAT_TOKEN&groupId=P0&closedshow=1";
         private readonly long _defaultQueryId = -1;
         private List<string> _isEnableSmartShareBlueTooth = ["TM2409", "TM2411", "TM2420", "TM2421", "TM2422", "TM2423"];
@@ -81,7 +76,8 @@ namespace ContinuityApp.Services.Instances
             }
             string distFolder = Path.Combine(Directory.GetParent(mainModuleFileName)?.FullName, "dist");
 
-            _coreWebView2.SetVirtualHostNameToFolderMapping(hostName, "./", CoreWebView2HostResourceAccessKind.Allow);
+            // The page is dist/index.html under the host, so the host is the folder that holds dist.
+            _coreWebView2.SetVirtualHostNameToFolderMapping(hostName, Path.GetDirectoryName(distFolder), CoreWebView2HostResourceAccessKind.Allow);
             _coreWebView2.AddWebResourceRequestedFilter(filterUrl, CoreWebView2WebResourceContext.All);
             _coreWebView2.WebResourceRequested += OnWebResourceRequested;
 
@@ -160,7 +156,7 @@ namespace ContinuityApp.Services.Instances
         /// This removes the handlers and the resource filter added in Init. The process-failure and
         /// browser-exit handlers stay attached.
         /// </summary>
-        public void Unint()
+        public void Uninit()
         {
             _coreWebView2.WebMessageReceived -= OnWebMessageReceived;
 
@@ -295,6 +291,11 @@ namespace ContinuityApp.Services.Instances
             }
         }
 
+        void IWebViewService.PostResponse(string method, string response, long query_id)
+        {
+            PostResponse(method, response, query_id);
+        }
+
         public static JsonElement GetDataFromResponse(string response)
         {
             // The "data" property is serialized and parsed into a new document, so the returned
@@ -303,16 +304,21 @@ namespace ContinuityApp.Services.Instances
             return JsonDocument.Parse(JsonSerializer.Serialize(jsonObj.GetProperty("data"))).RootElement;
         }
 
-        public static void HandleScanDriverBusiness()
+        /// <summary>
+        /// Sends the page to a page of its own (intent 3: the drivers, after --scan_driver; any other from
+        /// --intent), through its register_intent listener.
+        /// </summary>
+        public static void HandleScanDriverBusiness(int intent = 3)
         {
             var respondData = new JsonObject()
             {
-                {"intent", 3 },
+                {"intent", intent },
                 {"msg","" },
             };
             string scanDriverResp = JsonSerializer.Serialize(new JsResponseContext { Code = 0, Data = respondData, Message = "" });
             UIDispathHelper.TryEnqueue(() =>
             {
+                PostResponse(ControlCenterMethodDefine.kRegisterIntent, scanDriverResp, -1);
             }, DispatcherQueuePriority.Low);
         }
 
@@ -324,8 +330,14 @@ namespace ContinuityApp.Services.Instances
         private void OnNewWindowRequested(CoreWebView2 sender, CoreWebView2NewWindowRequestedEventArgs args)
         {
             // Only absolute http and https links are handed to the default browser. Handled is set
-            // for every request, so the page never opens a WebView window of its own.
+            // for every request, so the page never opens a WebView window of its own. The online
+            // service opens in the app's own window, where the page's login cookies are.
             if (Uri.TryCreate(args.Uri, UriKind.Absolute, out Uri target)
+                && target.Host == new Uri(_online_service_url).Host)
+            {
+                PopWindow.GetInstance().ShowOnlineServiceWindow(target.AbsoluteUri);
+            }
+            else if (Uri.TryCreate(args.Uri, UriKind.Absolute, out target)
                 && (target.Scheme == Uri.UriSchemeHttp || target.Scheme == Uri.UriSchemeHttps))
             {
                 var startInfo = new ProcessStartInfo()
@@ -489,6 +501,10 @@ namespace ContinuityApp.Services.Instances
             if (ScanDriver)
             {
                 HandleScanDriverBusiness();
+            }
+            else if (MainHelper.GetInstance().Args.PageIntent > 0)
+            {
+                HandleScanDriverBusiness(MainHelper.GetInstance().Args.PageIntent);
             }
         }
     }
