@@ -9,9 +9,9 @@ namespace PeltaTor
     /// </summary>
     public enum DataListTypeWrapper
     {
-        kAllFileList,
-        kRecycleFileList,
-        kTransferList,
+        WE_GF_ALL_LIST,
+        WE_GF_RECYCLE_LIST,
+        WE_GF_TRANSFER_LIST,
     };
 
     public interface PrivoLorWebUIWrapper
