@@ -1,4 +1,5 @@
 using PrivoLor.Helper;
+using PrivoLor.Services.Interfaces;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Media.Animation;
 using System;
@@ -17,7 +18,7 @@ namespace PrivoLor;
 /// <summary>
 /// Provides application-specific behavior to supplement the default Application class.
 /// </summary>
-public partial class App : Application
+public partial class App : Application, IJsWindowHost
 {
     private const string AppGuid = "mipccontinuity-pcprivolor";
 
@@ -40,6 +41,25 @@ public partial class App : Application
 
     [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SetForegroundWindow")]
     private static extern bool SetForegroundWindow(nint hWnd);
+
+    [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "ShowWindow")]
+    private static extern bool ShowWindow(nint hWnd, int nCmdShow);
+
+    [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "IsIconic")]
+    private static extern bool IsIconic(nint hWnd);
+
+    private const int SW_SHOW = 5;
+    private const int SW_RESTORE = 9;
+
+    /// <summary>
+    /// Brings the main window forward; a window the page closed (hidden) or that is minimized is shown
+    /// again first.
+    /// </summary>
+    private static void BringToFront(nint hWnd)
+    {
+        ShowWindow(hWnd, IsIconic(hWnd) ? SW_RESTORE : SW_SHOW);
+        SetForegroundWindow(hWnd);
+    }
 
     #endregion
 
@@ -222,6 +242,31 @@ public partial class App : Application
         // closed.
         Process.GetCurrentProcess().Kill();
     }
+
+    #region IJsWindowHost
+
+    public IWebViewService WebViewService => IocHelper.GetService<IWebViewService>();
+
+    public void HideSplash()
+    {
+        StartupWindow.HideSplash();
+    }
+
+    public void CloseStartupWindow()
+    {
+        StartupWindow?.Close();
+    }
+
+    /// <summary>
+    /// The auth page of the second web view gets its answer before that view is hidden.
+    /// </summary>
+    public void CloseAuthPage(string method, string response, long query_id)
+    {
+        IocHelper.GetService<IWebViewServiceTwo>()?.PostResponse(method, response, query_id);
+        StartupWindow.ShowDataProtectionCodeVerification(false);
+    }
+
+    #endregion
 }
 
 public class GlobalHelper

@@ -47,7 +47,7 @@ public sealed partial class MainWindow : Window
 
         _appWindow.TitleBar.ExtendsContentIntoTitleBar = true;
         _appWindow.TitleBar.IconShowOptions = IconShowOptions.ShowIconAndSystemMenu;
-        _appWindow.Title = ResourcesHelper.Resources("AppProductName");
+        _appWindow.Title = ResourcesHelper.MainResources("AppProductName");
         _appWindow.SetIcon("Assets/PrivoLorNotifyIcon.ico");
         SplashText.Text = _appWindow.Title;
         _appWindow.Closing += OnAppWindowClosing;

@@ -43,9 +43,8 @@ public static class UrlHelper
         foreach (string pair in pairs)
         {
             if (string.IsNullOrEmpty(pair)) continue;
-            // Splitting on every '=' keeps only the text before the second one, so "a=b=c" yields
-            // "b" for key "a".
-            string[] kv = pair.Split('=');
+            // Only the first '=' separates key and value, so a value such as "ab+cd==" stays whole.
+            string[] kv = pair.Split('=', 2);
             if (kv.Length == 0)
                 continue;
             // The key is trimmed but the value is not; a later duplicate key overwrites an earlier

@@ -33,7 +33,7 @@ namespace PrivoLor.WebView
         {
             switch (method)
             {
-                case WebView.JsMethodDefine.kWindowEventMinimize:
+                case JsMethodDefine.kWindowEventMinimize:
                     {
                         if(App.Current.StartupWindow != null)
                         {
@@ -43,7 +43,7 @@ namespace PrivoLor.WebView
                         return true;
                     }
                 // Close only hides the window, so the app and its bridge keep running.
-                case WebView.JsMethodDefine.kWindowEventClose:
+                case JsMethodDefine.kWindowEventClose:
                     {
                         // The null checks make this a no-op while no startup window exists, yet it
                         // still returns true.

@@ -17,7 +17,7 @@ namespace PrivoLor.Services.Instances
 {
     public class WebViewService : IWebViewService, PrivoLorWebUIWrapper
     {
-        private CoreWebView2 _coreWebView2 = null;
+        protected CoreWebView2 _coreWebView2 = null;
         private readonly JsCallbackManager _jsCallbackManager = new JsCallbackManager();
         private readonly string hostName = "windows-connect-app.example";
         private readonly string filterUrl = "https://windows-connect-app*";
@@ -43,7 +43,7 @@ namespace PrivoLor.Services.Instances
         }
 
         // 初始化Web服务
-        public void Init(CoreWebView2 coreWebView2)
+        public virtual void Init(CoreWebView2 coreWebView2)
         {
             LogHelper.Debug("WebViewService", "->WebViewService, Enter Init.");
             try
@@ -93,9 +93,9 @@ namespace PrivoLor.Services.Instances
                 }
                 else
                 {
-                    _coreWebView2.SetVirtualHostNameToFolderMapping(hostName, "./",
+                    _coreWebView2.SetVirtualHostNameToFolderMapping(hostName, privolorDistPath,
                     CoreWebView2HostResourceAccessKind.Allow);
-                    initUri = string.Format("https://{0}/privolor_dist/index.html", hostName);
+                    initUri = string.Format("https://{0}/index.html", hostName);
                     LogHelper.Debug(LogConsts.AppTag, $"WebViewService, dist uri {initUri}");
                 }
 
@@ -127,7 +127,7 @@ namespace PrivoLor.Services.Instances
         }
 
         // Web消息处理
-        private void OnWebMessageReceived(CoreWebView2 sender, CoreWebView2WebMessageReceivedEventArgs args)
+        protected void OnWebMessageReceived(CoreWebView2 sender, CoreWebView2WebMessageReceivedEventArgs args)
         {
             var _dataStr = args.WebMessageAsJson;
             if (_dataStr is not null)
@@ -217,8 +217,7 @@ namespace PrivoLor.Services.Instances
                     {
                         try
                         {
-                            var buffer = await DecryptRecordKey(reqId, HttpUtility.UrlDecode(
-                            parameters["params"], System.Text.Encoding.UTF8));
+                            var buffer = await DecryptRecordKey(reqId, parameters["params"]);
                             var responseStream = new MemoryStream(buffer, false).AsRandomAccessStream();
                             await Task.Factory.StartNew(() =>
                             {
@@ -370,7 +369,7 @@ namespace PrivoLor.Services.Instances
         }
 
         // 清理资源
-        public void Uninit()
+        public virtual void Uninit()
         {
             if (_coreWebView2 is null)
             {
@@ -532,12 +531,12 @@ namespace PrivoLor.Services.Instances
 
         public void SwitchToValidatePage()
         {
-            App.Current.StartupWindow.ShowDataProtectionCodeVerification(dataProtectionCodeVerification: true);
+            App.Current.StartupWindow.ShowDataProtectionCodeVerification(isShow: true);
         }
 
         public void SwitchToMainPage()
         {
-            App.Current.StartupWindow.ShowDataProtectionCodeVerification(dataProtectionCodeVerification: false);
+            App.Current.StartupWindow.ShowDataProtectionCodeVerification(isShow: false);
         }
 
         // 从C#向前端发起请求
