@@ -115,13 +115,14 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
             try
             {
                 // New toasts are appended, so the front of the list holds the oldest visible ones,
-                // and those are the ones moved to the stash on overflow.
+                // and those are the ones moved to the stash on overflow, one by one until five are
+                // left.
                 _notifyToastWindowBaseList.Add(toastWindow);
                 if (_notifyToastWindowBaseList.Count > MaxWindowListShowCount)
                 {
-                    for (int i = 0; i < _notifyToastWindowBaseList.Count - MaxWindowListShowCount; i++)
+                    while (_notifyToastWindowBaseList.Count > MaxWindowListShowCount)
                     {
-                        var window = _notifyToastWindowBaseList[i];
+                        var window = _notifyToastWindowBaseList[0];
                         _notifyToastWindowBaseList.Remove(window);
                         _notifyToastWindowBaseStash.Push(window);
 
@@ -196,7 +197,13 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
             _lock.EnterWriteLock();
             try
             {
-                _notifyToastWindowBaseList.Remove(closeNotifyToastWindowBase);
+                // A stashed toast that closes leaves the stash too, so it never comes back.
+                if (!_notifyToastWindowBaseList.Remove(closeNotifyToastWindowBase))
+                {
+                    var stash = _notifyToastWindowBaseStash.Where(window => window != closeNotifyToastWindowBase).Reverse().ToList();
+                    _notifyToastWindowBaseStash.Clear();
+                    stash.ForEach(_notifyToastWindowBaseStash.Push);
+                }
 
                 // Only one stashed toast is restored per close. It is inserted at index 0, so it
                 // counts as the oldest and is the first to be stashed again on overflow.
@@ -230,7 +237,8 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
             if (model == null)
                 return;
 
-            _notifyToastWindowBaseList.ForEach(window =>
+            // Visible and stashed toasts alike.
+            _notifyToastWindowBaseList.Concat(_notifyToastWindowBaseStash).ToList().ForEach(window =>
             {
                 if (window.ToastModel == model)
                 {
