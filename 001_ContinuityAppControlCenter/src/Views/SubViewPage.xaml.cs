@@ -86,7 +86,11 @@ public sealed partial class SubViewPage : Page
 
     public void GoBack()
     {
-
+        // Back to the previous sub-page of this page's frame; the first one has nothing behind it.
+        if (SubViewFrame.CanGoBack)
+        {
+            SubViewFrame.GoBack();
+        }
     }
 
     private void BackButton_Click(object sender, RoutedEventArgs e)

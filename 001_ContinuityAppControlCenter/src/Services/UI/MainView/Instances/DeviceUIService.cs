@@ -8,6 +8,7 @@ using SolleRa;
 using ContinuityAppControlCenter.EventMessage;
 using ContinuityAppControlCenter.Helper;
 using ContinuityAppControlCenter.Models;
+using ContinuityAppControlCenter.Models.DeviceModels;
 using ContinuityAppControlCenter.Services.Business.MainBusiness.Interfaces;
 using ContinuityAppControlCenter.Services.UI.MainView.Interfaces;
 using ContinuityAppSharedLib;
@@ -31,7 +32,8 @@ internal class DeviceUIService : IDeviceUIService, ConnectionUIWrapper
     }
 
     /// <summary>
-    /// _deviceService is resolved here but not used in this file.
+    /// _deviceService is resolved before the wrapper gets this listener, because AddUI reports the
+    /// current list at once.
     /// </summary>
     void IBaseUIService.Init()
     {
@@ -40,7 +42,8 @@ internal class DeviceUIService : IDeviceUIService, ConnectionUIWrapper
     }
 
     /// <summary>
-    /// The enumerable is read later on the UI thread, not when this callback is called.
+    /// The enumerable is read later on the UI thread for the web message, and at once for the
+    /// typed device store.
     /// </summary>
     void ConnectionUIWrapper.OnUpdateDeviceList(IEnumerable<DeviceInfoWrapper> device_info_list)
     {
@@ -93,5 +96,31 @@ internal class DeviceUIService : IDeviceUIService, ConnectionUIWrapper
                 LogHelper.Warn(GetType().Name, $"-->{MethodBase.GetCurrentMethod().Name}, exception: {e.Message}");
             }
         }, DispatcherQueuePriority.Low);
+
+        // The store follows the list: phones and pads are added (a known one gets its new name),
+        // being online is being connected, and a device no longer listed is removed.
+        var listed = new HashSet<string>();
+        foreach (var device in device_info_list)
+        {
+            listed.Add(device.idhash);
+            DeviceModel model = device.device_type switch
+            {
+                CDeviceTypeWrapper.Phone or CDeviceTypeWrapper.ApplePhone => new DevicePhoneModel(device.idhash, device.name, device.model_name, 0, false),
+                CDeviceTypeWrapper.Pad or CDeviceTypeWrapper.ApplePad => new DevicePadModel(device.idhash, device.name, device.model_name, 0, false),
+                _ => null
+            };
+            if (model != null && !_deviceService.DeviceAdded(model))
+            {
+                _deviceService.SetDeviceName(device.idhash, device.name);
+            }
+            _deviceService.SetDeviceConnectState(device.idhash, device.is_online ? DeviceConnectState.Connected : DeviceConnectState.Disconnected);
+        }
+        foreach (var model in _deviceService.GetAllDevices())
+        {
+            if (!listed.Contains(model.IdHash))
+            {
+                _deviceService.DeviceRemoved(model.IdHash, out _);
+            }
+        }
     }
 }

@@ -6,11 +6,13 @@ using Microsoft.UI.Windowing;
 
 using ContinuityAppControlCenter.EventMessage;
 using ContinuityAppControlCenter.Helper;
+using ContinuityAppControlCenter.Services.Business.MainBusiness.Interfaces;
 using ContinuityAppControlCenter.Services.UI.MainView.Interfaces;
 
 using ContinuityAppSharedLib;
 
 using CommunityToolkit.Mvvm.Messaging;
+using Microsoft.Extensions.DependencyInjection;
 using ContinuityAppControlCenter.ViewModels;
 using ContinuityAppControlCenter.Views;
 using System.Text.Json;
@@ -64,7 +66,13 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
 
         public void ShowMainPage()
         {
-
+            // The window is built on the first show and kept: a root window only hides when it
+            // closes, so it is shown again here. Its send button's file picker is owned by it.
+            if (_mainWindow == null)
+            {
+                IocHelper.Services.GetService<IMiDropService>().SetStartWindowHWndIntPtr(MainWindow);
+            }
+            _mainWindow.Activate();
         }
 
         private void OnSubWindowActivated(object sender, WindowActivatedEventArgs e)
