@@ -212,8 +212,8 @@ namespace AnimatedVisuals
                 var result = _containerShape = _c.CreateContainerShape();
                 var shapes = result.Shapes;
                 // Added first, so it draws beneath the ring added next.
-                _ = shapes.Add(SpriteShape_1());
-                _ = shapes.Add(SpriteShape_2());
+                shapes.Add(SpriteShape_1());
+                shapes.Add(SpriteShape_2());
                 return result;
             }
             /// <summary>
@@ -720,8 +720,8 @@ namespace AnimatedVisuals
                 result.Size = new Vector2(120F, 120F);
                 var shapes = result.Shapes;
                 // Added first, so the backdrop is drawn behind the magnifier container.
-                _ = shapes.Add(SpriteShape_0());
-                _ = shapes.Add(ContainerShape());
+                shapes.Add(SpriteShape_0());
+                shapes.Add(ContainerShape());
                 return result;
             }
             /// <summary>

@@ -269,6 +269,12 @@ namespace ContinuityAppControlCenter.Helper
             Rejected,
             DeviceBussy,
             Other,//其他不认识的状态
+            AlreadyExists,
+            AlreadyInBlackList,
+            ConnectLost,
+            WiFiDisable,
+            NFCReceived,
+            NFCReceiveFailed,
         }
         /// <summary>
         /// Explicitly starts at 0, and the constructor's icon switch depends on these members; a
@@ -448,5 +454,21 @@ namespace ContinuityAppControlCenter.Helper
             SingleDevice, //任务列表传输列表单设备传输列表
             AllDevice, //任务列表传输列表多设备传输列表
         }
+    }
+}
+
+namespace ContinuityAppControlCenter.Models
+{
+    /// <summary>
+    /// Progress of one receive, as a device entry shows it: the big icon while idle or
+    /// transferring, the small one once cancelled, complete or ready.
+    /// </summary>
+    public enum LanviRaReceiveProgressStatus
+    {
+        IDLE,
+        TRANSFERING,
+        CANCEL,
+        COMPLETE,
+        READY
     }
 }

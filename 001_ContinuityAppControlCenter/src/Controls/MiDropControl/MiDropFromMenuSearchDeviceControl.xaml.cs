@@ -16,6 +16,10 @@ namespace ContinuityAppControlCenter.Controls.MiDropControl
             // comes from the MiDropCanNotFind/Text resource.
             CannotFindDeviceHyper.Content = global::ContinuityAppControlCenter.Helper.ResourcesHelper.Resources("MiDropCanNotFind/Text");
             CannotFindDeviceHyper.NavigateUri = new Uri("https://support.example/pc-manager-help");
+            // The searching-devices rings, drawn for the app's theme.
+            LottiePlayer.Source = Application.Current.RequestedTheme == ApplicationTheme.Dark
+                ? new AnimatedVisuals.SearchDevice_Dark()
+                : new AnimatedVisuals.SearchDevice_Light();
         }
     }
 }

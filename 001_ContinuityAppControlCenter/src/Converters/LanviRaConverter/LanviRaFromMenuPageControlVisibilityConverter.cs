@@ -6,7 +6,7 @@ using System;
 namespace ContinuityAppControlCenter.Converters.LanviRaConverter
 {
     /// <summary>
-    /// value-> LanviRaFromMenuPageStatus  parameter->LanviRaFromMenuPageStatus
+    /// value-> MiDropFromMenuPageStatus  parameter->MiDropFromMenuPageStatus
     /// </summary>
     internal class LanviRaFromMenuPageControlVisibilityConverter : IValueConverter
     {
@@ -19,9 +19,9 @@ namespace ContinuityAppControlCenter.Converters.LanviRaConverter
         {
             // The TryParse result is ignored. A null or unparsable parameter leaves type at the
             // enum's zero member. A non-string parameter throws on the cast.
-            Enum.TryParse((string)parameter, out EnumDefinition.LanviRaFromMenuPageStatus type);
+            Enum.TryParse((string)parameter, out EnumDefinition.MiDropFromMenuPageStatus type);
             // The value must be the boxed enum itself; a string or int value throws on this cast.
-            return type == (EnumDefinition.LanviRaFromMenuPageStatus)value ? Visibility.Visible : Visibility.Collapsed;
+            return type == (EnumDefinition.MiDropFromMenuPageStatus)value ? Visibility.Visible : Visibility.Collapsed;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, string language)

@@ -6,7 +6,7 @@ using System;
 namespace ContinuityAppControlCenter.Converters.LanviRaConverter
 {
     /// <summary>
-    /// value-> LanviRaFromMenuPageStatus  parameter->LanviRaFromMenuPageStatus
+    /// value-> MiDropFromMenuPageStatus  parameter->MiDropFromMenuPageStatus
     /// </summary>
     internal class LanviRaPageControlVisibilityConverter : IValueConverter
     {
@@ -14,19 +14,19 @@ namespace ContinuityAppControlCenter.Converters.LanviRaConverter
         /// Returns the page names the XAML passes as parameters. Statuses not listed fall back to
         /// "DeviceSearching".
         /// </summary>
-        private string Enum2Hstring(EnumDefinition.LanviRaFromMenuPageStatus status)
+        private string Enum2Hstring(EnumDefinition.MiDropFromMenuPageStatus status)
         {
             String result = "DeviceSearching";
 
             switch (status)
             {
-                case EnumDefinition.LanviRaFromMenuPageStatus.DeviceSearching:
+                case EnumDefinition.MiDropFromMenuPageStatus.DeviceSearching:
                     result = "DeviceSearching";
                     break;
-                case EnumDefinition.LanviRaFromMenuPageStatus.DeviceList:
+                case EnumDefinition.MiDropFromMenuPageStatus.DeviceList:
                     result = "DeviceList";
                     break;
-                case EnumDefinition.LanviRaFromMenuPageStatus.WifiClosed:
+                case EnumDefinition.MiDropFromMenuPageStatus.WifiClosed:
                     result = "WifiClosed";
                     break;
             }
@@ -39,7 +39,7 @@ namespace ContinuityAppControlCenter.Converters.LanviRaConverter
             Boolean isItem = false;
 
             // An unparsable value collapses every element.
-            if (Enum.TryParse(value.ToString(), out EnumDefinition.LanviRaFromMenuPageStatus status))
+            if (Enum.TryParse(value.ToString(), out EnumDefinition.MiDropFromMenuPageStatus status))
             {
                 // With no parameter, the element is collapsed while searching and shown for
                 // DeviceList and WifiClosed. Any other status also collapses, because isItem stays
@@ -48,11 +48,11 @@ namespace ContinuityAppControlCenter.Converters.LanviRaConverter
                 {
                     switch(status)
                     {
-                        case EnumDefinition.LanviRaFromMenuPageStatus.DeviceSearching:
+                        case EnumDefinition.MiDropFromMenuPageStatus.DeviceSearching:
                             isItem = false;
                             break;
-                        case EnumDefinition.LanviRaFromMenuPageStatus.DeviceList:
-                        case EnumDefinition.LanviRaFromMenuPageStatus.WifiClosed:
+                        case EnumDefinition.MiDropFromMenuPageStatus.DeviceList:
+                        case EnumDefinition.MiDropFromMenuPageStatus.WifiClosed:
                             isItem = true; break;
                     }
 
@@ -76,7 +76,7 @@ namespace ContinuityAppControlCenter.Converters.LanviRaConverter
 
                 // Must come before the general "ControlButton" return below: control buttons show
                 // on every page except WifiClosed.
-                if (paramEnum == "ControlButton" && status == EnumDefinition.LanviRaFromMenuPageStatus.WifiClosed)
+                if (paramEnum == "ControlButton" && status == EnumDefinition.MiDropFromMenuPageStatus.WifiClosed)
                 {
                     return Visibility.Collapsed;
                 }

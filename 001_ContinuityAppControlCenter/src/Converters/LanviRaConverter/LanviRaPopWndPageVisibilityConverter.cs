@@ -6,7 +6,7 @@ using System;
 namespace ContinuityAppControlCenter.Converters.LanviRaConverter
 {
     /// <summary>
-    /// value-> LanviRaPopWndType  parameter-> LanviRaPopWndType  String
+    /// value-> MiDropPopWndType  parameter-> MiDropPopWndType  String
     /// </summary>
     internal class LanviRaPopWndPageVisibilityConverter : IValueConverter
     {
@@ -14,19 +14,19 @@ namespace ContinuityAppControlCenter.Converters.LanviRaConverter
         /// Returns the names the XAML passes as parameters; the member Height is a name here, not a
         /// size. Unlisted types return an empty string.
         /// </summary>
-        private string EnumToString(EnumDefinition.LanviRaPopWndType type)
+        private string EnumToString(EnumDefinition.MiDropPopWndType type)
         {
             string result = string.Empty;
 
             switch (type)
             {
-                case EnumDefinition.LanviRaPopWndType.Short:
+                case EnumDefinition.MiDropPopWndType.Short:
                     result = "Short";
                     break;
-                case EnumDefinition.LanviRaPopWndType.Height:
+                case EnumDefinition.MiDropPopWndType.Height:
                     result = "Height";
                     break;
-                case EnumDefinition.LanviRaPopWndType.Medium:
+                case EnumDefinition.MiDropPopWndType.Medium:
                     result = "Medium";
                     break;
             }
@@ -39,7 +39,7 @@ namespace ContinuityAppControlCenter.Converters.LanviRaConverter
 
             // Visible only when the parameter equals the window type's name, compared
             // case-sensitively. A null parameter never matches, and an unparsable value collapses.
-            if (Enum.TryParse(value.ToString(), out EnumDefinition.LanviRaPopWndType type))
+            if (Enum.TryParse(value.ToString(), out EnumDefinition.MiDropPopWndType type))
             {
                 string parameterString = EnumToString(type);
                 if (paramToString == parameterString) return Visibility.Visible;

@@ -5,7 +5,7 @@ using System;
 namespace ContinuityAppControlCenter.Converters.LanviRaConverter
 {
     /// <summary>
-    /// Supplies the wording for task dialogs by LanviRaPopDialogType. The parameter picks the
+    /// Supplies the wording for task dialogs by MiDropPopDialogType. The parameter picks the
     /// part: "Title", "Tip", or "Right" for the confirm button.
     /// </summary>
     internal class LanviRaTaskPopPageTextConverter : IValueConverter
@@ -134,26 +134,26 @@ namespace ContinuityAppControlCenter.Converters.LanviRaConverter
 
             // The value must not be null, since ToString is called on it. An unparsable value or
             // an unlisted dialog type yields an empty string.
-            if (Enum.TryParse(value.ToString(), out EnumDefinition.LanviRaPopDialogType type))
+            if (Enum.TryParse(value.ToString(), out EnumDefinition.MiDropPopDialogType type))
             {
                 switch(type)
                 {
-                    case EnumDefinition.LanviRaPopDialogType.CancelTask:
+                    case EnumDefinition.MiDropPopDialogType.CancelTask:
                         result = CancelTaskConverter(paramEnum);
                         break;
-                    case EnumDefinition.LanviRaPopDialogType.CancelAllTask:
+                    case EnumDefinition.MiDropPopDialogType.CancelAllTask:
                     // Cancelling all tasks of every device uses the same wording as cancelling all
                     // tasks of one device.
-                    case EnumDefinition.LanviRaPopDialogType.CancelAllDevieAllTask:
+                    case EnumDefinition.MiDropPopDialogType.CancelAllDevieAllTask:
                         result = CannelAllTaskConverter(paramEnum);
                         break;
-                    case EnumDefinition.LanviRaPopDialogType.MiracastSet:
+                    case EnumDefinition.MiDropPopDialogType.MiracastSet:
                         result = MiracastSetConverter(paramEnum);
                         break;
-                    case EnumDefinition.LanviRaPopDialogType.DisconnectAdvanced:
+                    case EnumDefinition.MiDropPopDialogType.DisconnectAdvanced:
                         result = DisconnectAdvancedConverter(paramEnum);
                         break;
-                    case EnumDefinition.LanviRaPopDialogType.CancelReceiveTask:
+                    case EnumDefinition.MiDropPopDialogType.CancelReceiveTask:
                         result = CancleReciveTaskConverter(paramEnum);
                         break;
 

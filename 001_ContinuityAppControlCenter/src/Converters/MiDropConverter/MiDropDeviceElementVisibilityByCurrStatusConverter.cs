@@ -27,8 +27,8 @@ namespace ContinuityAppControlCenter.Converters.MiDropConverter
                     switch (statusName)
                     {
                         case "TextStatus":
-                            // Status text shows for every status except Idle and Other.
-                            return (deviceStatus != DropDeviceStatus.Idle &&
+                            // Status text shows for every status except Normal and Other.
+                            return (deviceStatus != DropDeviceStatus.Normal &&
                                 deviceStatus != DropDeviceStatus.Other) ? Visibility.Visible : Visibility.Collapsed;
                         case "WaitingOrSending":
                             {

@@ -525,6 +525,8 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
                                         var renderTarget = new CanvasRenderTarget(device, compositeWidth, compositeHeight, 96);
                                         using (var ds = renderTarget.CreateDrawingSession())
                                         {
+                                            // 计算旋转中心点（几何中心）
+                                            Vector2 center = new Vector2((float)compositeWidth / 2.0f, (float)compositeHeight / 2.0f);
                                             // 按角度和透明度绘制一层缩略图
                                             void CompositeImage(float angle, float opacity)
                                             {
@@ -543,8 +545,6 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
                                             float OffsetAngle2 = -6;
                                             float OffsetOpaity1 = 0.5f;
                                             float OffsetOpaity2 = 0.5f;
-                                            // 计算旋转中心点（几何中心）
-                                            Vector2 center = new Vector2((float)compositeWidth / 2.0f, (float)compositeHeight / 2.0f);
 
                                             // 按文件数量决定叠加的图层数
                                             (float, float, int)[] layerConfigs = new (float, float, int)[]
@@ -899,8 +899,8 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
                         var dropDeviceModels = GetDropDeviceItemByID(_cancelCurrentDeviceId);
                         if (dropDeviceModels == null) { return; }
                         var iMiDropUIService = IocHelper.Services.GetService<IMiDropUIService>();
-                        iMiDropUIService?.RemoveUITask(_cancelCurrentDeviceId);
-                        iMiDropUIService.RemoveLsitUITask(_cancelCurrentDeviceId);
+                        iMiDropUIService?.RemoveUITask(_cancelCurrentDeviceId, 0, true);
+                        iMiDropUIService.RemoveLsitUITask(_cancelCurrentDeviceId, 0, true);
                         var dropTaskCount = dropDeviceModels.DropTasks.Count();
                         LogHelper.Debug("MiDropToastPageViewModel", $"-->EnsureCancelDropFileCommand by id:{_cancelCurrentDeviceId} dropTaskCount:{dropTaskCount}");
 
@@ -1081,8 +1081,8 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
             for (var index = 0; index < DropDevices.Count; index++)
             {
                 // The ID is widened to long so that a uint ID can be compared with the int
-                // arguments without wrapping.
-                if ((long)DropDevices[index].ID == id && (long)DropDevices[index].ID != rssi)
+                // argument without wrapping. A device whose rssi has not changed is left in place.
+                if ((long)DropDevices[index].ID == id && DropDevices[index].Rssi != rssi)
                 {
                     findIndex = index;
                     break;

@@ -16,6 +16,7 @@ using ContinuityAppControlCenter.Services.UI.MainView.Interfaces;
 using Microsoft.Extensions.DependencyInjection;
 using ContinuityAppControlCenter.Helper;
 using Windows.ApplicationModel.DataTransfer;
+using DataPackageOperation = Windows.ApplicationModel.DataTransfer.DataPackageOperation;
 using Windows.Storage;
 using SolleRa;
 using ContinuityAppControlCenter.Wins.MiDropWindow;
@@ -153,8 +154,8 @@ namespace ContinuityAppControlCenter.Views.MiDropPage
                 item.ItemMaskVisibility = false;
                 return;
             }
-            // Only a closed device moves to Prepare; any other state is kept as it is.
-            if (item.CurDeviceStatus == DropDeviceStatus.Close)
+            // Only an idle (Normal) device moves to Prepare; any other state is kept as it is.
+            if (item.CurDeviceStatus == DropDeviceStatus.Normal)
             {
                 item.CurDeviceStatus = DropDeviceStatus.Prepare;
             }

@@ -73,6 +73,14 @@ namespace ContinuityAppControlCenter.Views.MiDropPage
             }
         }
 
+        /// <summary>
+        /// A device tile busy with another transfer is masked (BusyWithNoMe) and takes no click.
+        /// </summary>
+        private static bool IsNotBusy(bool busyWithNoMe)
+        {
+            return !busyWithNoMe;
+        }
+
         private void MenuGridViewItem_Click(object sender, ItemClickEventArgs e)
         {
             if (_miDropUIService != null)

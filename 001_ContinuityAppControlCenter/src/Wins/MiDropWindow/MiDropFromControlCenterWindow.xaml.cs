@@ -1,3 +1,5 @@
+using CommunityToolkit.Mvvm.Messaging;
+using ContinuityAppControlCenter.EventMessage;
 using ContinuityAppControlCenter.Helper;
 using ContinuityAppControlCenter.Services.UI.MainView.Interfaces;
 using ContinuityAppControlCenter.ViewModels.MiDropViewModel;
@@ -94,10 +96,13 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
 
             // The shared view model is created only if no earlier window set it, and before the
             // page is navigated to.
-            if (_miDropUIService.dropFromMenuPageVM == null)
+            if (_miDropUIService.dropContorlCenterPageVM == null)
 		    {
-                _miDropUIService.dropFromMenuPageVM = new MiDropFromMenuPageViewModel();
+                _miDropUIService.dropContorlCenterPageVM = new MiDropFromControlCenterViewModel();
             }
+            // The service hands drops, added files and device removals to this window while it is open.
+            _miDropUIService.DropFromControlCenterWindow = this;
+            Closed += OnMiDropFromControlCenterWindowClose;
             // The window is passed as the navigation parameter.
             ContentFrame.Navigate(typeof(MiDropFromControlCenterPage), this);
         }
@@ -105,6 +110,21 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
         public void NavigateTo(Type type, object param)
         {
             ContentFrame.Navigate(type, param);
+        }
+
+        private void OnMiDropFromControlCenterWindowClose(object sender, WindowEventArgs args)
+        {
+            _miDropUIService.DropFromControlCenterWindow = null;
+            _miDropUIService.MiDropTaskListWindowHandle = IntPtr.Zero;
+
+            var businessMessage = new CommonBusinessMessage
+            {
+                CurBusinessType = CommonBusinessMessage.BusinessType.MiDropWindowBusiness
+            };
+
+            WeakReferenceMessenger.Default.Send(businessMessage, CommonBusinessMessage.MessageToke);
+
+            aTimer.Enabled = false;
         }
 
         /// <summary>

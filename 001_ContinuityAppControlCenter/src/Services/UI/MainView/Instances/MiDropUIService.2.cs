@@ -50,6 +50,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Interfaces
         MiDropSendListPageViewModel dropTaskListPageVM { get; set; }
         MiDropTaskPopPageViewModel dropTaskPopPageVM { get; set; }
         MiDropFromControlCenterWindow DropFromControlCenterWindow { get; set; }
+        MiDropFromMenuWindow DropFromMenuWindow { get; set; }
 
         MiDropToastPageViewModel DropToastPageVM { get; set; }
         MiDropToastWindow DropToastWindow { get; set; }

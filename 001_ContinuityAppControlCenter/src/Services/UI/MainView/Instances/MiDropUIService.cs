@@ -140,6 +140,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
         public MiDropSendListPageViewModel dropTaskListPageVM { get { return miDropSendListPageVm; } set { miDropSendListPageVm = value; } }
         public MiDropTaskPopPageViewModel dropTaskPopPageVM { get { return midropTaskPopPageVm; } set { midropTaskPopPageVm = value; } }
         public MiDropFromControlCenterWindow DropFromControlCenterWindow { get { return _curDropFromControlCenterWindow; } set { _curDropFromControlCenterWindow = value; } }
+        public MiDropFromMenuWindow DropFromMenuWindow { get { return _curDropFromMenuWindow; } set { _curDropFromMenuWindow = value; } }
         public IntPtr MiDropTaskListWindowHandle { get { return _midropTaskListWindowHandle; } set { _midropTaskListWindowHandle = value; } }
         public MiDropToastPageViewModel DropToastPageVM { get { return _miDropToastPageVm; } set { _miDropToastPageVm = value; } }
         public MiDropToastWindow DropToastWindow { get { return _miDropToastWindow; } set { _miDropToastWindow = value; } }

@@ -13,13 +13,13 @@ using System.Resources;
 
 
 
-namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
+namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
 {
     /// <summary>
     /// Holds the send list for one target device; the UI collection and ItemDictionary track the
-    /// same tasks, keyed differently.
+    /// same tasks.
     /// </summary>
-    public class LanviRaSendListPageViewModel : ObservableObject
+    public class MiDropSendListPageViewModel : ObservableObject
     {
         private ObservableCollection<DropTaskModel> _dropTaskItems;
         private DropDeviceModels _curDevice;
@@ -28,8 +28,8 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
         private Visibility _backButtonVisibility = Visibility.Collapsed;
         private bool _dragAreaVisibility;
         /// <summary>
-        /// Keyed by Id, while lookups by the caller use TaskId; an item added with a duplicate Id
-        /// stays in the list but is not tracked here.
+        /// Keyed by TaskId, as the lookups are; an item added with a duplicate TaskId stays in the
+        /// list but is not tracked here.
         /// </summary>
         private ConcurrentDictionary<int,DropTaskModel>  ItemDictionary { get;  set; } = new ConcurrentDictionary<int, DropTaskModel>();
         /// <summary>
@@ -37,7 +37,7 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
         /// enqueues to reach it.
         /// </summary>
         DispatcherQueue curUIDiapatcherQueue = DispatcherQueue.GetForCurrentThread();
-        public LanviRaSendListPageViewModel()
+        public MiDropSendListPageViewModel()
         {
             DragAreaVisibility = true;
             _borderBrush = new SolidColorBrush(Windows.UI.Color.FromArgb(255, 134, 144, 156));
@@ -106,7 +106,7 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
         public void Append(DropTaskModel item)
         {
             _dropTaskItems.Add(item);
-            ItemDictionary.TryAdd(item.Id, item);
+            ItemDictionary.TryAdd(item.TaskId, item);
         }
         /// <summary>
         /// Empties only the list; ItemDictionary keeps its entries, so a later RemoveItem for those
@@ -137,9 +137,9 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
         }
         private  void RemoveItem(DropTaskModel item)
         {
-            // TryRemove makes removal happen once per Id even if several delayed calls target the
-            // same item.
-            if (ItemDictionary.TryRemove(item.Id,out DropTaskModel cmptark))
+            // TryRemove makes removal happen once per TaskId even if several delayed calls target
+            // the same item.
+            if (ItemDictionary.TryRemove(item.TaskId,out DropTaskModel cmptark))
             {
                 curUIDiapatcherQueue.TryEnqueue(
                     new DispatcherQueueHandler(

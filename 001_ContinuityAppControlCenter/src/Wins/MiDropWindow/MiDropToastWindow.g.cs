@@ -16,14 +16,13 @@ using Windows.Win32;
 using Windows.Win32.Foundation;
 using Windows.Win32.UI.WindowsAndMessaging;
 
-namespace ContinuityAppControlCenter.Wins.LanviRaWindow
+namespace ContinuityAppControlCenter.Wins.MiDropWindow
 {
     /// <summary>
-    /// LanviRaToastWindow.
+    /// MiDropToastWindow.
     /// </summary>
     [global::WinRT.WinRTRuntimeClassName("Microsoft.UI.Xaml.Markup.IComponentConnector")]
-    [global::WinRT.WinRTExposedType(typeof(global::ContinuityAppControlCenter.Wins.LanviRaWindow.LanviRaToastWindowWinRTTypeDetails))]
-    public sealed partial class LanviRaToastWindow : global::Microsoft.UI.Xaml.Window, global::Microsoft.UI.Xaml.Markup.IComponentConnector
+    public sealed partial class MiDropToastWindow : global::Microsoft.UI.Xaml.Window, global::Microsoft.UI.Xaml.Markup.IComponentConnector
     {
         /// <summary>
         /// InitializeComponent ()
@@ -38,7 +37,7 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
         }
         _contentLoaded = true;
             #pragma warning disable 0162
-            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///ContinuityAppControlCenter/Wins/LanviRaWindow/LanviRaToastWindow.xaml"
+            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///ContinuityAppControlCenter/Wins/MiDropWindow/MiDropToastWindow.xaml"
                     );
             global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Nested);
             #pragma warning restore 0162
@@ -52,13 +51,13 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
         {
             switch(connectionId)
             {
-            case 2: // Wins/LanviRaWindow/LanviRaToastWindow.xaml line 3
-                this.LanviRaToastWindowTitleBar = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Grid>(target);
+            case 2: // Wins/MiDropWindow/MiDropToastWindow.xaml line 3
+                this.MiDropToastWindowTitleBar = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Grid>(target);
                 break;
-            case 3: // Wins/LanviRaWindow/LanviRaToastWindow.xaml line 29
+            case 3: // Wins/MiDropWindow/MiDropToastWindow.xaml line 29
                 this.TitleName = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                 break;
-            case 4: // Wins/LanviRaWindow/LanviRaToastWindow.xaml line 36
+            case 4: // Wins/MiDropWindow/MiDropToastWindow.xaml line 36
                 this.ContentFrame = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Frame>(target);
                 break;
             default:
@@ -79,16 +78,16 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
     }
 }
 
-namespace ContinuityAppControlCenter.Wins.LanviRaWindow
+namespace ContinuityAppControlCenter.Wins.MiDropWindow
 {
     /// <summary>
-    /// LanviRaToastWindow.
+    /// MiDropToastWindow.
     /// </summary>
-    public sealed partial class LanviRaToastWindow : global::Microsoft.UI.Xaml.Window
+    public sealed partial class MiDropToastWindow : global::Microsoft.UI.Xaml.Window
     {
 
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.2506")]
-        private global::Microsoft.UI.Xaml.Controls.Grid LanviRaToastWindowTitleBar;
+        private global::Microsoft.UI.Xaml.Controls.Grid MiDropToastWindowTitleBar;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.2506")]
         private global::Microsoft.UI.Xaml.Controls.TextBlock TitleName;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.2506")]
@@ -98,19 +97,19 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
     }
 }
 
-namespace ContinuityAppControlCenter.Wins.LanviRaWindow
+namespace ContinuityAppControlCenter.Wins.MiDropWindow
 {
     /// <summary>
-    /// LanviRaToastWindow.
+    /// MiDropToastWindow.
     /// </summary>
-    public sealed partial class LanviRaToastWindow : global::Microsoft.UI.Xaml.Window
+    public sealed partial class MiDropToastWindow : global::Microsoft.UI.Xaml.Window
     {
         public bool InitDropWindowFlag { get; internal set; }
         private readonly Microsoft.UI.Windowing.AppWindow _appWindow;
         private readonly nint _oldWndProc;
         // To prevent the delegate from being garbage collected while in use
         private readonly WndProcDelegate _newWndProcDelegate;
-        private readonly ILanviRaUIService _lanviRaUIService;
+        private readonly IMiDropUIService _miDropUIService;
         private static Microsoft.UI.Xaml.DispatcherTimer aTimer;
         private readonly int _baseWidth;
         private readonly int _baseHeight;
@@ -132,10 +131,10 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
                 lParam);
         }
 
-        public LanviRaToastWindow(string fileName, List<String> fileList, uint fileCount, bool isFolder,bool isFromMenu)
+        public MiDropToastWindow(string fileName, List<String> fileList, uint fileCount, bool isFolder,bool isFromMenu)
         {
-            LogHelper.Debug(nameof(LanviRaToastWindow),
-                $"Open LanviRaToastWindow By fileName:{fileName} fileCount:{fileCount} isFolder:{isFolder} isFromMenu:{isFromMenu}");
+            LogHelper.Debug(nameof(MiDropToastWindow),
+                $"Open MiDropToastWindow By fileName:{fileName} fileCount:{fileCount} isFolder:{isFolder} isFromMenu:{isFromMenu}");
             this.InitializeComponent();
             InitDropWindowFlag = false;
             aTimer = new DispatcherTimer();
@@ -146,7 +145,7 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
             Application.Current.Resources.TryGetValue("LanviRaToastWindowHeight", out var height);
             _baseWidth = Convert.ToInt32(width);
             _baseHeight = Convert.ToInt32(height);
-            _lanviRaUIService = ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<ContinuityAppControlCenter.Services.UI.MainView.Interfaces.ILanviRaUIService>()!;
+            _miDropUIService = ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService>()!;
 
             var title = ContinuityAppControlCenter.Helper.ResourcesHelper.Resources("LanviRa/Text")!;
             TitleName.Text = title;
@@ -159,7 +158,7 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
             if (_appWindow != null)
             {
                 ExtendsContentIntoTitleBar = true;
-                SetTitleBar(LanviRaToastWindowTitleBar);
+                SetTitleBar(MiDropToastWindowTitleBar);
                 var presenter = _appWindow!.Presenter as OverlappedPresenter;
                 presenter!.IsMaximizable = false;
                 presenter.IsResizable = false;
@@ -171,22 +170,22 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
                 var (actuaWidth, actuaHeight) = this.SetWindowSize(_baseWidth, _baseHeight);
                 this.SetWindowPosition(actuaWidth, actuaHeight);
                 _appWindow.Changed += OnAppWindowChanged;
-                Closed += OnLanviRaToastWindowClose;
+                Closed += OnMiDropToastWindowClose;
                 Activated += this.OnWindowActivated;
                 _newWndProcDelegate = WndProc;
                 var newWndProcPointer = Marshal.GetFunctionPointerForDelegate(_newWndProcDelegate);
                 _oldWndProc = PInvoke.SetWindowLongPtr(_currHwnd, WINDOW_LONG_PTR_INDEX.GWLP_WNDPROC, newWndProcPointer);
             }
 
-            if (_lanviRaUIService.DropToastPageVM == null)
+            if (_miDropUIService.DropToastPageVM == null)
             {
-                _lanviRaUIService.DropToastPageVM = new ContinuityAppControlCenter.ViewModels.LanviRaViewModel.LanviRaToastPageViewModel();
+                _miDropUIService.DropToastPageVM = new ContinuityAppControlCenter.ViewModels.MiDropViewModel.MiDropToastPageViewModel();
             }
 
-            _lanviRaUIService.DropToastPageVM.FileName = fileName;
-            _lanviRaUIService.DropToastPageVM.FileList = new ObservableCollection<String>(fileList);
-            _lanviRaUIService.DropToastPageVM.IsFromMenu = isFromMenu;
-            ContentFrame.Navigate(typeof(ContinuityAppControlCenter.Views.LanviRaPage.LanviRaToastPage));
+            _miDropUIService.DropToastPageVM.FileName = fileName;
+            _miDropUIService.DropToastPageVM.FileList = new ObservableCollection<String>(fileList);
+            _miDropUIService.DropToastPageVM.IsFromMenu = isFromMenu;
+            ContentFrame.Navigate(typeof(ContinuityAppControlCenter.Views.MiDropPage.MiDropToastPage));
             InitDropWindowFlag = true;
         }
 
@@ -221,10 +220,10 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
             }
         }
 
-        private void OnLanviRaToastWindowClose(object sender, Microsoft.UI.Xaml.WindowEventArgs args)
+        private void OnMiDropToastWindowClose(object sender, Microsoft.UI.Xaml.WindowEventArgs args)
         {
-            _lanviRaUIService.DropToastWindow = null;
-            _lanviRaUIService.LanviRaTaskListWindowHandle = IntPtr.Zero;
+            _miDropUIService.DropToastWindow = null;
+            _miDropUIService.MiDropTaskListWindowHandle = IntPtr.Zero;
 
             var businessMessage = new CommonBusinessMessage
             {
@@ -260,7 +259,7 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
 
         private void OnWindowActivated(object sender, Microsoft.UI.Xaml.WindowActivatedEventArgs args)
         {
-            LogHelper.Debug("LanviRaToastWindow", $"---OnWindowActivated, state: {args.WindowActivationState}", nameof(OnWindowActivated));
+            LogHelper.Debug("MiDropToastWindow", $"---OnWindowActivated, state: {args.WindowActivationState}", nameof(OnWindowActivated));
             try
             {
                 if (args.WindowActivationState == Microsoft.UI.Xaml.WindowActivationState.Deactivated)
@@ -268,7 +267,7 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
                     if (!_appWindow.IsVisible)
                     {
                         aTimer?.Stop();
-                        ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<ContinuityAppControlCenter.Services.UI.MainView.Interfaces.ILanviRaUIService>()!.ResetDeviceShowVisibilityProperty();
+                        ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService>()!.ResetDeviceShowVisibilityProperty();
                     }
                 }
                 else if (args.WindowActivationState == Microsoft.UI.Xaml.WindowActivationState.CodeActivated)
@@ -281,14 +280,14 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
             }
             catch (Exception e)
             {
-                LogHelper.Error("LanviRaToastWindow", "--OnWindowActivated Catch:" + e.Message + " " + e.StackTrace, nameof(OnWindowActivated));
+                LogHelper.Error("MiDropToastWindow", "--OnWindowActivated Catch:" + e.Message + " " + e.StackTrace, nameof(OnWindowActivated));
             }
         }
 
         private static void OnTimedEvent(object source, object e)
         {
-            var _lanviRaUIService = ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<ContinuityAppControlCenter.Services.UI.MainView.Interfaces.ILanviRaUIService>();
-            _lanviRaUIService?.UpdateDeviceShowVisibilityProperty();
+            var _miDropUIService = ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService>();
+            _miDropUIService?.UpdateDeviceShowVisibilityProperty();
         }
     }
 }

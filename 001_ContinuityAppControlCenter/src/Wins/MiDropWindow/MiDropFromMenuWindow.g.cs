@@ -10,14 +10,13 @@ using Microsoft.UI.Xaml;
 using Windows.Win32;
 using Windows.Win32.Foundation;
 
-namespace ContinuityAppControlCenter.Wins.LanviRaWindow
+namespace ContinuityAppControlCenter.Wins.MiDropWindow
 {
     /// <summary>
-    /// LanviRaFromMenuWindow.
+    /// MiDropFromMenuWindow.
     /// </summary>
     [global::WinRT.WinRTRuntimeClassName("Microsoft.UI.Xaml.Markup.IComponentConnector")]
-    [global::WinRT.WinRTExposedType(typeof(global::ContinuityAppControlCenter.Wins.LanviRaWindow.LanviRaFromMenuWindowWinRTTypeDetails))]
-    public sealed partial class LanviRaFromMenuWindow : global::Microsoft.UI.Xaml.Window, global::Microsoft.UI.Xaml.Markup.IComponentConnector
+    public sealed partial class MiDropFromMenuWindow : global::Microsoft.UI.Xaml.Window, global::Microsoft.UI.Xaml.Markup.IComponentConnector
     {
         /// <summary>
         /// InitializeComponent ()
@@ -32,7 +31,7 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
         }
         _contentLoaded = true;
             #pragma warning disable 0162
-            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///ContinuityAppControlCenter/Wins/LanviRaWindow/LanviRaFromMenuWindow.xam" +
+            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///ContinuityAppControlCenter/Wins/MiDropWindow/MiDropFromMenuWindow.xam" +
                     "l");
             global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Nested);
             #pragma warning restore 0162
@@ -46,7 +45,7 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
         {
             switch(connectionId)
             {
-            case 1: // Wins/LanviRaWindow/LanviRaFromMenuWindow.xaml line 1
+            case 1: // Wins/MiDropWindow/MiDropFromMenuWindow.xaml line 1
                 {
                     global::Microsoft.UI.Xaml.Window element1 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Window>(target);
 
@@ -54,22 +53,22 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
                     ((global::Microsoft.UI.Xaml.Window)element1).Activated += this.OnWindowActivated;
                 }
                 break;
-            case 2: // Wins/LanviRaWindow/LanviRaFromMenuWindow.xaml line 60
+            case 2: // Wins/MiDropWindow/MiDropFromMenuWindow.xaml line 60
                 this.DoubtButtonImg = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Media.Imaging.SvgImageSource>(target);
                 break;
-            case 3: // Wins/LanviRaWindow/LanviRaFromMenuWindow.xaml line 67
-                this.LanviRaIcon = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Media.Imaging.SvgImageSource>(target);
+            case 3: // Wins/MiDropWindow/MiDropFromMenuWindow.xaml line 67
+                this.MiDropIcon = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Media.Imaging.SvgImageSource>(target);
                 break;
-            case 11: // Wins/LanviRaWindow/LanviRaFromMenuWindow.xaml line 56
+            case 11: // Wins/MiDropWindow/MiDropFromMenuWindow.xaml line 56
                 this.Title = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                 break;
-            case 12: // Wins/LanviRaWindow/LanviRaFromMenuWindow.xaml line 75
+            case 12: // Wins/MiDropWindow/MiDropFromMenuWindow.xaml line 75
                 this.ContentFrame = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Frame>(target);
                 break;
-            case 13: // Wins/LanviRaWindow/LanviRaFromMenuWindow.xaml line 36
+            case 13: // Wins/MiDropWindow/MiDropFromMenuWindow.xaml line 36
                 this.TitleGrid = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Grid>(target);
                 break;
-            case 14: // Wins/LanviRaWindow/LanviRaFromMenuWindow.xaml line 69
+            case 14: // Wins/MiDropWindow/MiDropFromMenuWindow.xaml line 69
                 this.DoubtButton = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                 ((global::Microsoft.UI.Xaml.Controls.Primitives.ButtonBase)this.DoubtButton).Click += this.DoubtButton_Click;
                 break;
@@ -91,18 +90,18 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
     }
 }
 
-namespace ContinuityAppControlCenter.Wins.LanviRaWindow
+namespace ContinuityAppControlCenter.Wins.MiDropWindow
 {
     /// <summary>
-    /// LanviRaFromMenuWindow.
+    /// MiDropFromMenuWindow.
     /// </summary>
-    public sealed partial class LanviRaFromMenuWindow : global::Microsoft.UI.Xaml.Window
+    public sealed partial class MiDropFromMenuWindow : global::Microsoft.UI.Xaml.Window
     {
 
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.2506")]
         private global::Microsoft.UI.Xaml.Media.Imaging.SvgImageSource DoubtButtonImg;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.2506")]
-        private global::Microsoft.UI.Xaml.Media.Imaging.SvgImageSource LanviRaIcon;
+        private global::Microsoft.UI.Xaml.Media.Imaging.SvgImageSource MiDropIcon;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.2506")]
         private global::Microsoft.UI.Xaml.Controls.StackPanel Title;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.2506")]
@@ -116,12 +115,12 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
     }
 }
 
-namespace ContinuityAppControlCenter.Wins.LanviRaWindow
+namespace ContinuityAppControlCenter.Wins.MiDropWindow
 {
     /// <summary>
-    /// LanviRaFromMenuWindow.
+    /// MiDropFromMenuWindow.
     /// </summary>
-    public sealed partial class LanviRaFromMenuWindow : global::Microsoft.UI.Xaml.Window
+    public sealed partial class MiDropFromMenuWindow : global::Microsoft.UI.Xaml.Window
     {
         private global::Microsoft.UI.Windowing.AppWindow _appWindow;
         private global::Windows.Win32.Foundation.HWND _currHwnd;
@@ -129,9 +128,9 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
         private string WindowName = ContinuityAppControlCenter.Helper.ResourcesHelper.Resources("LanviRa/Text");
         private int _baseWidth;
         private int _baseHeight;
-        private global::ContinuityAppControlCenter.Services.UI.MainView.Interfaces.ILanviRaUIService _lanviRaUIService = ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<ContinuityAppControlCenter.Services.UI.MainView.Interfaces.ILanviRaUIService>();
+        private global::ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService _miDropUIService = ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService>();
         private ContinuityAppControlCenter.Helper.FileSuffixHelper fileSuffixHelper = new ContinuityAppControlCenter.Helper.FileSuffixHelper();
-        public LanviRaFromMenuWindow(string filename, uint filecount, bool folder)
+        public MiDropFromMenuWindow(string filename, uint filecount, bool folder)
         {
             InitializeComponent();
             aTimer = new System.Timers.Timer(2000d);
@@ -158,7 +157,7 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
             }
             ModifyWindowSize(_baseWidth, _baseHeight);
 
-            var vm = new ContinuityAppControlCenter.ViewModels.LanviRaViewModel.LanviRaFromControlCenterViewModel();
+            var vm = new ContinuityAppControlCenter.ViewModels.MiDropViewModel.MiDropFromControlCenterViewModel();
 
             String dropicon = "ms-appx:///ContinuityAppControlCenter/Assets/lanvira/drop_unknown.svg";
 
@@ -174,37 +173,46 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
 
             ContinuityAppControlCenter.Models.DeviceModels.DropTaskModel _curFileItem = new ContinuityAppControlCenter.Models.DeviceModels.DropTaskModel(filename, dropicon, 0, filecount, 0, null);
 
-            if (_lanviRaUIService.dropFromMenuPageVM != null)
+            if (_miDropUIService.dropFromMenuPageVM != null)
             {
-                _lanviRaUIService.dropFromMenuPageVM.CurFileItem = _curFileItem;
-                _lanviRaUIService.dropFromMenuPageVM.FileName = filename;
-                _lanviRaUIService.dropFromMenuPageVM.FileCountText = filecount.ToString() + ContinuityAppControlCenter.Helper.ResourcesHelper.Resources("FileCount/Text").ToString();
+                _miDropUIService.dropFromMenuPageVM.CurFileItem = _curFileItem;
+                _miDropUIService.dropFromMenuPageVM.FileName = filename;
+                _miDropUIService.dropFromMenuPageVM.FileCountText = filecount.ToString() + ContinuityAppControlCenter.Helper.ResourcesHelper.Resources("FileCount/Text").ToString();
 
             }
 
             else
             {
-                var _dropFromMenuPageVM = new ContinuityAppControlCenter.ViewModels.LanviRaViewModel.LanviRaFromMenuPageViewModel();
+                var _dropFromMenuPageVM = new ContinuityAppControlCenter.ViewModels.MiDropViewModel.MiDropFromMenuPageViewModel();
                 _dropFromMenuPageVM.CurFileItem = _curFileItem;
                 _dropFromMenuPageVM.FileName = filename;
                 _dropFromMenuPageVM.FileCountText = filecount.ToString() + ContinuityAppControlCenter.Helper.ResourcesHelper.Resources("FileCount/Text").ToString();
-                _lanviRaUIService.dropFromMenuPageVM = _dropFromMenuPageVM;
+                _miDropUIService.dropFromMenuPageVM = _dropFromMenuPageVM;
             }
 
 
 
-            if (_lanviRaUIService.dropContorlCenterPageVM == null)
+            if (_miDropUIService.dropContorlCenterPageVM == null)
             {
-                _lanviRaUIService.dropContorlCenterPageVM = vm;
+                _miDropUIService.dropContorlCenterPageVM = vm;
 
             }
 
             var rootArgs = new ContinuityAppControlCenter.Views.NavigationRootPageArgs()
             {
-                NavigationRootViewModel = _lanviRaUIService.dropFromMenuPageVM,
+                NavigationRootViewModel = _miDropUIService.dropFromMenuPageVM,
             };
 
-            ContentFrame.Navigate(typeof(ContinuityAppControlCenter.Views.LanviRaPage.LanviRaFromMenuPage), rootArgs);
+            ContentFrame.Navigate(typeof(ContinuityAppControlCenter.Views.MiDropPage.MiDropFromMenuPage), rootArgs);
+            // The service closes this window through CloseMidropFromMenuWindow while it is open.
+            _miDropUIService.DropFromMenuWindow = this;
+            Closed += OnMiDropFromMenuWindowClose;
+        }
+
+        private void OnMiDropFromMenuWindowClose(object sender, Microsoft.UI.Xaml.WindowEventArgs args)
+        {
+            _miDropUIService.DropFromMenuWindow = null;
+            aTimer.Enabled = false;
         }
 
         public void NavigateTo(Type type, object param)
@@ -274,7 +282,7 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
                     if (!_appWindow.IsVisible)
                     {
                         aTimer.Enabled = false;
-                        ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<ContinuityAppControlCenter.Services.UI.MainView.Interfaces.ILanviRaUIService>()!.ResetDeviceShowVisibilityProperty();
+                        ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService>()!.ResetDeviceShowVisibilityProperty();
                     }
                 }
                 else if (args.WindowActivationState == Microsoft.UI.Xaml.WindowActivationState.CodeActivated)
@@ -294,8 +302,8 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
         private static void OnTimedEvent(object source, System.Timers.ElapsedEventArgs e)
         {
 
-            var _lanviRaUIService = ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<ContinuityAppControlCenter.Services.UI.MainView.Interfaces.ILanviRaUIService>();
-            _lanviRaUIService!.UpdateDeviceShowVisibilityProperty();
+            var _miDropUIService = ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService>();
+            _miDropUIService!.UpdateDeviceShowVisibilityProperty();
         }
 
         private void DoubtButton_Click(object sender, Microsoft.UI.Xaml.RoutedEventArgs e)
@@ -306,7 +314,7 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
             }
             catch (Exception)
             {
-                LogError("[LanviRaFromMenuWindow] 无法打开浏览器");
+                LogError("[MiDropFromMenuWindow] 无法打开浏览器");
             }
         }
 

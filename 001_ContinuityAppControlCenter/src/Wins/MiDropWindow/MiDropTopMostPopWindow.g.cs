@@ -2,12 +2,12 @@
 
 using Microsoft.Extensions.DependencyInjection;
 
-namespace ContinuityAppControlCenter.Wins.LanviRaWindow
+namespace ContinuityAppControlCenter.Wins.MiDropWindow
 {
     /// <summary>
-    /// LanviRaTopMostPopWindow
+    /// MiDropTopMostPopWindow
     /// </summary>
-    public sealed partial class LanviRaTopMostPopWindow : global::Microsoft.UI.Xaml.Window
+    public sealed partial class MiDropTopMostPopWindow : global::Microsoft.UI.Xaml.Window
     {
         private global::Windows.Win32.Foundation.HWND _curHwnd;
         private global::Microsoft.UI.Windowing.AppWindow _appwindow;
@@ -15,21 +15,21 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
         private int _baseHeight;
 
         private uint currentdpi = 96;
-        private global::ContinuityAppControlCenter.Services.UI.MainView.Interfaces.ILanviRaUIService _lanviRaUIService =
-            global::ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<global::ContinuityAppControlCenter.Services.UI.MainView.Interfaces.ILanviRaUIService>();
+        private global::ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService _miDropUIService =
+            global::ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<global::ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService>();
 
 
         /// <summary>
-        /// LanviRaTopMostPopWindow Constructor
+        /// MiDropTopMostPopWindow Constructor
         /// </summary>
-        public LanviRaTopMostPopWindow(global::ContinuityAppControlCenter.Helper.EnumDefinition.LanviRaPopDialogType dialogType, uint device_id)
+        public MiDropTopMostPopWindow(global::ContinuityAppControlCenter.Helper.EnumDefinition.MiDropPopDialogType dialogType, uint device_id)
         {
 
             this.InitializeComponent();
             InitWindow(dialogType, device_id);
         }
 
-        public void InitWindow(global::ContinuityAppControlCenter.Helper.EnumDefinition.LanviRaPopDialogType dialogType, uint device_id)
+        public void InitWindow(global::ContinuityAppControlCenter.Helper.EnumDefinition.MiDropPopDialogType dialogType, uint device_id)
         {
             _curHwnd = (global::Windows.Win32.Foundation.HWND)global::WinRT.Interop.WindowNative.GetWindowHandle(this);
             _appwindow = this.AppWindow;
@@ -65,7 +65,7 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
             }
 
 
-            var pagemodel = new global::ContinuityAppControlCenter.ViewModels.LanviRaViewModel.LanviRaTaskPopPageViewModel
+            var pagemodel = new global::ContinuityAppControlCenter.ViewModels.MiDropViewModel.MiDropTaskPopPageViewModel
             {
                 CurDeviceID = device_id,
                 DialogType = dialogType,
@@ -79,7 +79,7 @@ namespace ContinuityAppControlCenter.Wins.LanviRaWindow
             {
                 NavigationRootViewModel = pagemodel
             };
-            ContentFrame.Navigate(typeof(global::ContinuityAppControlCenter.Views.LanviRaPage.LanviRaTaskPopPage), pageargs);
+            ContentFrame.Navigate(typeof(global::ContinuityAppControlCenter.Views.MiDropPage.MiDropTaskPopPage), pageargs);
         }
 
         private void SetWindowSize(int width, int height)

@@ -4,15 +4,15 @@ using CommunityToolkit.Mvvm.ComponentModel;
 
 using static ContinuityAppControlCenter.Helper.EnumDefinition;
 
-namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
+namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
 {
     /// <summary>
     /// Dialog state shared between the pop-up page and its opener: which dialog, where it came
     /// from, and for which task and device.
     /// </summary>
-    public class LanviRaTaskPopPageViewModel : ObservableObject
+    public class MiDropTaskPopPageViewModel : ObservableObject
     {
-        LanviRaPopDialogType dialogtype;
+        MiDropPopDialogType dialogtype;
         private PopupSource _source = PopupSource.FromMainPage;
         /// <summary>
         /// Defaults to true, so a fresh dialog assumes the task operation is allowed until set
@@ -26,7 +26,7 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
         private bool _clickRightButton;
         private int _curTaskId;
         private uint _curDeviceId;
-        public LanviRaTaskPopPageViewModel()
+        public MiDropTaskPopPageViewModel()
         {
          
         }
@@ -35,7 +35,7 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
             get => _source;
             set => SetProperty(ref _source, value);
         }
-        public LanviRaPopDialogType DialogType
+        public MiDropPopDialogType DialogType
         {
             get => dialogtype;
             set => SetProperty(ref dialogtype, value);

@@ -9,29 +9,22 @@ using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
+namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
 {
     /// <summary>
-    /// View model for the device list opened from the file right-click menu; it also holds the file
-    /// name, the file count text and the current transfer task.
+    /// View model for the device list reached from the control center; the list is kept with
+    /// devices found by LyraService ahead of the rest.
     /// </summary>
-    public class LanviRaFromMenuPageViewModel : ObservableObject
+    public class MiDropFromControlCenterViewModel : ObservableObject
     {
-        public ObservableCollection<DropDeviceModels> _dropDevices;
-        private LanviRaFromMenuPageStatus _dropPageStatus;
-        private string _fileName;
-        private string _fileCountText;
+        public ObservableCollection<DropDeviceModels> _dropDevices = new ObservableCollection<DropDeviceModels>();
+        private MiDropFromControlCenterPageStatus _dropPageStatus;
         private bool _isReceiving;                       // 新的状态 标记
-        private DropTaskModel _curFileItem;
         private DropDeviceModels _curDevice;
         private int _transporttablePcQuantity;
         private int _transporttablePhoneQuantity;
         private int _transporttablePadQuantity;
-        /// <summary>
-        /// Source starts as the localized text for the menu entry point, and setting it raises no
-        /// change notification.
-        /// </summary>
-        private string _source = ResourcesHelper.Resources("RightButtonFromMenu/Text");
+        private string _source;
         public string Source
         {
             get => _source;
@@ -39,12 +32,6 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
             {
                 _source = value;
             }
-        }
-        public LanviRaFromMenuPageViewModel()
-        {
-            // The list is created through the property so that the setter raises the change
-            // notification.
-            DropDevices = new ObservableCollection<DropDeviceModels>();
         }
 
         #region Getter and Setter
@@ -54,13 +41,14 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
         {
             get
             {
-                // Unlike the phone count, this has no empty check, but looping over an empty list
-                // leaves it at 0; the cached value is never reset once it is non-zero.
-                if (_transporttablePcQuantity == 0)
+                // The count is cached in the field and is never reset, so devices added or removed
+                // later are not reflected once it is non-zero; while it is zero it is recounted on
+                // each read.
+                if (_transporttablePcQuantity == 0 && _dropDevices.Count > 0)
                 {
                     foreach (var item in _dropDevices)
                     {
-                        if (item.Type == DropDeviceType.kPc)
+                        if (item.Type == DropDeviceType.kPC)
                         {
                             _transporttablePcQuantity += 1;
                         }
@@ -94,7 +82,7 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
         {
             get
             {
-                if (_transporttablePadQuantity == 0)
+                if (_transporttablePadQuantity == 0 && _dropDevices.Count > 0)
                 {
                     foreach (var item in _dropDevices)
                     {
@@ -108,13 +96,12 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
             }
         }
 
-        // 文件高速互联的状态
-        public LanviRaFromMenuPageStatus DropPageStatus
+        public ObservableCollection<DropDeviceModels> DropDevices
         {
-            get => _dropPageStatus;
+            get => _dropDevices;
             set
             {
-                SetProperty(ref _dropPageStatus, value);
+                SetProperty(ref _dropDevices, value);
             }
         }
         // 是否处于接收传输状态
@@ -127,14 +114,16 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
             }
         }
 
-        public DropTaskModel CurFileItem
+        // 当前高速互联的状态
+        public MiDropFromControlCenterPageStatus DropPageStatus
         {
-            get => _curFileItem;
+            get => _dropPageStatus;
             set
             {
-                SetProperty(ref _curFileItem, value);
+                SetProperty(ref _dropPageStatus, value);
             }
         }
+
         // 当前文件传输对象
         public DropDeviceModels CurDevice
         {
@@ -142,34 +131,6 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
             set
             {
                 SetProperty(ref _curDevice, value);
-            }
-        }
-        //  传输文件的总数
-        public string FileCountText
-        {
-            get => _fileCountText;
-            set
-            {
-                SetProperty(ref _fileCountText, value);
-            }
-        }
-        // 传输文件的文件名
-        public string FileName
-        {
-            get => _fileName;
-            set
-            {
-                SetProperty(ref _fileName, value);
-            }
-        }
-
-        // 显示近距离发现的设备
-        public ObservableCollection<DropDeviceModels> DropDevices
-        {
-            get => _dropDevices;
-            set
-            {
-                SetProperty(ref _dropDevices, value);
             }
         }
         #endregion
@@ -182,28 +143,15 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
         }
 
         // 增加显示近距离发现的设备(有序排序)
-        public void Append(DropDeviceModels date)
+        public void Append(DropDeviceModels device)
         {
-            InsertDevice(date);
-        }
-
-        // 删除某个设备的信息
-        public void RemoveData(DropDeviceModels data)
-        {
-            for (int i = 0; i < DropDevices.Count; i++)
-            {
-                // Compares by reference and removes only the first matching entry.
-                if (DropDevices[i] == data)
-                {
-                    DropDevices.RemoveAt(i);
-                    break;
-                }
-            }
+            InsertDevice(device);
         }
 
         // 通过ID来去掉相应的信息
         public bool RemoveDataByID(uint id)
         {
+            // Matches the first device with this ID; later duplicates stay in the list.
             DropDeviceModels result = DropDevices.FirstOrDefault(d => d.ID == id);
             if (result == null)
             {
@@ -227,8 +175,8 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
         int SerarchInsert(ObservableCollection<DropDeviceModels> models, DropDeviceModels target)
         {
 
-            // Devices found by LyraService sort first; within each group a new device goes to the
-            // end, because equal items move the search to the right.
+            // Orders only by FoundByLyraService: true sorts before false, and two devices with the
+            // same flag compare equal, so Rssi plays no part in the position.
             Func<DropDeviceModels, DropDeviceModels, int> Compare = (DropDeviceModels Left, DropDeviceModels Right) =>
             {
                 if (Left.FoundByLyraService == true && Right.FoundByLyraService == false) return -1;
@@ -237,6 +185,7 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
             };
             int count = models.Count();
             int left = 0, right = count - 1;
+            // The null check comes after Count, so an empty list still returns 0 here.
             if (target == null) return 0;
             while (left <= right)
             {
@@ -244,6 +193,8 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
                 DropDeviceModels item = models[mid];
                 if (item != null)
                 {
+                    // Equal items move left past them, so a new device lands after every device in
+                    // its own group, e.g. in [Lyra, Lyra, other] a Lyra device goes to index 2.
                     if (Compare(item, target) <= 0)
                     {
                         left = mid + 1;
@@ -255,12 +206,13 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
                         continue;
                     }
                 }
-                // A null entry stops the search early, and the current left bound is used as the
+                // A null entry stops the search, and the current left bound is returned as the
                 // position.
                 break;
             }
             return left;
         }
+
         //插入一条记录
         void InsertDevice(DropDeviceModels device)
         {
@@ -277,44 +229,45 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
 
         public void UpdateDropDeviceList(int id, int rssi)
         {
-
             int oldPos = -1;
             for (int i = 0; i < DropDevices.Count; ++i)
             {
-                // The second condition compares ID with rssi, so a device whose ID equals the new
-                // rssi value is never updated.
-                if (DropDevices[i].ID == id && DropDevices[i].ID != rssi)
+                // A device whose rssi has not changed is left where it is.
+                if (DropDevices[i].ID == id && DropDevices[i].Rssi != rssi)
                 {
                     oldPos = i;
                     break;
                 }
             }
-
             if (oldPos > -1)
             {
                 DropDeviceModels temp = DropDevices[oldPos];
+                // Rssi is set before the search so that the new position is computed with the new
+                // value.
                 temp.Rssi = rssi;
                 int newPos = SerarchInsert(DropDevices, temp);
-                // oldPos or oldPos + 1 both mean the device is already in order, so only Rssi
-                // changes and the list raises no move.
+                // Landing at oldPos or oldPos + 1 means the device already sits in its place, so
+                // it is updated without moving it and raising a remove and an insert.
                 if (newPos == oldPos || newPos == oldPos + 1)
                 {
                     DropDevices[oldPos].Rssi = rssi;
                 }
                 else
                 {
-                    // The device is removed before it is inserted again, so the search does not
-                    // count it.
+                    // The item is removed first so that its position is searched again in the list
+                    // without itself.
                     DropDevices.RemoveAt(oldPos);
                     InsertDevice(temp);
                 }
             }
         }
-        // 通过ID获取设备模型
+
+        // 通过设备id获取设备信息
         public DropDeviceModels GetDropDeviceItemByID(uint id)
         {
             DropDeviceModels dropDeviceItem = null;
-            // Keeps the last match when IDs repeat; returns null when there is none.
+            // Goes through the whole list and keeps the last match, so with duplicate IDs the
+            // later entry wins; returns null when none match.
             for (int i = 0; i < _dropDevices.Count; i++)
             {
                 if (_dropDevices[i].ID == id)
@@ -324,10 +277,11 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
             }
             return dropDeviceItem;
         }
+
         public void UpdateDeviceShowVisibility()
         {
-            // The query is copied first, so changing the visibility while iterating does not
-            // change the set being looped over.
+            // ToList takes a snapshot before any item is changed, so setting
+            // IsShowDeviceVisibility while iterating does not affect the query.
             foreach (var d in _dropDevices.Where(d => d.IsShowDeviceVisibility == Visibility.Collapsed).ToList())
             {
                 if (d != null) d.IsShowDeviceVisibility = Visibility.Visible;
@@ -335,6 +289,8 @@ namespace ContinuityAppControlCenter.ViewModels.LanviRaViewModel
         }
         public void ResetDeviceShowVisibility()
         {
+            // Hides only devices not found by LyraService; devices found by LyraService keep their
+            // current visibility.
             foreach (var d in _dropDevices.Where(d => d.FoundByLyraService == false).ToList())
             {
                 if (d != null) d.IsShowDeviceVisibility = Visibility.Collapsed;
