@@ -125,11 +125,11 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
         private global::Microsoft.UI.Windowing.AppWindow _appWindow;
         private global::Windows.Win32.Foundation.HWND _currHwnd;
         private static global::System.Timers.Timer aTimer;
-        private string WindowName = ContinuityAppControlCenter.Helper.ResourcesHelper.Resources("LanviRa/Text");
+        private string WindowName = global::ContinuityAppControlCenter.Helper.ResourcesHelper.Resources("LanviRa/Text");
         private int _baseWidth;
         private int _baseHeight;
-        private global::ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService _miDropUIService = ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService>();
-        private ContinuityAppControlCenter.Helper.FileSuffixHelper fileSuffixHelper = new ContinuityAppControlCenter.Helper.FileSuffixHelper();
+        private global::ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService _miDropUIService = global::ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<global::ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService>();
+        private global::ContinuityAppControlCenter.Helper.FileSuffixHelper fileSuffixHelper = new global::ContinuityAppControlCenter.Helper.FileSuffixHelper();
         public MiDropFromMenuWindow(string filename, uint filecount, bool folder)
         {
             InitializeComponent();
@@ -157,7 +157,7 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
             }
             ModifyWindowSize(_baseWidth, _baseHeight);
 
-            var vm = new ContinuityAppControlCenter.ViewModels.MiDropViewModel.MiDropFromControlCenterViewModel();
+            var vm = new global::ContinuityAppControlCenter.ViewModels.MiDropViewModel.MiDropFromControlCenterViewModel();
 
             String dropicon = "ms-appx:///ContinuityAppControlCenter/Assets/lanvira/drop_unknown.svg";
 
@@ -171,22 +171,22 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
 
             }
 
-            ContinuityAppControlCenter.Models.DeviceModels.DropTaskModel _curFileItem = new ContinuityAppControlCenter.Models.DeviceModels.DropTaskModel(filename, dropicon, 0, filecount, 0, null);
+            global::ContinuityAppControlCenter.Models.DeviceModels.DropTaskModel _curFileItem = new global::ContinuityAppControlCenter.Models.DeviceModels.DropTaskModel(filename, dropicon, 0, filecount, 0, null);
 
             if (_miDropUIService.dropFromMenuPageVM != null)
             {
                 _miDropUIService.dropFromMenuPageVM.CurFileItem = _curFileItem;
                 _miDropUIService.dropFromMenuPageVM.FileName = filename;
-                _miDropUIService.dropFromMenuPageVM.FileCountText = filecount.ToString() + ContinuityAppControlCenter.Helper.ResourcesHelper.Resources("FileCount/Text").ToString();
+                _miDropUIService.dropFromMenuPageVM.FileCountText = filecount.ToString() + global::ContinuityAppControlCenter.Helper.ResourcesHelper.Resources("FileCount/Text").ToString();
 
             }
 
             else
             {
-                var _dropFromMenuPageVM = new ContinuityAppControlCenter.ViewModels.MiDropViewModel.MiDropFromMenuPageViewModel();
+                var _dropFromMenuPageVM = new global::ContinuityAppControlCenter.ViewModels.MiDropViewModel.MiDropFromMenuPageViewModel();
                 _dropFromMenuPageVM.CurFileItem = _curFileItem;
                 _dropFromMenuPageVM.FileName = filename;
-                _dropFromMenuPageVM.FileCountText = filecount.ToString() + ContinuityAppControlCenter.Helper.ResourcesHelper.Resources("FileCount/Text").ToString();
+                _dropFromMenuPageVM.FileCountText = filecount.ToString() + global::ContinuityAppControlCenter.Helper.ResourcesHelper.Resources("FileCount/Text").ToString();
                 _miDropUIService.dropFromMenuPageVM = _dropFromMenuPageVM;
             }
 
@@ -198,12 +198,12 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
 
             }
 
-            var rootArgs = new ContinuityAppControlCenter.Views.NavigationRootPageArgs()
+            var rootArgs = new global::ContinuityAppControlCenter.Views.NavigationRootPageArgs()
             {
                 NavigationRootViewModel = _miDropUIService.dropFromMenuPageVM,
             };
 
-            ContentFrame.Navigate(typeof(ContinuityAppControlCenter.Views.MiDropPage.MiDropFromMenuPage), rootArgs);
+            ContentFrame.Navigate(typeof(global::ContinuityAppControlCenter.Views.MiDropPage.MiDropFromMenuPage), rootArgs);
             // The service closes this window through CloseMidropFromMenuWindow while it is open.
             _miDropUIService.DropFromMenuWindow = this;
             Closed += OnMiDropFromMenuWindowClose;
@@ -282,7 +282,7 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
                     if (!_appWindow.IsVisible)
                     {
                         aTimer.Enabled = false;
-                        ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService>()!.ResetDeviceShowVisibilityProperty();
+                        global::ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<global::ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService>()!.ResetDeviceShowVisibilityProperty();
                     }
                 }
                 else if (args.WindowActivationState == Microsoft.UI.Xaml.WindowActivationState.CodeActivated)
@@ -302,7 +302,7 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
         private static void OnTimedEvent(object source, System.Timers.ElapsedEventArgs e)
         {
 
-            var _miDropUIService = ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService>();
+            var _miDropUIService = global::ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<global::ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService>();
             _miDropUIService!.UpdateDeviceShowVisibilityProperty();
         }
 

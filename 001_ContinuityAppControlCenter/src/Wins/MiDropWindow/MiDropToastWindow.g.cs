@@ -145,9 +145,9 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
             Application.Current.Resources.TryGetValue("LanviRaToastWindowHeight", out var height);
             _baseWidth = Convert.ToInt32(width);
             _baseHeight = Convert.ToInt32(height);
-            _miDropUIService = ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService>()!;
+            _miDropUIService = global::ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<global::ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService>()!;
 
-            var title = ContinuityAppControlCenter.Helper.ResourcesHelper.Resources("LanviRa/Text")!;
+            var title = global::ContinuityAppControlCenter.Helper.ResourcesHelper.Resources("LanviRa/Text")!;
             TitleName.Text = title;
             _currHwnd = new HWND(WinRT.Interop.WindowNative.GetWindowHandle(this));
 
@@ -179,13 +179,13 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
 
             if (_miDropUIService.DropToastPageVM == null)
             {
-                _miDropUIService.DropToastPageVM = new ContinuityAppControlCenter.ViewModels.MiDropViewModel.MiDropToastPageViewModel();
+                _miDropUIService.DropToastPageVM = new global::ContinuityAppControlCenter.ViewModels.MiDropViewModel.MiDropToastPageViewModel();
             }
 
             _miDropUIService.DropToastPageVM.FileName = fileName;
             _miDropUIService.DropToastPageVM.FileList = new ObservableCollection<String>(fileList);
             _miDropUIService.DropToastPageVM.IsFromMenu = isFromMenu;
-            ContentFrame.Navigate(typeof(ContinuityAppControlCenter.Views.MiDropPage.MiDropToastPage));
+            ContentFrame.Navigate(typeof(global::ContinuityAppControlCenter.Views.MiDropPage.MiDropToastPage));
             InitDropWindowFlag = true;
         }
 
@@ -267,7 +267,7 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
                     if (!_appWindow.IsVisible)
                     {
                         aTimer?.Stop();
-                        ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService>()!.ResetDeviceShowVisibilityProperty();
+                        global::ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<global::ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService>()!.ResetDeviceShowVisibilityProperty();
                     }
                 }
                 else if (args.WindowActivationState == Microsoft.UI.Xaml.WindowActivationState.CodeActivated)
@@ -286,7 +286,7 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
 
         private static void OnTimedEvent(object source, object e)
         {
-            var _miDropUIService = ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService>();
+            var _miDropUIService = global::ContinuityAppControlCenter.Helper.IocHelper.Services.GetService<global::ContinuityAppControlCenter.Services.UI.MainView.Interfaces.IMiDropUIService>();
             _miDropUIService?.UpdateDeviceShowVisibilityProperty();
         }
     }
