@@ -84,7 +84,7 @@ namespace ContinuityAppControlCenter.Views.MiDropPage
                         var element10 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.GridViewItem>(target);
                         XamlBindings.ForItem<global::ContinuityAppControlCenter.Models.DeviceModels.DropDeviceModels>(this, element10, (b, item) =>
                         {
-                            b.Add(() => element10.IsEnabled = XamlBindings.To<bool>(item.BusyWithNoMe), (() => item, "BusyWithNoMe"));
+                            b.Add(() => element10.IsEnabled = IsNotBusy(item.BusyWithNoMe), (() => item, "BusyWithNoMe"));
                             b.Add(() => element10.Visibility = XamlBindings.To<global::Microsoft.UI.Xaml.Visibility>(item.IsShowDeviceVisibility), (() => item, "IsShowDeviceVisibility"));
                         });
                     }
