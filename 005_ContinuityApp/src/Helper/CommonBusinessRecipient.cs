@@ -126,6 +126,18 @@ namespace ContinuityApp.Helper
                         JsPrivoLorHandler.GetInstance().PostRegisterOPenBrowserResponse(message.Param, message.Code);
                         break;
                     }
+                case CommonBusinessMessage.BusinessType.OpenClientSettingPage:
+                    {
+                        // The control centre's settings button: the main window opens on its settings page, as the
+                        // tray's "settings" opens it (without consent the privacy statement shows instead).
+                        bool isAgreePrivacy = PrivacyService.GetInstance().IsAgreePrivacy();
+                        App.Current.StartupWindow?.ShowActivated(true, isAgreePrivacy);
+                        if (isAgreePrivacy)
+                        {
+                            JsRequestHandler.PostResponse(JsMethodDefine.kRegisterOpenSetPage, "{}", JsMethodDefine.RegisterOpenSetPageId);
+                        }
+                        break;
+                    }
                 case CommonBusinessMessage.BusinessType.MiDropStatusBussiness:
                     {
                         // The control centre switched MiDrop: its PC-side request (a JsPcControlMessage) goes into
