@@ -138,6 +138,13 @@ namespace ContinuityApp.Helper
                         }
                         break;
                     }
+                case CommonBusinessMessage.BusinessType.MiDropWindowBusiness:
+                    {
+                        // A share window has closed. The host keeps nothing of it, so it is only
+                        // logged.
+                        LogHelper.Debug(LogConsts.AppTag, "Receive, MiDrop window closed");
+                        break;
+                    }
                 case CommonBusinessMessage.BusinessType.MiDropStatusBussiness:
                     {
                         // The control centre switched MiDrop: its PC-side request (a JsPcControlMessage) goes into
