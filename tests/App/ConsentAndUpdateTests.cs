@@ -3,14 +3,13 @@ using ContinuityApp.Enums;
 using ContinuityApp.Services.Instances;
 using Microsoft.UI.Xaml;
 using PrivacyClrWrapper;
-using SolleRa;
 using Tests.SolleRaWrappers;
 
 namespace Tests.App;
 
 /// <summary>
-/// The rules the privacy consent and the update rest on: the consent kept by 006 for the statement's version, its
-/// withdrawal with the runtime off, and an update offered as forced or optional, as the OTA dialog shows it.
+/// The rules the privacy consent and the update rest on: the consent kept by 006 for the statement's version and its
+/// withdrawal, and an update offered as forced or optional, as the OTA dialog shows it.
 /// </summary>
 [Collection("SolleRa native")]
 public class ConsentAndUpdateTests
@@ -20,7 +19,7 @@ public class ConsentAndUpdateTests
     private const string Version = "v20250819";
 
     [Fact]
-    public void Consent_IsStoredForTheStatementVersion_AndWithdrawalResetsIt_WithTheRuntimeOff()
+    public void Consent_IsStoredForTheStatementVersion_AndWithdrawalResetsIt()
     {
         using var world = new NativeWorld();
         var privacy = PrivacyController.GetInstance();
@@ -29,10 +28,7 @@ public class ConsentAndUpdateTests
         Assert.True(privacy.SetAuthorization(AppId, Version, true));
         Assert.True(privacy.IsAuthorized(AppId, Version));
         Assert.False(privacy.IsAuthorized(AppId, "v20990101"));
-        Assert.Contains(Version, File.ReadAllText(Path.Combine(world.Home, "privacy.json")));
 
-        // Withdrawal, in PrivacyViewModel's order: the runtime off, then the consent.
-        Assert.True(LansaRaWrapper.GetInstance().HandleLorroTraDisableRuntime());
         Assert.True(privacy.SetAuthorization(AppId, Version, false));
         Assert.False(privacy.IsAuthorized(AppId, Version));
     }

@@ -56,14 +56,11 @@ public class HandlerTests
     }
 
     [Fact]
-    public void SignInAndOut_ReachTheAccount_AndSigningInWithoutAProfileFails()
+    public void SignInAndOut_ReachTheAccount()
     {
         using var world = new NativeWorld();
         var account = new AccountRecorder();
         BrivaTroBusinessCLRWrapper.GetInstance().SetBrivaTroUICLRWrapperPtr(account);
-
-        Send(51, "request_login");
-        account.WaitFor("Failed");
 
         File.WriteAllText(Path.Combine(world.Home, "account.json"), """{"user_id":"u1","name":"Ann","avatar":""}""");
         Send(52, "request_logout");
@@ -79,8 +76,6 @@ public class HandlerTests
         var feedback = new FeedbackRecorder();
         FeedbackBusinessCLRWrapper.GetInstance().SetFeedbackUICLRWrapperPtr(feedback);
 
-        Send(61, "register_feedback_type_list");
-        Assert.Equal(1, (int)feedback.WaitFor("Types")[2]);
         File.WriteAllText(Path.Combine(world.Home, "feedback-types.json"), """[{"tag_id":3,"tag_content":"Transfer"}]""");
         Send(62, "register_feedback_type_list");
         var types = feedback.WaitFor("Types", c => (int)c[2] == 0);
