@@ -27,17 +27,17 @@ namespace ContinuityAppControlCenter.Views
         {
             switch (connectionId)
             {
-                case 1: // Views/MainViewPage.xaml line 12
+                case 1: // Views/MainViewPage.xaml line 27
                     this.DevicesItemsControl = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.ItemsControl>(target);
                     Bindings.Add(() => this.DevicesItemsControl.ItemsSource = _viewModel.DeviceModelCollection);
                     break;
-                case 2: // Views/MainViewPage.xaml line 18
+                case 2: // Views/MainViewPage.xaml line 34
                     {
                         var element2 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         Bindings.Add(() => element2.Command = XamlBindings.To<global::System.Windows.Input.ICommand>(_viewModel.SendFileCommand));
                     }
                     break;
-                case 3: // Views/MainViewPage.xaml line 19
+                case 3: // Views/MainViewPage.xaml line 37
                     {
                         var element3 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         Bindings.Add(() => element3.Command = XamlBindings.To<global::System.Windows.Input.ICommand>(_viewModel.SettingCommand));
