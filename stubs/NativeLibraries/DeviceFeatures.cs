@@ -19,6 +19,9 @@ namespace smart_share
 
         public List<DeviceRecord> Devices() => DeviceStore.Devices;
 
+        /// <summary>The runtime has started: the device list read at the start is reported.</summary>
+        public void Start() => DeviceListChanged?.Invoke(DeviceStore.Devices);
+
         public void UpdateSelectDevice(string device_id)
         {
             if (DeviceStore.Select(device_id))

@@ -45,6 +45,7 @@ public static unsafe partial class Module1
     public static void EnalbeLorroTraRuntime()
     {
         smart_share.DeviceStore.Start();
+        smart_share.ConnectionBusiness.Instance.Start();
         lanvira.LanviRaBusiness.Instance.Start();
         smart_share.RecentAppsBusiness.Instance.Start();
         smart_share.ScreenShareDesktopBusiness.Instance.Start();

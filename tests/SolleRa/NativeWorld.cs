@@ -7,7 +7,8 @@ namespace Tests.SolleRaWrappers;
 
 /// <summary>
 /// One run of the 004 runtime over the native stand-in, on a device data file and folders made in a temp folder:
-/// device 1 "Phone" (phone, slow link when asked) and device 2 "Pad" (pad), both online.
+/// device 1 "Phone" (phone, slow link when asked) and device 2 "Pad" (pad), both online. The runtime is started
+/// (InitSmartShare's LansaRaWrapper.Init) unless start is false.
 /// </summary>
 public sealed class NativeWorld : IDisposable
 {
@@ -19,7 +20,7 @@ public sealed class NativeWorld : IDisposable
     public string DataFile => Path.Combine(Root, "devices.json");
     private static int stamp_;
 
-    public NativeWorld(int phoneLinkKbps = 0)
+    public NativeWorld(int phoneLinkKbps = 0, bool start = true)
     {
         Directory.CreateDirectory(Home);
         Directory.CreateDirectory(PhoneFolder);
@@ -28,7 +29,10 @@ public sealed class NativeWorld : IDisposable
         WriteDevices(padOnline: true, phoneLinkKbps);
         Environment.SetEnvironmentVariable("CONTINUITY_DEVICES_FILE", DataFile);
         Environment.SetEnvironmentVariable("CONTINUITY_NATIVE_HOME", Home);
-        LansaRaWrapper.GetInstance().Init("");
+        if (start)
+        {
+            LansaRaWrapper.GetInstance().Init("");
+        }
     }
 
     public void WriteDevices(bool padOnline, int phoneLinkKbps = 0)

@@ -131,16 +131,20 @@ public class TransferTests
     [Fact]
     public void DeviceList_ForTheWebPage_AndSelectingADevice()
     {
-        using var world = new NativeWorld();
+        using var world = new NativeWorld(start: false);
         var ui = new ConnectionRecorder();
+        // As InitSmartShare: IocHelper.Init registers DeviceUIService, then the runtime starts.
         ConnectionClrWrapper.GetInstance().AddUI(ui);
-        var first = ui.Lists[0];
+        LansaRaWrapper.GetInstance().Init("");
+
+        NativeWorld.WaitUntil(() => ui.Lists.Count > 1);
+        var first = ui.Lists[1];
         Assert.Equal(new[] { "phone", "pad" }, first.Select(d => d.idhash));
         Assert.Equal((CDeviceTypeWrapper.Pad, "Pad", true), (first[1].device_type, first[1].name, first[1].is_online));
 
         ConnectionClrWrapper.GetInstance().HandleUpdateSelectDevice("pad");
 
-        NativeWorld.WaitUntil(() => ui.Lists.Count > 1);
+        NativeWorld.WaitUntil(() => ui.Lists.Count > 2);
         var after = ui.Lists.Last();
         Assert.True(after[1].select_timestamp > after[0].select_timestamp);
     }
