@@ -1,9 +1,12 @@
+using NativeLibraries;
 using SolleRa;
+using SolleRa.CommonSpace;
 using SolleRa.event_track_wrapper;
 
 namespace Tests.SolleRaWrappers;
 
-/// <summary>QR-code connect, the cloud download path and telemetry, through the 004 wrappers.</summary>
+/// <summary>QR-code connect, clipboard sync, radio repair, a conflicting install, the cloud download path and
+/// telemetry, through the 004 wrappers as 001 and 005 call them.</summary>
 [Collection("SolleRa native")]
 public class FeatureTests
 {
@@ -33,6 +36,70 @@ public class FeatureTests
         Assert.Equal((0, "pad"), ((int)scanned[2], (string)scanned[3]));
         NativeWorld.WaitUntil(() => devices.Lists.Count > 1);
         Assert.Equal("pad", devices.Lists.Last().MaxBy(d => d.select_timestamp).idhash);
+    }
+
+    [Fact]
+    public void Clipboard_OfADevice_IsCopiedWithProgress_ThenTheSyncTipShows()
+    {
+        using var world = new NativeWorld();
+        var ui = new ClipboardRecorder();
+        ClrClipboardSyncWrapper.GetInstance().AddUI(ui);
+        string source = world.Offer(world.PhoneFolder, "clipboard", "note.txt", 5000);
+
+        var shown = ui.WaitFor("Pop", c => (PopUpDialogTypeWrapper)c[2] == PopUpDialogTypeWrapper.Progress);
+        Assert.Equal(("Phone", ClipboardSyncDataSourceWrapper.CDSW_SOURCE_PHONE, true), ((string)shown[3], (ClipboardSyncDataSourceWrapper)shown[4], (bool)shown[5]));
+        ui.WaitFor("Pop", c => (int)c[1] == (int)shown[1] && (PopUpDialogTypeWrapper)c[2] == PopUpDialogTypeWrapper.SyncTip);
+        Assert.Contains(ui.Of("Close"), c => (int)c[1] == (int)shown[1] && (PopUpDialogTypeWrapper)c[2] == PopUpDialogTypeWrapper.Progress);
+        Assert.Contains(ui.Of("Progress"), c => (ulong)c[2] == 5000 && (ulong)c[3] == 5000);
+        Assert.Equal(File.ReadAllBytes(source), File.ReadAllBytes(Path.Combine(world.Home, "clipboard", "note.txt")));
+    }
+
+    [Fact]
+    public void Clipboard_CancelPaste_ClosesTheProgress_WithoutACopy()
+    {
+        using var world = new NativeWorld(phoneLinkKbps: 64);
+        var ui = new ClipboardRecorder();
+        ClrClipboardSyncWrapper.GetInstance().AddUI(ui);
+        world.Offer(world.PhoneFolder, "clipboard", "photo.png", 400_000);
+
+        int seq = (int)ui.WaitFor("Progress")[1];
+        ClrClipboardSyncWrapper.GetInstance().HandleCancelPaste(seq);
+
+        ui.WaitFor("Close", c => (int)c[1] == seq);
+        Assert.DoesNotContain(ui.Of("Pop"), c => (int)c[1] == seq && (PopUpDialogTypeWrapper)c[2] == PopUpDialogTypeWrapper.SyncTip);
+        Assert.False(File.Exists(Path.Combine(world.Home, "clipboard", "photo.png")));
+    }
+
+    [Fact]
+    public void RadioOff_ShowsNoDevices_AndRepairTurnsItOn_WithTheDevices()
+    {
+        using var world = new NativeWorld();
+        NativeSettings.Set("wifi_on", "false");
+        var radio = new RadioRecorder();
+        var drop = new MiDropRecorder();
+        HwRadioWrapper.GetInstance().AddUI(radio);
+        MiDropBusinessCLRWrapper.GetInstance().SetMiDropUICLRWrapperPtr(drop);
+        Assert.Equal(new object[] { "Radio", false }, Assert.Single(drop.Of("Radio")));
+        Assert.Empty(drop.Of("Added"));
+
+        HwRadioWrapper.GetInstance().HandleRepairHWRadio();
+
+        Assert.Equal(new object[] { "State", HWRadioTypeWrapper.kHWWiFi, true }, radio.WaitFor("State"));
+        drop.WaitFor("Radio", c => (bool)c[1]);
+        Assert.Equal(new uint[] { 1, 2 }, drop.Of("Added").Select(c => ((BleDeviceInfoWrapper)c[1]).id).Order());
+    }
+
+    [Fact]
+    public void AConflictingInstall_IsReportedWhenTheRuntimeStarts()
+    {
+        using var world = new NativeWorld(start: false);
+        NativeSettings.Set("install_conflict", "true");
+        var ui = new CommonRecorder();
+        CommonWrapper.GetInstance().AddUI(ui);
+
+        LansaRaWrapper.GetInstance().Init("");
+
+        Assert.Single(ui.Of("Conflict"));
     }
 
     [Fact]
@@ -97,4 +164,25 @@ public sealed class CloudRecorder : Recorder, PrivoLorSettingsUICLRWrapper
     public void OnGetCloudSpaceSize(ulong total, ulong free, int result_code) => Add("Space", total, free, result_code);
     public void OnOpenBrower(int result_code) => Add("Browser", result_code);
     public void OnGetUserInfo(string user_id, string data_center, int result_code) => Add("User", user_id, data_center, result_code);
+}
+
+public sealed class ClipboardRecorder : Recorder, ClrClipboardSyncWrapperUI
+{
+    public void OnTransferProgress(int sequence_id, ulong total_len, ulong transferred_len, bool text_show) => Add("Progress", sequence_id, total_len, transferred_len);
+    public void OnPopUpClipboardSyncDialog(int sequence_id, PopUpDialogTypeWrapper type, string device_name, ClipboardSyncDataSourceWrapper source, bool text_show) => Add("Pop", sequence_id, type, device_name, source, text_show);
+    public void OnCloseClipboardSyncDialog(int sequence_id, PopUpDialogTypeWrapper type) => Add("Close", sequence_id, type);
+}
+
+public sealed class RadioRecorder : Recorder, IHwRadioWrapperUI
+{
+    public void OnHWRadioStateChange(HWRadioTypeWrapper type, bool state) => Add("State", type, state);
+    public void OnRepairHWRadioFailed(HWRadioTypeWrapper type) => Add("RepairFailed", type);
+}
+
+public sealed class CommonRecorder : Recorder, ICommonWrapperUI
+{
+    public void OnPowerResume() => Add("Resume");
+    public void OnPowerSuspend() => Add("Suspend");
+    public void OnNetWorkChanage(bool is_connect) => Add("Network", is_connect);
+    public void OnShowConflictBox() => Add("Conflict");
 }

@@ -19,13 +19,18 @@ namespace SolleRa.CommonSpace {
     }
 
     /// <summary>
-    /// Creates the listener list and forwards network changes to every listener.
+    /// Creates the listener list and forwards network changes and a conflicting install to every listener.
     /// </summary>
     public CommonWrapper() {
       pCommonUI_ = new List<ICommonWrapperUI>();
       CommonBusiness.Instance.NetworkChanged += is_connect => {
         foreach (ICommonWrapperUI ui in GetUI().ToArray()) {
           ui.OnNetWorkChanage(is_connect);
+        }
+      };
+      CommonBusiness.Instance.ShowConflictBox += () => {
+        foreach (ICommonWrapperUI ui in GetUI().ToArray()) {
+          ui.OnShowConflictBox();
         }
       };
     }
