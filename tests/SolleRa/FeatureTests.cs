@@ -5,8 +5,8 @@ using SolleRa.event_track_wrapper;
 
 namespace Tests.SolleRaWrappers;
 
-/// <summary>QR-code connect, clipboard sync, radio repair, a conflicting install, the cloud download path and
-/// telemetry, through the 004 wrappers as 001 and 005 call them.</summary>
+/// <summary>QR-code connect, clipboard sync, radio repair, the shared desktop, the service check, a conflicting
+/// install, the cloud download path and telemetry, through the 004 wrappers as 001 and 005 call them.</summary>
 [Collection("SolleRa native")]
 public class FeatureTests
 {
@@ -87,6 +87,35 @@ public class FeatureTests
         Assert.Equal(new object[] { "State", HWRadioTypeWrapper.kHWWiFi, true }, radio.WaitFor("State"));
         drop.WaitFor("Radio", c => (bool)c[1]);
         Assert.Equal(new uint[] { 1, 2 }, drop.Of("Added").Select(c => ((BleDeviceInfoWrapper)c[1]).id).Order());
+    }
+
+    [Fact]
+    public void SharedDesktop_OpenedOnADevice_IsReported()
+    {
+        using var world = new NativeWorld();
+        var ui = new DesktopRecorder();
+        CLRDesktopManagerWrapper.GetInstance().AddUI(ui);
+
+        world.WriteDevices(padOnline: true, padSharedDesktop: true);
+
+        Assert.Equal(new object[] { "Opened", ScreenShareStatesWrapper.kOpened, "pad" }, ui.WaitFor("Opened"));
+    }
+
+    [Fact]
+    public void AServiceDown_IsShown_AndRepairReportsItBack()
+    {
+        using var world = new NativeWorld(start: false);
+        NativeSettings.Set("services_down", "1");
+        var ui = new ServiceRecorder();
+        ServiceCheckerCLrWrapper.GetInstance().AddUI(ui);
+        LansaRaWrapper.GetInstance().Init("");
+        Assert.Equal(new object[] { "SvrError", ServiceTypeWrapper.kMiService }, Assert.Single(ui.Of("SvrError")));
+
+        ServiceCheckerCLrWrapper.GetInstance().HandleRepairService();
+
+        Assert.Equal(new object[] { "Repaired", ServiceTypeWrapper.kMiService }, Assert.Single(ui.Of("Repaired")));
+        LansaRaWrapper.GetInstance().Init("");
+        Assert.Single(ui.Of("SvrError"));
     }
 
     [Fact]
@@ -185,4 +214,25 @@ public sealed class CommonRecorder : Recorder, ICommonWrapperUI
     public void OnPowerSuspend() => Add("Suspend");
     public void OnNetWorkChanage(bool is_connect) => Add("Network", is_connect);
     public void OnShowConflictBox() => Add("Conflict");
+}
+
+public sealed class DesktopRecorder : Recorder, CLRDesktopManagerUIInterfaceUI
+{
+    public void OnDeviceScreenShareOpened(ScreenShareStatesWrapper state, string device_id) => Add("Opened", state, device_id);
+    public void OnShowRemoteSwitchOffWindow() => Add("RemoteSwitchOff");
+    public void OnPhoneAppUninstalled() => Add("Uninstalled");
+    public void OnMaxScreenWarning() => Add("MaxScreen");
+    public void OnUnSupportScreenShare() => Add("Unsupported");
+    public void OnScreenShareConflict() => Add("Conflict");
+    public void OnScreenSharePermission(string device_name) => Add("Permission", device_name);
+    public void OnShowAPUsedWindow() => Add("APUsed");
+    public void OnShowRunPinAppTips(RunPinAppTipsTypeWrapper type) => Add("PinAppTips", type);
+}
+
+public sealed class ServiceRecorder : Recorder, IServiceCheckerWrapperUI
+{
+    public void OnMiServiceStateChange(bool service_status) => Add("State", service_status);
+    public void OnShowMiServiceError() => Add("MiServiceError");
+    public void OnShowSvrError(ServiceTypeWrapper service_name) => Add("SvrError", service_name);
+    public void OnRepairServiceSuccess(ServiceTypeWrapper service_name) => Add("Repaired", service_name);
 }

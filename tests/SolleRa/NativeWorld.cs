@@ -35,12 +35,12 @@ public sealed class NativeWorld : IDisposable
         }
     }
 
-    public void WriteDevices(bool padOnline, int phoneLinkKbps = 0)
+    public void WriteDevices(bool padOnline, int phoneLinkKbps = 0, bool padSharedDesktop = false)
     {
         var devices = new JsonArray
         {
             new JsonObject { ["id"] = 1, ["idhash"] = "phone", ["name"] = "Phone", ["type"] = "phone", ["online"] = true, ["folder"] = "phone", ["link_kbps"] = phoneLinkKbps },
-            new JsonObject { ["id"] = 2, ["idhash"] = "pad", ["name"] = "Pad", ["type"] = "pad", ["online"] = padOnline, ["folder"] = "pad" },
+            new JsonObject { ["id"] = 2, ["idhash"] = "pad", ["name"] = "Pad", ["type"] = "pad", ["online"] = padOnline, ["folder"] = "pad", ["smart_share_desktop"] = padSharedDesktop },
         };
         File.WriteAllText(DataFile, new JsonObject { ["devices"] = devices }.ToJsonString());
         File.SetLastWriteTimeUtc(DataFile, new DateTime(2020, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMinutes(++stamp_));
