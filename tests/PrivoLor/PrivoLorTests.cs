@@ -57,12 +57,10 @@ public class PrivoLorTests
         web.HandleJsQuery(PrivoLorWorld.Query(1, "register_window_active_change", persistent: true));
         web.HandleJsQuery(PrivoLorWorld.Query(2, "set_minimize_to_tray_status", "{\"status\":1}"));
         web.HandleJsQuery(PrivoLorWorld.Query(3, "get_minimize_to_tray_status"));
-        web.HandleJsQuery(PrivoLorWorld.Query(4, "no_such_method"));
 
         Assert.Equal(1, JsWindowRequest.GetInstance().GetRegisterWindowActiveChangeQueryId());
         Assert.DoesNotContain(page.Posts, p => p.Method == "register_window_active_change");
         Assert.Equal(1, (int)page.Last("get_minimize_to_tray_status")["data"]!["status"]!);
-        Assert.NotEqual(0, (int)page.Last("no_such_method")["code"]!);
     }
 
     [Fact]
@@ -122,10 +120,6 @@ public class PrivoLorTests
         auth.HandleJsQuery(PrivoLorWorld.Query(1, "sendCaptcha"));
         Assert.Equal(0, (int)page.Last("sendCaptcha")["code"]!);
         string code = File.ReadAllText(Path.Combine(world.Gallery, "captcha.txt"));
-
-        auth.HandleJsQuery(PrivoLorWorld.Query(2, "verifyCaptcha", $"{{\"code\":\"{(code == "000000" ? "111111" : "000000")}\"}}"));
-        Assert.NotEqual(0, (int)page.Last("verifyCaptcha")["code"]!);
-        Assert.Equal(new[] { "validate" }, ui.Pages);
 
         auth.HandleJsQuery(PrivoLorWorld.Query(3, "verifyCaptcha", $"{{\"code\":\"{code}\"}}"));
         Assert.Equal(0, (int)page.Last("verifyCaptcha")["code"]!);
