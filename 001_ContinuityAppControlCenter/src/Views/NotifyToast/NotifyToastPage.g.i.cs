@@ -27,19 +27,19 @@ namespace ContinuityAppControlCenter.Views.NotifyToast
         {
             switch (connectionId)
             {
-                case 1: // Views/NotifyToast/NotifyToastPage.xaml line 162
+                case 1: // Views/NotifyToast/NotifyToastPage.xaml line 165
                     {
                         var element1 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Grid>(target);
                         XamlBindings.ForItem<global::ContinuityAppControlCenter.Models.ToastModels.ToastModel>(this, element1, (b, item) => b.Add(() => element1.Visibility = b.Convert<global::Microsoft.UI.Xaml.Visibility>("NullVisibility", item.ProgressUnit), (() => item, "ProgressUnit")));
                     }
                     break;
-                case 2: // Views/NotifyToast/NotifyToastPage.xaml line 163
+                case 2: // Views/NotifyToast/NotifyToastPage.xaml line 166
                     {
                         var element2 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                         XamlBindings.ForItem<global::ContinuityAppControlCenter.Models.ToastModels.ToastModel>(this, element2, (b, item) => b.Add(() => element2.Visibility = b.Convert<global::Microsoft.UI.Xaml.Visibility>("NullVisibility", item.ProgressUnit), (() => item, "ProgressUnit")));
                     }
                     break;
-                case 3: // Views/NotifyToast/NotifyToastPage.xaml line 164
+                case 3: // Views/NotifyToast/NotifyToastPage.xaml line 167
                     {
                         var element3 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.ProgressBar>(target);
                         XamlBindings.ForItem<global::ContinuityAppControlCenter.Models.ToastModels.ToastModel>(this, element3, (b, item) =>
@@ -49,7 +49,7 @@ namespace ContinuityAppControlCenter.Views.NotifyToast
                         });
                     }
                     break;
-                case 4: // Views/NotifyToast/NotifyToastPage.xaml line 188
+                case 4: // Views/NotifyToast/NotifyToastPage.xaml line 191
                     this.NotifyPageContentControl = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.ContentControl>(target);
                     Bindings.Add(() => this.NotifyPageContentControl.DataContext = _viewModel.ToastModel, (() => _viewModel, "ToastModel"));
                     break;

@@ -1186,7 +1186,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                     }
                     if (deviceItem.GetTaskByID(info.task_id) == null)
                     {
-                        string fileIcon = "ms-appx:///ContinuityAppControlCenter/Assets/midrop/drop_unknow.svg";
+                        string fileIcon = "ms-appx:///ContinuityAppControlCenter/Assets/midrop/drop_unknown.svg";
                         // An empty file path means a folder is shared.
                         if (string.IsNullOrEmpty(info.file_path))
                         {
