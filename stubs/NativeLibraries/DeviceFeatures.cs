@@ -137,6 +137,9 @@ namespace smart_share
         public const int kClosed = 0, kOpened = 1;
 
         public event Action<int, string>? ScreenShareOpened;
+        /// <summary>Native tips for a pinned app that cannot be run, by value.</summary>
+        public const int kDeviceNotFound = 0, kNotSameAccount = 2;
+        public event Action<int>? RunPinAppTips;
 
         private ScreenShareDesktopBusiness()
         {
@@ -155,6 +158,21 @@ namespace smart_share
         }
 
         public void Start() => DeviceStore.Devices.FindAll(d => d.Online && d.SmartShareDesktop).ForEach(d => ScreenShareOpened?.Invoke(kOpened, d.IdHash));
+
+        /// <summary>A pinned app's shortcut was run ("device_id|package"): the app opens on the device's shared desktop, or the tip says why not.</summary>
+        public void RunPinApp(string pin_app_info)
+        {
+            string[] parts = pin_app_info.Split('|');
+            DeviceRecord? d = parts.Length == 2 ? DeviceStore.Find(parts[0]) : null;
+            if (d != null && d.Online && !d.SameAccount)
+            {
+                RunPinAppTips?.Invoke(kNotSameAccount);
+            }
+            else if (d == null || !OpenApp(parts[0], parts[1]))
+            {
+                RunPinAppTips?.Invoke(kDeviceNotFound);
+            }
+        }
 
         /// <summary>Opens one of the device's apps on the shared desktop: the device is told through open_app.txt in its folder.</summary>
         public bool OpenApp(string device_id, string package_name)

@@ -12,10 +12,15 @@ public static unsafe partial class Module1
         NativeSettings.Log("log started");
     }
 
-    /// <summary>Starts every feature. Paths on the command line are files handed over by the Explorer "send to" menu.</summary>
+    /// <summary>Starts every feature and, on Windows, the runtime's window. Paths on the command line are files handed over
+    /// to the program; a later launch hands its files and pinned app to the window (NativeWindow).</summary>
     public static void InitLansaRa(string command_line)
     {
         EnalbeLorroTraRuntime();
+        if (OperatingSystem.IsWindows())
+        {
+            NativeWindow.Start();
+        }
         List<string> files = Split(command_line).FindAll(a => File.Exists(a) || Directory.Exists(a));
         if (files.Count > 0)
         {
@@ -26,6 +31,10 @@ public static unsafe partial class Module1
     public static void UnInitLansaRa()
     {
         DisableLorroTraRuntime();
+        if (OperatingSystem.IsWindows())
+        {
+            NativeWindow.Stop();
+        }
     }
 
     public static void WindowVisibilityChange(bool visible)

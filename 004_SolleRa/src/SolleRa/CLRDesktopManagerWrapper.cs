@@ -19,13 +19,18 @@ namespace SolleRa {
     }
 
     /// <summary>
-    /// Creates the listener list and forwards each shared-desktop state the native side reports.
+    /// Creates the listener list and forwards each shared-desktop state and pinned-app tip the native side reports.
     /// </summary>
     public CLRDesktopManagerWrapper() {
       pDesktopUI_ = new List<CLRDesktopManagerUIInterfaceUI>();
       ScreenShareDesktopBusiness.Instance.ScreenShareOpened += (state, device_id) => {
         foreach (CLRDesktopManagerUIInterfaceUI ui in GetUI().ToArray()) {
           ui.OnDeviceScreenShareOpened((ScreenShareStatesWrapper)state, device_id);
+        }
+      };
+      ScreenShareDesktopBusiness.Instance.RunPinAppTips += type => {
+        foreach (CLRDesktopManagerUIInterfaceUI ui in GetUI().ToArray()) {
+          ui.OnShowRunPinAppTips((RunPinAppTipsTypeWrapper)type);
         }
       };
     }
