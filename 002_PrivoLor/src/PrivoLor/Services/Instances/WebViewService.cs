@@ -602,8 +602,12 @@ namespace PrivoLor.Services.Instances
 
         private async Task<byte[]> GetDeleteList()
         {
-            await Task.Delay(0);
-            var json = $"{{\"message\": \"Get Delete List\"}}";
+            IPhotoGalleryProxyService photoGalleryProxyService = IocHelper.GetService<IPhotoGalleryProxyService>();
+            string json = string.Empty;
+            if (photoGalleryProxyService != null)
+            {
+                json = await photoGalleryProxyService.GetRecycleFileListAsync();
+            }
             return System.Text.Encoding.UTF8.GetBytes(json);
         }
 
