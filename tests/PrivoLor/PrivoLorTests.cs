@@ -76,6 +76,8 @@ public class PrivoLorTests
 
         JsonArray list = JsonNode.Parse(await gallery.GetAllFileListAsync())!["data"]!["list"]!.AsArray();
         Assert.Equal(new[] { "photos/Trip/a.jpg", "photos/b.jpg" }, list.Select(p => (string)p!["id"]!));
+        JsonArray deleted = JsonNode.Parse(await gallery.GetRecycleFileListAsync())!["data"]!["list"]!.AsArray();
+        Assert.Equal(new[] { "recycle/c.jpg" }, deleted.Select(p => (string)p!["id"]!));
 
         // The page's thumbnail URL, read as WebViewService reads it; the image bytes come back whole.
         var (path, query) = UrlHelper.ParseUrl("https://windows-connect-app-api.example/thumb?id=photos%2FTrip%2Fa.jpg&size=large");
@@ -90,6 +92,20 @@ public class PrivoLorTests
             JsonNode answer = JsonNode.Parse(await gallery.DecryptRecordKeyAsync(7, parameters["params"]))!;
             Assert.Equal("key-1", (string)answer["data"]!["record_key"]!);
         }
+    }
+
+    [Fact]
+    public async Task TwoRequestsOfOneThumbnail_AtOnce_BothComplete()
+    {
+        using var world = new PrivoLorWorld();
+        byte[] photo = world.Put("photos/a.jpg");
+        Task<string> second = null!;
+        // The second request goes out before the first one's answer reaches the proxy.
+        new AnswerHeldBack(() => second = IocHelper.GetService<IPhotoGalleryProxyService>().GetThumbnailDataAsync("photos/a.jpg", false));
+        Task<string> first = IocHelper.GetService<IPhotoGalleryProxyService>().GetThumbnailDataAsync("photos/a.jpg", false);
+
+        string[] thumbnails = await Task.WhenAll(first, second).WaitAsync(TimeSpan.FromSeconds(10));
+        Assert.All(thumbnails, t => Assert.Equal(photo, Encoding.Latin1.GetBytes(t)));
     }
 
     [Fact]

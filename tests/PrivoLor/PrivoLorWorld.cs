@@ -88,3 +88,24 @@ public sealed class WebUIRecorder : PrivoLorWebUIWrapper
 
     public void SwitchToMainPage() => Pages.Add("main");
 }
+
+/// <summary>
+/// A gallery listener registered ahead of the proxy (before the test first asks for it): the first thumbnail answer
+/// runs the given request before the proxy hears of that answer, as when an answer comes late.
+/// </summary>
+public sealed class AnswerHeldBack : PhotoGalleryUIWrapper
+{
+    private Action? meanwhile;
+
+    public AnswerHeldBack(Action meanwhile)
+    {
+        this.meanwhile = meanwhile;
+        PhotoGalleryProxyWrapper.GetInstance().AddPhotoGalleryUI(this);
+    }
+
+    public void OnThumbnailDataReady(string file_id, bool large, string buffer) => Interlocked.Exchange(ref meanwhile, null)?.Invoke();
+
+    public void OnDataListReady(DataListTypeWrapper type, string json) { }
+
+    public void OnDecryptRecordKeyReady(long request_id, string json) { }
+}

@@ -85,13 +85,12 @@ namespace PrivoLor.Services.Instances
         public void OnThumbnailDataReady(string file_id, bool large,string buffer)
         {
             FileThumbnailKey key=new(file_id,large);
-            // An answer with no pending request is dropped silently.
-            if (fileThumbnailTcs_.TryGetValue(key, out var tcs))
+            // The answer takes the key's waiter out, which every request of the key made before it
+            // shares. An answer with no pending request is dropped silently.
+            if (fileThumbnailTcs_.TryRemove(key, out var tcs))
             {
                 try
                 {
-                    // TrySetResult returns false when the task already completed, so a second
-                    // answer for the same key is only logged.
                     if (tcs.TrySetResult(buffer) == false)
                     { 
                         LogHelper.Debug("App", $"OnThumbnailDataReady maybe has set result.fileid={file_id} large={large}",nameof(OnThumbnailDataReady));
@@ -107,19 +106,18 @@ namespace PrivoLor.Services.Instances
         {
             if (type == DataListTypeWrapper.WE_GF_ALL_LIST)
             {
-                // SetResult throws if this list's task was already completed, for example by a
-                // repeated callback before the awaiting method removed its entry.
-                if (dataListTcs_.TryGetValue(DataListTypeWrapper.WE_GF_ALL_LIST, out var all_list_tcs))
+                // The answer takes the list's waiter out, so no waiter is completed twice.
+                if (dataListTcs_.TryRemove(DataListTypeWrapper.WE_GF_ALL_LIST, out var all_list_tcs))
                     all_list_tcs.SetResult(json);
             }
             else if (type == DataListTypeWrapper.WE_GF_RECYCLE_LIST)
             {
-                if (dataListTcs_.TryGetValue(DataListTypeWrapper.WE_GF_RECYCLE_LIST, out var recycle_list_tcs))
+                if (dataListTcs_.TryRemove(DataListTypeWrapper.WE_GF_RECYCLE_LIST, out var recycle_list_tcs))
                     recycle_list_tcs.SetResult(json);
             }
             else if (type == DataListTypeWrapper.WE_GF_TRANSFER_LIST)
             {
-                if (dataListTcs_.TryGetValue(DataListTypeWrapper.WE_GF_TRANSFER_LIST, out var transfer_list_tcs))
+                if (dataListTcs_.TryRemove(DataListTypeWrapper.WE_GF_TRANSFER_LIST, out var transfer_list_tcs))
                     transfer_list_tcs.SetResult(json);
             }
         }
@@ -133,66 +131,53 @@ namespace PrivoLor.Services.Instances
         public async Task<string> GetAllFileListAsync()
         {
             var ListType = DataListTypeWrapper.WE_GF_ALL_LIST;
-            var tcs = new TaskCompletionSource<string>();
-            // Only one request per list type is tracked; a second call before the first answer
-            // replaces the first completion source, and the first caller's task then never
-            // completes.
-            dataListTcs_.AddOrUpdate(ListType, tcs);
+            // Requests of one list made before its answer share one waiter, which the answer completes.
+            var tcs = dataListTcs_.GetOrAdd(ListType, _ => new TaskCompletionSource<string>());
             // The entry is stored before asking the native side, so an answer that arrives at once
             // still finds its waiter.
             PhotoGalleryProxyWrapper.GetInstance().GetAllFileList();
             
             var json = await tcs.Task;
-            // Removal runs only after an answer; a request that never gets one stays in the map.
-            dataListTcs_.Remove(ListType);
             return json;
         }
 
         public async Task<string> GetRecycleFileListAsync()
         {
             var ListType = DataListTypeWrapper.WE_GF_RECYCLE_LIST;
-            var tcs = new TaskCompletionSource<string>();
-            dataListTcs_.AddOrUpdate(ListType, tcs);
+            var tcs = dataListTcs_.GetOrAdd(ListType, _ => new TaskCompletionSource<string>());
             PhotoGalleryProxyWrapper.GetInstance().GetRecycleFileList();
             
             var json = await tcs.Task;
-            dataListTcs_.Remove(ListType);
             return json;
         }
 
         public async Task<string> GetTransferListAsync()
         {
             var ListType = DataListTypeWrapper.WE_GF_TRANSFER_LIST;
-            var tcs = new TaskCompletionSource<string>();
-            dataListTcs_.AddOrUpdate(ListType, tcs);
+            var tcs = dataListTcs_.GetOrAdd(ListType, _ => new TaskCompletionSource<string>());
             PhotoGalleryProxyWrapper.GetInstance().GetTransferList();
             var json = await tcs.Task;
-            dataListTcs_.Remove(ListType);
             return json;
         }
         public async Task<string> GetThumbnailDataAsync(string fileId,bool large)
         {
-            var tcs = new TaskCompletionSource<string>();
             FileThumbnailKey fileKey=new(fileId,large);
-            // Same file id and size share a key, so concurrent requests for one thumbnail leave
-            // only the latest caller able to complete.
-            fileThumbnailTcs_.AddOrUpdate(fileKey, tcs);
+            // Same file id and size share a key, so concurrent requests for one thumbnail share
+            // one waiter, which the first answer completes.
+            var tcs = fileThumbnailTcs_.GetOrAdd(fileKey, _ => new TaskCompletionSource<string>());
             PhotoGalleryProxyWrapper.GetInstance().GetThumbnailData(fileId,large);
             var thumbnail = await tcs.Task;
-            fileThumbnailTcs_.Remove(fileKey);
             return thumbnail;
         }
 
         public async Task<string> GetGalleryCoverDataAsync(string groupId)
         {
-            var tcs = new TaskCompletionSource<string>();
             // Covers share the thumbnail map keyed as a small thumbnail of the group id, so a
             // group id equal to a file id collides with that file's small thumbnail.
             FileThumbnailKey fileKey = new(groupId, false);
-            fileThumbnailTcs_.AddOrUpdate(fileKey, tcs);
+            var tcs = fileThumbnailTcs_.GetOrAdd(fileKey, _ => new TaskCompletionSource<string>());
             PhotoGalleryProxyWrapper.GetInstance().GetGalleryCoverData(groupId);
             var thumbnail = await tcs.Task;
-            fileThumbnailTcs_.Remove(fileKey);
             return thumbnail;
         }
 
@@ -210,8 +195,8 @@ namespace PrivoLor.Services.Instances
         }
 
 
-        private ThreadSafeDictionary<DataListTypeWrapper, TaskCompletionSource<string>> dataListTcs_ = new ThreadSafeDictionary<DataListTypeWrapper, TaskCompletionSource<string>>();
-        private ThreadSafeDictionary<FileThumbnailKey, TaskCompletionSource<string>> fileThumbnailTcs_ = new ThreadSafeDictionary<FileThumbnailKey, TaskCompletionSource<string>>();
+        private ConcurrentDictionary<DataListTypeWrapper, TaskCompletionSource<string>> dataListTcs_ = new ConcurrentDictionary<DataListTypeWrapper, TaskCompletionSource<string>>();
+        private ConcurrentDictionary<FileThumbnailKey, TaskCompletionSource<string>> fileThumbnailTcs_ = new ConcurrentDictionary<FileThumbnailKey, TaskCompletionSource<string>>();
         private ThreadSafeDictionary<long, TaskCompletionSource<string>> recordKeyListTcs_ = new ThreadSafeDictionary<long, TaskCompletionSource<string>>();
     }
 }
