@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Text;
 using System.Text.Json.Nodes;
 using ContinuityAppSharedLib.WebView;
@@ -76,7 +77,10 @@ public class PrivoLorTests
 
         JsonArray list = JsonNode.Parse(await gallery.GetAllFileListAsync())!["data"]!["list"]!.AsArray();
         Assert.Equal(new[] { "photos/Trip/a.jpg", "photos/b.jpg" }, list.Select(p => (string)p!["id"]!));
-        JsonArray deleted = JsonNode.Parse(await gallery.GetRecycleFileListAsync())!["data"]!["list"]!.AsArray();
+        // The recycle bin as the page asks for it: the function WebViewService serves its URL with.
+        var urls = (Dictionary<string, Func<Task<byte[]>>>)typeof(PrivoLor.Services.Instances.WebViewService)
+            .GetField("UrlFuncDictionary", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(IocHelper.GetService<IWebViewService>())!;
+        JsonArray deleted = JsonNode.Parse(await urls["https://windows-connect-app-api.example/photo/deleted/list"]())!["data"]!["list"]!.AsArray();
         Assert.Equal(new[] { "recycle/c.jpg" }, deleted.Select(p => (string)p!["id"]!));
 
         // The page's thumbnail URL, read as WebViewService reads it; the image bytes come back whole.
