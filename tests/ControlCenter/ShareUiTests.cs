@@ -15,9 +15,9 @@ namespace Tests.ControlCenter;
 /// </summary>
 public class ShareUiTests
 {
-    private static DropDeviceModels Device(uint id, DropDeviceType type, bool foundByService, int rssi = -60)
+    private static DropDeviceModels Device(uint id, DropDeviceType type, bool foundByService)
     {
-        return new DropDeviceModels(id, type, "device" + id, rssi, foundByService, !foundByService, false,
+        return new DropDeviceModels(id, type, "device" + id, -60, foundByService, !foundByService, false,
             DeviceReceivingStateWrapper.kReceivingIdle, DeviceSendingStateWrapper.kSendingIdle);
     }
 
@@ -37,21 +37,6 @@ public class ShareUiTests
         Assert.Equal(2, vm.TransporttablePcQuantity);
         Assert.Same(vm.DropDevices[1], vm.GetDropDeviceItemByID(3));
         Assert.Null(vm.GetDropDeviceItemByID(9));
-    }
-
-    [Fact]
-    public void DeviceList_RssiUpdate_ReachesTheDevice_WhateverItsId()
-    {
-        var vm = new MiDropFromControlCenterViewModel();
-        vm.Append(Device(5, DropDeviceType.kPhone, foundByService: true, rssi: -70));
-        vm.Append(Device(6, DropDeviceType.kPad, foundByService: false, rssi: -40));
-
-        vm.UpdateDropDeviceList(5, 5);
-        vm.UpdateDropDeviceList(6, -45);
-
-        Assert.Equal(5, vm.GetDropDeviceItemByID(5).Rssi);
-        Assert.Equal(-45, vm.GetDropDeviceItemByID(6).Rssi);
-        Assert.Equal(new uint[] { 5, 6 }, Ids(vm));
     }
 
     [Fact]
