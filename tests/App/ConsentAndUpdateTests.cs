@@ -1,6 +1,7 @@
 using ContinuityApp.Converters;
 using ContinuityApp.Enums;
 using ContinuityApp.Services.Instances;
+using ContinuityApp.ViewModels;
 using Microsoft.UI.Xaml;
 using PrivacyClrWrapper;
 using Tests.SolleRaWrappers;
@@ -56,5 +57,21 @@ public class ConsentAndUpdateTests
         Assert.Equal(Visibility.Visible, o2v.Convert(OTAState.kEnforceUpdate, typeof(Visibility), "OTAUpdateButton", ""));
         Assert.Equal(Visibility.Collapsed, o2v.Convert(OTAState.kPrompt, typeof(Visibility), "UpdateContentGrid", ""));
         Assert.Equal(Visibility.Visible, o2v.Convert(OTAState.kPrompt, typeof(Visibility), "OTAPromptConfirmButton", ""));
+    }
+
+    [Fact]
+    public void AFailedForcedUpdate_StaysOffered()
+    {
+        using var world = new NativeWorld();
+        File.WriteAllText(Path.Combine(world.Home, "update-feed.json"), """{"version":"999.2","can_skip":false,"package":"missing.msi"}""");
+        var ota = OTAService.GetInstance();
+        ota.ManualCheckUpdate();
+        Assert.True(ota.IsHasUpdata && ota.IsEnforceUpdate);
+
+        // The dialog's update button after the settings page's check; the dialog it hides at the end needs WinRT.
+        OTAViewModel.GetInstance()._isManualUpdate = true;
+        Assert.Throws<TypeInitializationException>(() => OTAViewModel.GetInstance().OTAUpdateButtonCommand.Execute(null));
+
+        NativeWorld.WaitUntil(() => ota.IsHasUpdata);
     }
 }

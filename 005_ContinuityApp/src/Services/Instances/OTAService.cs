@@ -188,6 +188,8 @@ namespace ContinuityApp.Services.Instances
             GlobalHelper.OTAContentDialog.XamlRoot = xamlRoot;
             GlobalHelper.OTAContentDialog.Style = Application.Current.Resources["DefaultContentDialogStyle"] as Style;
             GlobalHelper.OTAContentDialog.Content = new OTAPage();
+            GlobalHelper.OTAContentDialog.Closing -= OnOTADialogClosing;
+            GlobalHelper.OTAContentDialog.Closing += OnOTADialogClosing;
             try
             {
                 await GlobalHelper.OTAContentDialog.ShowAsync();
@@ -196,6 +198,15 @@ namespace ContinuityApp.Services.Instances
             {
                 LogHelper.Error(LogConsts.AppTag, $"ShowOTADialog, exception: {ex.Message}");
             }
+        }
+
+        /// <summary>
+        /// A forced update not yet taken may not be left: Escape does not close its dialog (the update button takes the
+        /// update before it hides the dialog).
+        /// </summary>
+        private void OnOTADialogClosing(ContentDialog sender, ContentDialogClosingEventArgs args)
+        {
+            args.Cancel = OTAViewModel.GetInstance().OTAState == OTAState.kEnforceUpdate && IsHasUpdata;
         }
     }
 }
