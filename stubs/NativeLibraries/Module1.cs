@@ -12,11 +12,15 @@ public static unsafe partial class Module1
         NativeSettings.Log("log started");
     }
 
-    /// <summary>Starts every feature and, on Windows, the runtime's window. Paths on the command line are files handed over
-    /// to the program; a later launch hands its files and pinned app to the window (NativeWindow).</summary>
+    /// <summary>Starts every feature while the user's consent is stored (Privacy.cs), and, on Windows, the runtime's window.
+    /// Paths on the command line are files handed over to the program; a later launch hands its files and pinned app to
+    /// the window (NativeWindow).</summary>
     public static void InitLansaRa(string command_line)
     {
-        EnalbeLorroTraRuntime();
+        if (miprivacy.Authorization.Instance.IsAnyAuthorized())
+        {
+            EnalbeLorroTraRuntime();
+        }
         if (OperatingSystem.IsWindows())
         {
             NativeWindow.Start();

@@ -27,6 +27,15 @@ namespace miprivacy
             }
         }
 
+        /// <summary>True while an app's agreement is stored (the continuity runtime starts only then).</summary>
+        public bool IsAnyAuthorized()
+        {
+            lock (lock_)
+            {
+                return Load().Any(entry => (bool?)entry.Value?["agree"] ?? false);
+            }
+        }
+
         /// <summary>Stores the consent; false when it could not be written.</summary>
         public bool SetAuthorization(int app_id, string version, bool agree)
         {

@@ -22,7 +22,7 @@ public class ConsentAndUpdateTests
     [Fact]
     public void Consent_IsStoredForTheStatementVersion_AndWithdrawalResetsIt()
     {
-        using var world = new NativeWorld();
+        using var world = new NativeWorld(consent: false);
         var privacy = PrivacyController.GetInstance();
         Assert.False(privacy.IsAuthorized(AppId, Version));
 

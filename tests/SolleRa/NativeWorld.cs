@@ -7,8 +7,9 @@ namespace Tests.SolleRaWrappers;
 
 /// <summary>
 /// One run of the 004 runtime over the native stand-in, on a device data file and folders made in a temp folder:
-/// device 1 "Phone" (phone, slow link when asked) and device 2 "Pad" (pad), both online. The runtime is started
-/// (InitSmartShare's LansaRaWrapper.Init) unless start is false.
+/// device 1 "Phone" (phone, slow link when asked) and device 2 "Pad" (pad), both online.
+/// The user's consent is stored unless consent is false, and the runtime is started (InitSmartShare's
+/// LansaRaWrapper.Init) unless start is false.
 /// </summary>
 public sealed class NativeWorld : IDisposable
 {
@@ -20,12 +21,16 @@ public sealed class NativeWorld : IDisposable
     public string DataFile => Path.Combine(Root, "devices.json");
     private static int stamp_;
 
-    public NativeWorld(int phoneLinkKbps = 0, bool start = true)
+    public NativeWorld(int phoneLinkKbps = 0, bool start = true, bool consent = true)
     {
         Directory.CreateDirectory(Home);
         Directory.CreateDirectory(PhoneFolder);
         Directory.CreateDirectory(PadFolder);
         File.WriteAllText(Path.Combine(Home, "settings.json"), new JsonObject { ["download_folder"] = Downloads }.ToJsonString());
+        if (consent)
+        {
+            File.WriteAllText(Path.Combine(Home, "privacy.json"), """{"37":{"version":"v20250819","agree":true}}""");
+        }
         WriteDevices(padOnline: true, phoneLinkKbps);
         Environment.SetEnvironmentVariable("CONTINUITY_DEVICES_FILE", DataFile);
         Environment.SetEnvironmentVariable("CONTINUITY_NATIVE_HOME", Home);
