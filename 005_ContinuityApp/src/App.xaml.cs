@@ -76,19 +76,21 @@ public partial class App : Application, IJsWindowHost
         MainHelper.GetInstance().ProcessCommandLine(cmdStrings);
         var commandArgs = MainHelper.GetInstance().Args;
 
-        // The arguments after the executable, for the native runtime (WebContainerPage hands them to
-        // InitSmartShare); an argument with spaces, such as a file path, keeps its quotes.
-        GlobalHelper.InitSmartShareJoinedString = string.Join(" ", cmdStrings.Skip(1).Select(a => a.Contains(' ') ? $"\"{a}\"" : a));
-
-        // Files chosen in Explorer's send menu and a pinned app to run go to the running runtime's window.
+        // Files chosen in Explorer's send menu and a pinned app to run go to the running runtime's window. A first
+        // launch has no such window yet: its runtime takes them on its command line (below) instead.
         if (commandArgs.IsFromDropMenu && MainHelper.GetMiDropFileMapping(out string files))
         {
             MainHelper.SendMiDropFilesCopyData(files);
+            cmdStrings = cmdStrings.Concat(files.Split(new[] { '|', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)).ToArray();
         }
         if (!string.IsNullOrEmpty(commandArgs.PinAppInfo))
         {
             MainHelper.SendRunPinAppCopyData(commandArgs.PinAppInfo);
         }
+
+        // The arguments after the executable, for the native runtime (WebContainerPage hands them to
+        // InitSmartShare); an argument with spaces, such as a file path, keeps its quotes.
+        GlobalHelper.InitSmartShareJoinedString = string.Join(" ", cmdStrings.Skip(1).Select(a => a.Contains(' ') ? $"\"{a}\"" : a));
 
         // The key is shared by every launch, so only the first process to register it becomes the
         // current instance; later launches forward their activation to it and then end themselves.

@@ -13,8 +13,8 @@ public static unsafe partial class Module1
     }
 
     /// <summary>Starts every feature while the user's consent is stored (Privacy.cs), and, on Windows, the runtime's window.
-    /// Paths on the command line are files handed over to the program; a later launch hands its files and pinned app to
-    /// the window (NativeWindow).</summary>
+    /// Paths on the command line are files handed over to the program, and --pin_app_info a pinned app to run; a later
+    /// launch hands its files and pinned app to the window (NativeWindow).</summary>
     public static void InitLansaRa(string command_line)
     {
         if (miprivacy.Authorization.Instance.IsAnyAuthorized())
@@ -25,10 +25,16 @@ public static unsafe partial class Module1
         {
             NativeWindow.Start();
         }
-        List<string> files = Split(command_line).FindAll(a => File.Exists(a) || Directory.Exists(a));
+        List<string> args = Split(command_line);
+        List<string> files = args.FindAll(a => File.Exists(a) || Directory.Exists(a));
         if (files.Count > 0)
         {
             lanvira.LanviRaBusiness.Instance.ShowFromMenu(files);
+        }
+        int pin_app = args.IndexOf("--pin_app_info") + 1;
+        if (pin_app > 0 && pin_app < args.Count)
+        {
+            smart_share.ScreenShareDesktopBusiness.Instance.RunPinApp(args[pin_app]);
         }
     }
 

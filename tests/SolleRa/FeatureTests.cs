@@ -5,8 +5,9 @@ using SolleRa.event_track_wrapper;
 
 namespace Tests.SolleRaWrappers;
 
-/// <summary>QR-code connect, clipboard sync, radio repair, the shared desktop, the service check, a conflicting
-/// install, the cloud download path and telemetry, through the 004 wrappers as 001 and 005 call them.</summary>
+/// <summary>QR-code connect, clipboard sync, radio repair, the shared desktop, a first launch's files and pinned app,
+/// the service check, a conflicting install, the cloud download path and telemetry, through the 004 wrappers
+/// as 001 and 005 call them.</summary>
 [Collection("SolleRa native")]
 public class FeatureTests
 {
@@ -99,6 +100,21 @@ public class FeatureTests
         world.WriteDevices(padOnline: true, padSharedDesktop: true);
 
         Assert.Equal(new object[] { "Opened", ScreenShareStatesWrapper.kOpened, "pad" }, ui.WaitFor("Opened"));
+    }
+
+    [Fact]
+    public void AFirstLaunch_HandsItsSendMenuFilesAndPinnedApp_ToTheRuntime()
+    {
+        using var world = new NativeWorld(start: false);
+        var drop = new MiDropRecorder();
+        MiDropBusinessCLRWrapper.GetInstance().SetMiDropUICLRWrapperPtr(drop);
+        string file = world.MakeFile("a b.txt", 10);
+
+        // The command line App.OnLaunched joins for InitSmartShare, the send menu's files after its own arguments.
+        LansaRaWrapper.GetInstance().Init($"--contextmenu_dropfile 1 --pin_app_info pad|com.example.notes \"{file}\"");
+
+        Assert.Equal(new object[] { "Menu", "a b.txt", 1u }, drop.WaitFor("Menu"));
+        Assert.Equal("com.example.notes", File.ReadAllText(Path.Combine(world.PadFolder, "open_app.txt")).Trim());
     }
 
     [Fact]
