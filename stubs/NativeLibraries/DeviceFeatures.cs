@@ -1,5 +1,5 @@
 // Stands in for the native continuity library: the device-list features of "smart_share": the connection list and
-// the selected device, QR-code connect, a device's recent apps and its shared-desktop state. All of them read the
+// the selected device, QR-code connect, a device's recent apps and its shared desktop (state and notices). All of them read the
 // devices from DeviceStore (the data file) and report changes as the file changes.
 using NativeLibraries;
 using QRCoder;
@@ -140,6 +140,15 @@ namespace smart_share
         /// <summary>Native tips for a pinned app that cannot be run, by value.</summary>
         public const int kDeviceNotFound = 0, kNotSameAccount = 2;
         public event Action<int>? RunPinAppTips;
+        /// <summary>Native shared-desktop notices, by value, raised with the device's name.</summary>
+        public const int kRemoteSwitchOff = 0, kPhoneAppUninstalled = 1, kUnSupportScreenShare = 2, kMaxScreenWarning = 3,
+                         kScreenShareConflict = 4, kScreenSharePermission = 5, kAPUsed = 6;
+        public event Action<int, string>? Notice;
+        /// <summary>The notices a device writes to desktop_notice.txt in its folder, by the text it writes.</summary>
+        private static readonly Dictionary<string, int> written_notices_ = new()
+        {
+            ["max_screen"] = kMaxScreenWarning, ["conflict"] = kScreenShareConflict, ["permission"] = kScreenSharePermission, ["ap_used"] = kAPUsed,
+        };
 
         private ScreenShareDesktopBusiness()
         {
@@ -153,6 +162,21 @@ namespace smart_share
                     {
                         ScreenShareOpened?.Invoke(now ? kOpened : kClosed, d.IdHash);
                     }
+                    if (was && d.Online && !now)
+                    {
+                        Notice?.Invoke(kRemoteSwitchOff, d.Name);
+                    }
+                }
+            };
+            DeviceStore.DesktopNotice += (d, text) =>
+            {
+                if (written_notices_.TryGetValue(text, out int notice))
+                {
+                    Notice?.Invoke(notice, d.Name);
+                }
+                else
+                {
+                    NativeSettings.Log($"unknown shared-desktop notice of {d.Name}: {text}");
                 }
             };
         }
@@ -168,7 +192,7 @@ namespace smart_share
             {
                 RunPinAppTips?.Invoke(kNotSameAccount);
             }
-            else if (d == null || !OpenApp(parts[0], parts[1]))
+            else if (d == null || !d.Online || (Supports(d, parts[1]) && !OpenApp(parts[0], parts[1])))
             {
                 RunPinAppTips?.Invoke(kDeviceNotFound);
             }
@@ -178,7 +202,7 @@ namespace smart_share
         public bool OpenApp(string device_id, string package_name)
         {
             DeviceRecord? d = DeviceStore.Find(device_id);
-            if (d == null || !d.Online)
+            if (d == null || !d.Online || !Supports(d, package_name))
             {
                 return false;
             }
@@ -192,6 +216,18 @@ namespace smart_share
                 NativeSettings.Log($"open {package_name} on {device_id} failed: {e.Message}");
                 return false;
             }
+        }
+
+        /// <summary>A device whose system is too old has no shared desktop, and an app not among its apps is not installed:
+        /// the notice tells which.</summary>
+        private bool Supports(DeviceRecord d, string package_name)
+        {
+            int notice = d.IsLowerOs3 ? kUnSupportScreenShare : d.Apps.Any(a => a.Package == package_name) ? -1 : kPhoneAppUninstalled;
+            if (notice >= 0)
+            {
+                Notice?.Invoke(notice, d.Name);
+            }
+            return notice < 0;
         }
     }
 }

@@ -49,6 +49,8 @@ namespace smart_share
         public static event Action<DeviceRecord, string, List<string>>? FilesOffered;
         /// <summary>Raised when a device has scanned a QR code: it writes the text it read to qr_scan.txt in its folder.</summary>
         public static event Action<DeviceRecord, string>? QrCodeScanned;
+        /// <summary>Raised when a device tells of its shared desktop: it writes the notice to desktop_notice.txt in its folder.</summary>
+        public static event Action<DeviceRecord, string>? DesktopNotice;
 
         public static bool Running => timer_ != null;
 
@@ -167,12 +169,15 @@ namespace smart_share
                             FilesOffered?.Invoke(d, kind, ready);
                         }
                     }
-                    string scan = Path.Combine(d.Folder, "qr_scan.txt");
-                    if (ReadyFiles(d.Folder, scan).Count > 0)
+                    foreach ((string name, Action<DeviceRecord, string>? written) in new[] { ("qr_scan.txt", QrCodeScanned), ("desktop_notice.txt", DesktopNotice) })
                     {
-                        string text = File.ReadAllText(scan).Trim();
-                        File.Delete(scan);
-                        QrCodeScanned?.Invoke(d, text);
+                        string written_file = Path.Combine(d.Folder, name);
+                        if (ReadyFiles(d.Folder, written_file).Count > 0)
+                        {
+                            string text = File.ReadAllText(written_file).Trim();
+                            File.Delete(written_file);
+                            written?.Invoke(d, text);
+                        }
                     }
                 }
             }

@@ -5,8 +5,8 @@ using SolleRa.event_track_wrapper;
 
 namespace Tests.SolleRaWrappers;
 
-/// <summary>QR-code connect, clipboard sync, radio repair, the shared desktop, a first launch's files and pinned app,
-/// the service check, a conflicting install, the cloud download path and telemetry, through the 004 wrappers
+/// <summary>QR-code connect, clipboard sync, radio repair, the shared desktop and its notices, a first launch's files and
+/// pinned app, the service check, a conflicting install, the cloud download path and telemetry, through the 004 wrappers
 /// as 001 and 005 call them.</summary>
 [Collection("SolleRa native")]
 public class FeatureTests
@@ -100,6 +100,20 @@ public class FeatureTests
         world.WriteDevices(padOnline: true, padSharedDesktop: true);
 
         Assert.Equal(new object[] { "Opened", ScreenShareStatesWrapper.kOpened, "pad" }, ui.WaitFor("Opened"));
+    }
+
+    [Fact]
+    public void SharedDesktopNotices_TheDeviceWrites_AndAnAppItLacks_ReachTheUI()
+    {
+        using var world = new NativeWorld();
+        var ui = new DesktopRecorder();
+        CLRDesktopManagerWrapper.GetInstance().AddUI(ui);
+
+        File.WriteAllText(Path.Combine(world.PadFolder, "desktop_notice.txt"), "permission");
+        Assert.Equal(new object[] { "Permission", "Pad" }, ui.WaitFor("Permission"));
+
+        Assert.False(CLRDesktopManagerWrapper.GetInstance().HandleOpenApp("phone", "com.example.notes"));
+        Assert.Single(ui.Of("Uninstalled"));
     }
 
     [Fact]

@@ -7,7 +7,7 @@ namespace Tests.SolleRaWrappers;
 
 /// <summary>
 /// One run of the 004 runtime over the native stand-in, on a device data file and folders made in a temp folder:
-/// device 1 "Phone" (phone, slow link when asked) and device 2 "Pad" (pad), both online.
+/// device 1 "Phone" (phone, slow link when asked) and device 2 "Pad" (pad, with the app com.example.notes), both online.
 /// The user's consent is stored unless consent is false, and the runtime is started (InitSmartShare's
 /// LansaRaWrapper.Init) unless start is false.
 /// </summary>
@@ -45,7 +45,8 @@ public sealed class NativeWorld : IDisposable
         var devices = new JsonArray
         {
             new JsonObject { ["id"] = 1, ["idhash"] = "phone", ["name"] = "Phone", ["type"] = "phone", ["online"] = true, ["folder"] = "phone", ["link_kbps"] = phoneLinkKbps },
-            new JsonObject { ["id"] = 2, ["idhash"] = "pad", ["name"] = "Pad", ["type"] = "pad", ["online"] = padOnline, ["folder"] = "pad", ["smart_share_desktop"] = padSharedDesktop },
+            new JsonObject { ["id"] = 2, ["idhash"] = "pad", ["name"] = "Pad", ["type"] = "pad", ["online"] = padOnline, ["folder"] = "pad", ["smart_share_desktop"] = padSharedDesktop,
+                ["apps"] = new JsonArray { new JsonObject { ["name"] = "Notes", ["package"] = "com.example.notes" } } },
         };
         File.WriteAllText(DataFile, new JsonObject { ["devices"] = devices }.ToJsonString());
         File.SetLastWriteTimeUtc(DataFile, new DateTime(2020, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMinutes(++stamp_));

@@ -19,7 +19,7 @@ namespace SolleRa {
     }
 
     /// <summary>
-    /// Creates the listener list and forwards each shared-desktop state and pinned-app tip the native side reports.
+    /// Creates the listener list and forwards each shared-desktop state, notice and pinned-app tip the native side reports.
     /// </summary>
     public CLRDesktopManagerWrapper() {
       pDesktopUI_ = new List<CLRDesktopManagerUIInterfaceUI>();
@@ -31,6 +31,19 @@ namespace SolleRa {
       ScreenShareDesktopBusiness.Instance.RunPinAppTips += type => {
         foreach (CLRDesktopManagerUIInterfaceUI ui in GetUI().ToArray()) {
           ui.OnShowRunPinAppTips((RunPinAppTipsTypeWrapper)type);
+        }
+      };
+      ScreenShareDesktopBusiness.Instance.Notice += (notice, device_name) => {
+        foreach (CLRDesktopManagerUIInterfaceUI ui in GetUI().ToArray()) {
+          switch (notice) {
+            case ScreenShareDesktopBusiness.kRemoteSwitchOff: ui.OnShowRemoteSwitchOffWindow(); break;
+            case ScreenShareDesktopBusiness.kPhoneAppUninstalled: ui.OnPhoneAppUninstalled(); break;
+            case ScreenShareDesktopBusiness.kUnSupportScreenShare: ui.OnUnSupportScreenShare(); break;
+            case ScreenShareDesktopBusiness.kMaxScreenWarning: ui.OnMaxScreenWarning(); break;
+            case ScreenShareDesktopBusiness.kScreenShareConflict: ui.OnScreenShareConflict(); break;
+            case ScreenShareDesktopBusiness.kScreenSharePermission: ui.OnScreenSharePermission(device_name); break;
+            case ScreenShareDesktopBusiness.kAPUsed: ui.OnShowAPUsedWindow(); break;
+          }
         }
       };
     }
