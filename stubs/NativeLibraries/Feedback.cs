@@ -2,7 +2,8 @@
 // talks to. The server is a plain stand-in under CONTINUITY_NATIVE_HOME: the feedback types it offers are
 // feedback-types.json (an array of {module_id, wide_tag_id, tag_id, wide_tag_sort, tag_status, show_type, sort,
 // is_enable_log, wide_tag_content, tag_content}; no file = the server cannot be reached), each feedback sent is stored
-// as feedback/<tag>.json, and an uploaded image is kept in feedback/images/ and answered with its address.
+// as feedback/<tag>.json, and an uploaded image is kept in feedback/images/ and answered with its address. The users the
+// server allows are feedback-allow-list.json (an array of user ids; no file = everyone): anyone else is asked to verify.
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using NativeLibraries;
@@ -30,8 +31,27 @@ namespace smart_share
         public event Action<List<FeedbackTypeRecord>, int>? TypeListDone;
         public event Action<string, int>? AddDataDone;
         public event Action<string, string, int>? ImageUrlDone;
+        public event Action? PopVerifyWnd;
 
         private static string Folder => Path.Combine(NativeSettings.Home, "feedback");
+
+        /// <summary>The runtime has started: a signed-in user the server's allow-list does not name (or no user) is asked to verify.</summary>
+        public void Start()
+        {
+            string file = Path.Combine(NativeSettings.Home, "feedback-allow-list.json");
+            try
+            {
+                string? user = LocalProfile.Read()?["user_id"]?.ToString();
+                if (File.Exists(file) && !(JsonSerializer.Deserialize<List<string>>(File.ReadAllText(file)) ?? new()).Contains(user ?? ""))
+                {
+                    PopVerifyWnd?.Invoke();
+                }
+            }
+            catch (Exception e) when (e is IOException || e is JsonException)
+            {
+                NativeSettings.Log($"feedback allow-list not read: {e.Message}");
+            }
+        }
 
         public void GetTypeList()
         {

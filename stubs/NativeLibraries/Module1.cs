@@ -70,6 +70,7 @@ public static unsafe partial class Module1
         smart_share.ScreenShareDesktopBusiness.Instance.Start();
         smart_share.ServiceCheckerBusiness.Instance.Start();
         smart_share.CommonBusiness.Instance.Start();
+        smart_share.FeedbackBusiness.Instance.Start();
     }
 
     public static void SetPowerSaveMode(bool enabled)

@@ -21,7 +21,7 @@ namespace SolleRa.FeedbackSpace {
     }
 
     /// <summary>
-    /// Creates the listener list and forwards the feedback server's answers to every listener.
+    /// Creates the listener list and forwards the feedback server's answers, and its call to verify the user, to every listener.
     /// </summary>
     public FeedbackBusinessCLRWrapper() {
       feedback_ui_clr_wrapper_ptr_ = new List<FeedbackUICLRWrapper>();
@@ -43,6 +43,11 @@ namespace SolleRa.FeedbackSpace {
       FeedbackBusiness.Instance.ImageUrlDone += (upload_url, download_url, result) => {
         foreach (FeedbackUICLRWrapper ui in GetFeedbackUICLRWrapperPtr().ToArray()) {
           ui.OnImageUrlCallback(upload_url, download_url, result);
+        }
+      };
+      FeedbackBusiness.Instance.PopVerifyWnd += () => {
+        foreach (FeedbackUICLRWrapper ui in GetFeedbackUICLRWrapperPtr().ToArray()) {
+          ui.OnPopVerifyWnd();
         }
       };
     }
