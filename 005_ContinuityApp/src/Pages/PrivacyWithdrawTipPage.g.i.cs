@@ -80,24 +80,24 @@ namespace ContinuityApp.Pages
                 case 13: // Pages/PrivacyWithdrawTipPage.xaml line 36
                     this.PrivacyWithdrawTipContentFiveText = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                     break;
-                case 14: // Pages/PrivacyWithdrawTipPage.xaml line 41
+                case 14: // Pages/PrivacyWithdrawTipPage.xaml line 43
                     this.PrivacyWithdrawTipAgreement = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Documents.Run>(target);
                     break;
-                case 15: // Pages/PrivacyWithdrawTipPage.xaml line 42
+                case 15: // Pages/PrivacyWithdrawTipPage.xaml line 44
                     this.PrivacyWithdrawTipAgreeProtocol = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Documents.Run>(target);
                     break;
-                case 16: // Pages/PrivacyWithdrawTipPage.xaml line 49
+                case 16: // Pages/PrivacyWithdrawTipPage.xaml line 53
                     this.PrivacyWithdrawTipConfirmButton = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                     this.PrivacyWithdrawTipConfirmButton.Click += this.ConfirmWithdrawButton_Click;
                     break;
-                case 17: // Pages/PrivacyWithdrawTipPage.xaml line 50
+                case 17: // Pages/PrivacyWithdrawTipPage.xaml line 59
                     this.PrivacyWithdrawTipCancelButton = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                     this.PrivacyWithdrawTipCancelButton.Click += this.CancelWithdrawButton_Click;
                     break;
-                case 18: // Pages/PrivacyWithdrawTipPage.xaml line 53
+                case 18: // Pages/PrivacyWithdrawTipPage.xaml line 62
                     this.ToastPanel = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Grid>(target);
                     break;
-                case 19: // Pages/PrivacyWithdrawTipPage.xaml line 58
+                case 19: // Pages/PrivacyWithdrawTipPage.xaml line 67
                     this.WithdrawPrivacyToastText = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                     break;
             }
