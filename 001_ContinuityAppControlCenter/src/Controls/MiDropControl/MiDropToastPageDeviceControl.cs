@@ -178,6 +178,11 @@ namespace ContinuityAppControlCenter.Controls.MiDropControl
 
         private async void DropDeviceStackPanel_Drop(object sender, DragEventArgs e)
         {
+            // DragLeave does not fire on drop, so the mask is hidden here.
+            if ((sender as StackPanel)?.DataContext is DropDeviceModels dropDeviceModels)
+            {
+                dropDeviceModels.ItemMaskVisibility = false;
+            }
             IReadOnlyList<IStorageItem> items;
             try
             {
