@@ -5,7 +5,7 @@ using System;
 
 namespace ContinuityAppControlCenter.Converters.MiDropConverter
 {
-    internal class MiDropCancleBtnVisibilityConverter
+    internal class MiDropCancleBtnVisibilityConverter : IValueConverter
     {
         /// <summary>
         /// Prepare and Connected are the statuses drawn on the blue background.
