@@ -32,7 +32,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
     /// <summary>
     /// UI-side receiver of file-sharing engine callbacks. It mirrors each device and task event
     /// into the control-center, right-click-menu and toast view models, and drives the single popup
-    /// toast. Every callback except the progress pre-check and OnHideAllTips marshals onto
+    /// toast. Every callback except the progress pre-check marshals onto
     /// curUIDiapatcherQueue before it touches view models.
     /// </summary>
     public class MiDropUIService : IMiDropUIService, MiDropUICLRWrapper, IBaseUIService
@@ -1207,13 +1207,16 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
             });
         }
         /// <summary>
-        /// This runs on the caller's thread, not the dispatcher. Closing a WinUI window off the UI
+        /// This marshals onto the dispatcher, because closing a WinUI window off the UI
         /// thread would throw.
         /// </summary>
         void MiDropUICLRWrapper.OnHideAllTips()
         {
-            if (_curDropTopMPWindow != null)
-                _curDropTopMPWindow.Close();
+            curUIDiapatcherQueue.TryEnqueue(() =>
+            {
+                if (_curDropTopMPWindow != null)
+                    _curDropTopMPWindow.Close();
+            });
         }
         void MiDropUICLRWrapper.OnShowPopDialog(DialogTypeWrapper type, UInt32 device_id)
         {
