@@ -46,7 +46,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
             };
 
             // A repeated task_id overwrites the stored info for that task.
-            _taskInfoMap[task_id] = taskInfo;
+            UIDispathHelper.TryEnqueue(() => _taskInfoMap[task_id] = taskInfo);
             ShowMirrorPopWindow(MiDropPopWndType.Medium, NotifyContentType.RECEIVING_R, taskInfo);
         }
 
@@ -175,13 +175,16 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                 }
             }
             
-          // The failed toasts stay visible for 5 seconds. After that, every remaining toast is
-          // closed and both maps are emptied.
+          // The failed toasts stay visible for 5 seconds. After that, the toasts of the tasks that
+          // failed here are closed and those tasks are removed from both maps.
           Task.Delay(5000).ContinueWith(_ => 
           {
               UIDispathHelper.TryEnqueue(() => 
               {
-                  CleanupAllTasks();
+                  foreach (var failedId in allTaskIds)
+                  {
+                      CleanupTask(failedId);
+                  }
               });
           });
       }
