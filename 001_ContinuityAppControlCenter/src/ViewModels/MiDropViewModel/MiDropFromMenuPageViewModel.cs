@@ -54,16 +54,13 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
         {
             get
             {
-                // Unlike the phone count, this has no empty check, but looping over an empty list
-                // leaves it at 0; the cached value is never reset once it is non-zero.
-                if (_transporttablePcQuantity == 0)
+                // The count is recomputed from the list on every read; an empty list gives 0.
+                _transporttablePcQuantity = 0;
+                foreach (var item in _dropDevices)
                 {
-                    foreach (var item in _dropDevices)
+                    if (item.Type == DropDeviceType.kPC)
                     {
-                        if (item.Type == DropDeviceType.kPC)
-                        {
-                            _transporttablePcQuantity += 1;
-                        }
+                        _transporttablePcQuantity += 1;
                     }
                 }
                 return _transporttablePcQuantity;
@@ -75,14 +72,12 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
         {
             get
             {
-                if (_transporttablePhoneQuantity == 0 && _dropDevices.Count > 0)
+                _transporttablePhoneQuantity = 0;
+                foreach (var item in _dropDevices)
                 {
-                    foreach (var item in _dropDevices)
+                    if (item.Type == DropDeviceType.kPhone)
                     {
-                        if (item.Type == DropDeviceType.kPhone)
-                        {
-                            _transporttablePhoneQuantity += 1;
-                        }
+                        _transporttablePhoneQuantity += 1;
                     }
                 }
                 return _transporttablePhoneQuantity;
@@ -94,14 +89,12 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
         {
             get
             {
-                if (_transporttablePadQuantity == 0)
+                _transporttablePadQuantity = 0;
+                foreach (var item in _dropDevices)
                 {
-                    foreach (var item in _dropDevices)
+                    if (item.Type == DropDeviceType.kPad)
                     {
-                        if (item.Type == DropDeviceType.kPad)
-                        {
-                            _transporttablePadQuantity += 1;
-                        }
+                        _transporttablePadQuantity += 1;
                     }
                 }
                 return _transporttablePadQuantity;
