@@ -41,7 +41,8 @@ namespace ContinuityAppControlCenter.Views.MiDropPage
         {
             if (_miDropUIService.dropFromMenuPageVM == null)
             {
-                _miDropUIService.dropFromMenuPageVM = new MiDropFromMenuPageViewModel();
+                _miDropUIService.dropFromMenuPageVM = _dropPageVm ?? new MiDropFromMenuPageViewModel();
+                _dropPageVm = _miDropUIService.dropFromMenuPageVM;
             }
             else
             {
