@@ -81,7 +81,7 @@ internal partial class Win32Helper
         const uint WM_SYSCOMMAND = 0x112;
         const uint SC_MAXIMIZE = 0xF030;
 
-        if (uMsg == WM_SYSCOMMAND && (uint)(nuint)wParam == SC_MAXIMIZE)
+        if (uMsg == WM_SYSCOMMAND && ((uint)(nuint)wParam & 0xFFF0) == SC_MAXIMIZE)
         {
             return (LRESULT)(nint)1;
         }
