@@ -22,7 +22,7 @@ namespace PrivoLor.Views.Pages
 
         private string CurrentCode
         {
-            // Concatenates box texts; empty boxes add nothing, so the length is below CODE_LENGTH
+            // Concatenates box texts; empty boxes add nothing, so the length is below the box count
             // until every box is filled.
             get => string.Join("", _codeBoxes.Select(box => box.Text));
         }
@@ -64,16 +64,19 @@ namespace PrivoLor.Views.Pages
 
         private void CodeBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            // Any edit, including a clear, removes the previous error message.
-            ClearError();
-
             if (sender is TextBox textBox)
             {
+                // Typing a digit removes the previous error message; clearing a box does not.
+                if (!string.IsNullOrEmpty(textBox.Text))
+                {
+                    ClearError();
+                }
+
                 var index = _codeBoxes.IndexOf(textBox);
                 
                 // MaxLength is 1, so one typed character moves focus to the next box; the last box
                 // keeps focus.
-                if (!string.IsNullOrEmpty(textBox.Text) && index < CODE_LENGTH - 1)
+                if (!string.IsNullOrEmpty(textBox.Text) && index < _codeBoxes.Count - 1)
                 {
                     _codeBoxes[index + 1].Focus(FocusState.Programmatic);
                 }
@@ -110,7 +113,7 @@ namespace PrivoLor.Views.Pages
                     _codeBoxes[index - 1].Focus(FocusState.Programmatic);
                     e.Handled = true;
                 }
-                else if (e.Key == Windows.System.VirtualKey.Right && index < CODE_LENGTH - 1)
+                else if (e.Key == Windows.System.VirtualKey.Right && index < _codeBoxes.Count - 1)
                 {
                     _codeBoxes[index + 1].Focus(FocusState.Programmatic);
                     e.Handled = true;
@@ -138,7 +141,7 @@ namespace PrivoLor.Views.Pages
         private async void SubmitCode()
         {
             // Guards against a box being cleared during the delay.
-            if (CurrentCode.Length != CODE_LENGTH)
+            if (_codeBoxes.Count == 0 || CurrentCode.Length != _codeBoxes.Count)
                 return;
 
             ShowLoading(true);
@@ -186,7 +189,6 @@ namespace PrivoLor.Views.Pages
 
         /// <summary>
         /// Resets the list before a new ItemsSource so the recreated boxes register from index 0.
-        /// CODE_LENGTH stays 6, so navigation and auto-advance still assume six boxes.
         /// </summary>
         public void SetCodeLength(int length)
         {
