@@ -5,7 +5,13 @@ public sealed partial class NavigationButton : UserControl
 
     //将可绑定的命令公开为依赖项属性
     public static readonly DependencyProperty NavigatedProperty = DependencyProperty.Register(nameof(Navigated), typeof(bool),
-  typeof(NavigationButton), new PropertyMetadata(default));
+  typeof(NavigationButton), new PropertyMetadata(default, OnNavigatedChanged));
+
+    private static void OnNavigatedChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+    {
+        // A binding or style writes through SetValue alone; the setter applies the color.
+        ((NavigationButton)d).Navigated = (bool)e.NewValue;
+    }
 
     public static readonly DependencyProperty DisplayContentProperty = DependencyProperty.Register(nameof(DisplayContent), typeof(string),
         typeof(NavigationButton), new PropertyMetadata(default));
@@ -20,8 +26,8 @@ public sealed partial class NavigationButton : UserControl
         set
         {
             SetValue(NavigatedProperty, value);
-            // The highlight is applied only in this setter. The registered metadata has no change
-            // callback, so a value written through SetValue alone leaves the color unchanged.
+            // The highlight is applied in this setter, which the registered change callback also
+            // runs, so a value written through SetValue alone updates the color as well.
             if (value)
             {
                 // An opaque accent color marks the active page.
