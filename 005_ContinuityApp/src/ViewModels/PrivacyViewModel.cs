@@ -146,6 +146,7 @@ namespace ContinuityApp.ViewModels
             // Each countdown gets its own source, so a cancel from an earlier countdown does not
             // stop this one. WithdrawCancel cancels only the latest source.
             _cancellationTokenSource = new CancellationTokenSource();
+            var token = _cancellationTokenSource.Token;
             Task.Run(() =>
             {
                 string time_string;
@@ -157,7 +158,7 @@ namespace ContinuityApp.ViewModels
                     // Cancellation is checked only at the top of each pass, so a cancel is noticed
                     // within about one second. Returning here also skips the final enqueue, so the
                     // button stays disabled.
-                    if (_cancellationTokenSource.Token.IsCancellationRequested)
+                    if (token.IsCancellationRequested)
                     {
                         return;
                     }
@@ -450,12 +451,18 @@ namespace ContinuityApp.ViewModels
                     }
 
                     // WithdrawCancel may have been pressed while the steps above were running. In
-                    // that case consent is saved as true again and the call returns false, so
-                    // WithdrawAsync posts no reject to the web page.
+                    // that case consent is saved as true again, the runtime is enabled again and the
+                    // call returns false, so WithdrawAsync posts no reject to the web page.
                     if (_isCheckWithdrawCancleButton)
                     {
                         LogHelper.Error(LogConsts.AppTag, "[Privacy] Withdraw is Failed because The cancel button was clicked during the withdrawal process");
                         PrivacyService.GetInstance().SetPrivacy(true);
+                        LansaRaWrapper.GetInstance().HandleLorroTraEnableRuntime();
+                        UIDispathHelper.TryEnqueue(() =>
+                        {
+                            WithDrawButtonLoadingPlayer = Visibility.Collapsed;
+                            WithDrawButtonTextBlockVisibility = Visibility.Visible;
+                        }, DispatcherQueuePriority.Low);
                         return false;
                     }
                     else
