@@ -37,6 +37,9 @@ public class ShareUiTests
         Assert.Equal(2, vm.TransporttablePcQuantity);
         Assert.Same(vm.DropDevices[1], vm.GetDropDeviceItemByID(3));
         Assert.Null(vm.GetDropDeviceItemByID(9));
+
+        vm.RemoveDataByID(2);
+        Assert.Equal(1, vm.TransporttablePcQuantity);
     }
 
     [Fact]

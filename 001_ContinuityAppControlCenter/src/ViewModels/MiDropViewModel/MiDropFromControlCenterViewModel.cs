@@ -41,17 +41,13 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
         {
             get
             {
-                // The count is cached in the field and is never reset, so devices added or removed
-                // later are not reflected once it is non-zero; while it is zero it is recounted on
-                // each read.
-                if (_transporttablePcQuantity == 0 && _dropDevices.Count > 0)
+                // The count is recomputed from the list on every read; an empty list gives 0.
+                _transporttablePcQuantity = 0;
+                foreach (var item in _dropDevices)
                 {
-                    foreach (var item in _dropDevices)
+                    if (item.Type == DropDeviceType.kPC)
                     {
-                        if (item.Type == DropDeviceType.kPC)
-                        {
-                            _transporttablePcQuantity += 1;
-                        }
+                        _transporttablePcQuantity += 1;
                     }
                 }
                 return _transporttablePcQuantity;
@@ -63,14 +59,12 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
         {
             get
             {
-                if (_transporttablePhoneQuantity == 0 && _dropDevices.Count > 0)
+                _transporttablePhoneQuantity = 0;
+                foreach (var item in _dropDevices)
                 {
-                    foreach (var item in _dropDevices)
+                    if (item.Type == DropDeviceType.kPhone)
                     {
-                        if (item.Type == DropDeviceType.kPhone)
-                        {
-                            _transporttablePhoneQuantity += 1;
-                        }
+                        _transporttablePhoneQuantity += 1;
                     }
                 }
                 return _transporttablePhoneQuantity;
@@ -82,14 +76,12 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
         {
             get
             {
-                if (_transporttablePadQuantity == 0 && _dropDevices.Count > 0)
+                _transporttablePadQuantity = 0;
+                foreach (var item in _dropDevices)
                 {
-                    foreach (var item in _dropDevices)
+                    if (item.Type == DropDeviceType.kPad)
                     {
-                        if (item.Type == DropDeviceType.kPad)
-                        {
-                            _transporttablePadQuantity += 1;
-                        }
+                        _transporttablePadQuantity += 1;
                     }
                 }
                 return _transporttablePadQuantity;
