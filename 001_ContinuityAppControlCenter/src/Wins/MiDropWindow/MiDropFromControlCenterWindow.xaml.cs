@@ -239,7 +239,7 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
             const uint WM_SYSCOMMAND = 0x0112;
             const uint SC_MAXIMIZE = 0xF030;
             // 禁用窗口的最大化
-            if (uMsg == WM_SYSCOMMAND && (uint)(nuint)wParam == SC_MAXIMIZE)
+            if (uMsg == WM_SYSCOMMAND && ((uint)(nuint)wParam & 0xFFF0) == SC_MAXIMIZE)
             {
                 // Returning without calling the previous procedure consumes the maximize command,
                 // on top of IsMaximizable being false.

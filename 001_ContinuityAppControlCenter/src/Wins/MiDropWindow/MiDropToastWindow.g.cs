@@ -121,7 +121,7 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
         private LRESULT WndProc(HWND hWnd, uint uMsg, WPARAM wParam, LPARAM lParam)
         {
             // Block maximize requests sent through the system command
-            if (uMsg == PInvoke.WM_SYSCOMMAND && (uint)wParam == PInvoke.SC_MAXIMIZE)
+            if (uMsg == PInvoke.WM_SYSCOMMAND && ((uint)wParam & 0xFFF0) == PInvoke.SC_MAXIMIZE)
             {
                 return (LRESULT)(IntPtr)1;
             }
