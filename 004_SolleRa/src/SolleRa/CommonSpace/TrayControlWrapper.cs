@@ -58,6 +58,7 @@ namespace SolleRa.CommonSpace {
         //call MSVC destructor on UI_ as second step of .net dispose pattern
         //it is a reference pointer which does not belong to this wrapper
         Module1.delete(pUI_, 8uL);
+        pUI_ = null;
         GC.KeepAlive(this);
       }
     }
