@@ -14,7 +14,7 @@ public class AppResourcesTests
     /// </summary>
     private static IValueConverter AppConverter(string key)
     {
-        var app = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "../../../../005_ContinuityApp/src/App.xaml"));
+        var app = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "../../../../ContinuityApp/src/App.xaml"));
         var element = app.Descendants().Single(e => (string?)e.Attribute(X + "Key") == key);
         var typeName = element.Name.NamespaceName.Replace("using:", "") + "." + element.Name.LocalName;
         var type = typeof(ContinuityAppControlCenter.Converters.BoolToVisibilityConverter).Assembly.GetType(typeName, throwOnError: true)!;
