@@ -41,8 +41,8 @@ namespace SolleRa {
     /// <summary>
     /// Appends the listener; duplicates are kept.
     /// </summary>
-    public void SetRecentAppsUICLRWrapperPtr(RecentAppsUICLRWrapper lanvira_ui_clr_wrapper_ptr) {
-      recent_apps_ui_clr_wrapper_ptr_.Add(lanvira_ui_clr_wrapper_ptr);
+    public void SetRecentAppsUICLRWrapperPtr(RecentAppsUICLRWrapper recent_apps_ui_clr_wrapper_ptr) {
+      recent_apps_ui_clr_wrapper_ptr_.Add(recent_apps_ui_clr_wrapper_ptr);
       GC.KeepAlive(this);
     }
 
