@@ -9,7 +9,7 @@ namespace SolleRa.CommonSpace {
     private static HwRadioWrapper pWrapper = null;
     private unsafe IHWRadioBusiness *pBusiness_;
     private unsafe IHWRadioUI *pUI_;
-    private List<IHwRadioWrapperUI> pNetUI_;
+    private List<IHwRadioWrapperUI> pRadioUI_;
 
     /// <summary>
     /// Lazily creates the shared instance; the null check is unlocked.
@@ -25,7 +25,7 @@ namespace SolleRa.CommonSpace {
     /// Creates the listener list and forwards each native radio event to every listener.
     /// </summary>
     public HwRadioWrapper() {
-      pNetUI_ = new List<IHwRadioWrapperUI>();
+      pRadioUI_ = new List<IHwRadioWrapperUI>();
       HWRadioBusiness.Instance.RadioStateChange += (type, state) => {
         foreach (IHwRadioWrapperUI ui in GetUI().ToArray()) {
           ui.OnHWRadioStateChange((HWRadioTypeWrapper)type, state);
@@ -42,7 +42,7 @@ namespace SolleRa.CommonSpace {
     /// Appends the listener; duplicates are kept.
     /// </summary>
     public void AddUI(IHwRadioWrapperUI ui) {
-      pNetUI_.Add(ui);
+      pRadioUI_.Add(ui);
       GC.KeepAlive(this);
     }
 
@@ -50,7 +50,7 @@ namespace SolleRa.CommonSpace {
     /// Returns the live list itself rather than a snapshot.
     /// </summary>
     public List<IHwRadioWrapperUI> GetUI() {
-      return pNetUI_;
+      return pRadioUI_;
     }
 
     //switch the Wi-Fi and Bluetooth radios back on

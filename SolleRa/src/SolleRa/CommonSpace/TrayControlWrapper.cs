@@ -8,7 +8,7 @@ namespace SolleRa.CommonSpace {
     private static TrayControlWrapper pWrapper = null;
     private unsafe ITrayControlBusiness *pBusiness_;
     private unsafe ITrayControlUI *pUI_;
-    private ITrayControlWrapperUI pNetUI_;
+    private ITrayControlWrapperUI pTrayUI_;
 
     /// <summary>
     /// Lazily creates the shared instance with an unlocked null check.
@@ -24,20 +24,20 @@ namespace SolleRa.CommonSpace {
     /// Forwards the tray icon's clicks to the listener, when one is set.
     /// </summary>
     public TrayControlWrapper() {
-      TrayControlBusiness.Instance.OpenTrayBox += (x, y) => pNetUI_?.OnOpenTrayBox(x, y);
-      TrayControlBusiness.Instance.OpenControlCenter += () => pNetUI_?.OnOpenControlCenter();
-      TrayControlBusiness.Instance.TrayDoubleClick += () => pNetUI_?.OnTrayDoubleClick();
+      TrayControlBusiness.Instance.OpenTrayBox += (x, y) => pTrayUI_?.OnOpenTrayBox(x, y);
+      TrayControlBusiness.Instance.OpenControlCenter += () => pTrayUI_?.OnOpenControlCenter();
+      TrayControlBusiness.Instance.TrayDoubleClick += () => pTrayUI_?.OnTrayDoubleClick();
     }
 
     /// <summary>
     /// Replaces any earlier listener; only one is held.
     /// </summary>
     public void AddUI(ITrayControlWrapperUI ui) {
-      pNetUI_ = ui;
+      pTrayUI_ = ui;
     }
 
     public ITrayControlWrapperUI GetUI() {
-      return pNetUI_;
+      return pTrayUI_;
     }
 
     //create the tray icon
