@@ -125,9 +125,9 @@ namespace lanvira
 
         /// <summary>The devices in range now (none while the radio is off).</summary>
         public List<BleDeviceInfo> Devices() =>
-            HWRadioBusiness.Instance.RadioOn ? DeviceStore.Devices.FindAll(d => d.Online).ConvertAll(d => Ble(d)) : new();
+            HWRadioBusiness.Instance.RadioOn ? DeviceStore.Devices.FindAll(d => d.Online).ConvertAll(d => ToBleDeviceInfo(d)) : new();
 
-        private BleDeviceInfo Ble(DeviceRecord d)
+        private BleDeviceInfo ToBleDeviceInfo(DeviceRecord d)
         {
             List<Job> busy;
             lock (lock_)
@@ -167,12 +167,12 @@ namespace lanvira
                 DeviceRecord? old = before.FirstOrDefault(b => b.Id == d.Id && b.Online);
                 if (old == null)
                 {
-                    DeviceAdded?.Invoke(Ble(d));
+                    DeviceAdded?.Invoke(ToBleDeviceInfo(d));
                     changed = true;
                 }
                 else if (old.Describe() != d.Describe())
                 {
-                    DeviceUpdated?.Invoke(Ble(d));
+                    DeviceUpdated?.Invoke(ToBleDeviceInfo(d));
                     changed = true;
                 }
             }
@@ -268,7 +268,7 @@ namespace lanvira
             {
                 jobs_[(device.Id, job.Info.TaskId)] = job;
             }
-            TaskArrived?.Invoke(job.Info, Ble(device));
+            TaskArrived?.Invoke(job.Info, ToBleDeviceInfo(device));
             TaskStateChanged?.Invoke(Native.kWaitReceive, Native.kReceive, job.Info.TaskId, device.Id);
         }
 
@@ -360,7 +360,7 @@ namespace lanvira
             bool receive = info.TaskType == Native.kReceive;
             if (device != null)
             {
-                DeviceUpdated?.Invoke(Ble(device));
+                DeviceUpdated?.Invoke(ToBleDeviceInfo(device));
             }
             if (receive)
             {
@@ -401,7 +401,7 @@ namespace lanvira
                 }
                 if (device != null)
                 {
-                    DeviceUpdated?.Invoke(Ble(device));
+                    DeviceUpdated?.Invoke(ToBleDeviceInfo(device));
                 }
             }
         }

@@ -15,7 +15,7 @@ namespace miprivacy
         /// <summary>Raised with the app id, the statement version and the consent each time a consent is stored.</summary>
         public event Action<int, string, bool>? AuthorizationChanged;
 
-        private static string File_ => Path.Combine(NativeSettings.Home, "privacy.json");
+        private static string PrivacyFile => Path.Combine(NativeSettings.Home, "privacy.json");
 
         /// <summary>True only when the app agreed to this very version of its statement.</summary>
         public bool IsAuthorized(int app_id, string version)
@@ -45,7 +45,7 @@ namespace miprivacy
                 {
                     JsonObject all = Load();
                     all[app_id.ToString()] = new JsonObject { ["version"] = version, ["agree"] = agree, ["time"] = DateTime.Now.ToString("O") };
-                    File.WriteAllText(File_, all.ToJsonString());
+                    File.WriteAllText(PrivacyFile, all.ToJsonString());
                 }
             }
             catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
@@ -59,7 +59,7 @@ namespace miprivacy
         }
 
         private static JsonObject Load() =>
-            File.Exists(File_) ? JsonNode.Parse(File.ReadAllText(File_)) as JsonObject ?? new JsonObject() : new JsonObject();
+            File.Exists(PrivacyFile) ? JsonNode.Parse(File.ReadAllText(PrivacyFile)) as JsonObject ?? new JsonObject() : new JsonObject();
     }
 }
 
