@@ -365,9 +365,8 @@ namespace ContinuityApp.ViewModels
                     return await FileIO.ReadTextAsync(storageFile);
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var ss = e.Message;
             }
 
             return "";
@@ -396,9 +395,8 @@ namespace ContinuityApp.ViewModels
                     return await FileIO.ReadTextAsync(storageFile);
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var ss = e.Message;
             }
 
             return "";
