@@ -122,16 +122,16 @@ public sealed partial class MainWindow : Window
                 int minWidth;
                 int minHeight;
                 var area = Win32Helper.GetWorkArea(this);
-                (var x, var y) = Win32Helper.GetMonitorWidthAndHeight(
+                (var screenWidth, var screenHeight) = Win32Helper.GetMonitorWidthAndHeight(
                     WinRT.Interop.WindowNative.GetWindowHandle(this));
                 LogHelper.Debug(LogConsts.AppTag,
-                    $"MainWindowMinMaxHook, s_width: {x}, s_height: {y}," +
+                    $"MainWindowMinMaxHook, s_width: {screenWidth}, s_height: {screenHeight}," +
                     $"AreaWidth: {area.Width}, AreaHeight: {area.Height}");
                 var appWidth = Application.Current.Resources["MainWindowWidth"].ToString();
                 var appHeight = Application.Current.Resources["MainWindowHeight"].ToString();
                 // On a monitor smaller than the designed window size the minimum becomes the whole
                 // work area; otherwise it is the design size plus 16 by 8 pixels.
-                if (x < Convert.ToDouble(appWidth) || y < Convert.ToDouble(appHeight))
+                if (screenWidth < Convert.ToDouble(appWidth) || screenHeight < Convert.ToDouble(appHeight))
                 {
                     minWidth = area.Width;
                     minHeight = area.Height;
@@ -330,10 +330,10 @@ public sealed partial class MainWindow : Window
 
     private bool _isResizing = false;
 
-    private async void ResizeWindow(int screenWidth, int screenHeight, int designWidth, int designHeight,
+    private async void ResizeWindow(int workAreaWidth, int workAreaHeight, int designWidth, int designHeight,
         float dpiScale)
     {
-        LogHelper.Debug(LogConsts.AppTag, $"ResizeWindow, screenWidth: {screenWidth}, screenHeight: {screenHeight}, " +
+        LogHelper.Debug(LogConsts.AppTag, $"ResizeWindow, screenWidth: {workAreaWidth}, screenHeight: {workAreaHeight}, " +
                                           $"designWidth: {designWidth}, designHeight: {designHeight},dpiScale:{dpiScale}");
 
         // Design sizes are in view units and are multiplied by the DPI scale to get pixels; the
@@ -344,10 +344,10 @@ public sealed partial class MainWindow : Window
                                           $"dpi Size.Height: {scaledHeight}");
 
         //进程DPI设置后，界面尺寸=分辨率*dpi。当界面尺寸>屏幕尺寸时,设置界面大小=屏幕尺寸(fullscreen)
-        if ((scaledHeight > screenHeight) || (scaledWidth > screenWidth))
+        if ((scaledHeight > workAreaHeight) || (scaledWidth > workAreaWidth))
         {
-            scaledWidth = screenWidth;
-            scaledHeight = screenHeight;
+            scaledWidth = workAreaWidth;
+            scaledHeight = workAreaHeight;
         }
 
         // Resize the window
@@ -430,7 +430,6 @@ public sealed partial class MainWindow : Window
         }
 
         // Set window size
-        var scaleFactor = Win32Helper.GetWindowScaleFactor(this);
         (var screenWidth, var screenHeight) =
             Win32Helper.GetMonitorWidthAndHeight(WinRT.Interop.WindowNative.GetWindowHandle(this));
         int width;
@@ -472,10 +471,10 @@ public sealed partial class MainWindow : Window
         _previousDpi = dpiScale;
         // Get the primary display area in raw pixels
         var displayArea = DisplayArea.Primary;
-        var screenWidth1 = displayArea.WorkArea.Width;
-        var screenHeight1 = displayArea.WorkArea.Height;
-        var ratioX = (double)screenWidth1 / width;
-        var ratioY = (double)screenHeight1 / height;
+        var workAreaWidth = displayArea.WorkArea.Width;
+        var workAreaHeight = displayArea.WorkArea.Height;
+        var ratioX = (double)workAreaWidth / width;
+        var ratioY = (double)workAreaHeight / height;
         var ratio = Math.Min(ratioX, ratioY);
         // The scale is the DPI factor unless the primary work area is too small, in which case the
         // window is shrunk proportionally to fit, e.g. 1398 x 786 at 1.5 on a 1920 x 1040 area
@@ -484,8 +483,8 @@ public sealed partial class MainWindow : Window
         var finalWidth = (int)(width * scaleTotal);
         var finalHeight = (int)(height * scaleTotal);
         // Calculate position to center the window
-        var posX = (screenWidth1 - finalWidth) / 2;
-        var posY = (screenHeight1 - finalHeight) / 2;
+        var posX = (workAreaWidth - finalWidth) / 2;
+        var posY = (workAreaHeight - finalHeight) / 2;
 
         AppWindow.Resize(new SizeInt32
         {
