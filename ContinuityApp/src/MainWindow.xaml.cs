@@ -309,13 +309,11 @@ namespace ContinuityApp
                 ContentContainer.Children.Add(webContainerPage);
             }
 
-            var dpiScale = Win32Helper.GetWindowScaleFactor(this);
-
             var designWidthObj = Application.Current.Resources["MainWindowWidth"].ToString();
             var designHeightObj = Application.Current.Resources["MainWindowHeight"].ToString();
             int designWidth = (int)Math.Round(double.Parse(designWidthObj)) + 16;
             int designHeight = (int)Math.Round(double.Parse(designHeightObj)) + 8;
-            float dpiScale1 = Win32Helper.GetWindowScaleFactor(this);
+            float dpiScale = Win32Helper.GetWindowScaleFactor(this);
 
             // Unlike ApplyScaling, this uses the primary display's work area, not the display
             // holding the window.
@@ -326,7 +324,7 @@ namespace ContinuityApp
             var scaleX = (double)screenWidth / designWidth;
             var scaleY = (double)screenHeight / designHeight;
             var scale = Math.Min(scaleX, scaleY);
-            var scaleFactor = Math.Min(dpiScale1, scale);
+            var scaleFactor = Math.Min(dpiScale, scale);
             var newWindowWidth = (int)(designWidth * scaleFactor);
             var newWindowHeight = (int)(designHeight * scaleFactor);
             // Example: (1920 - 1224) / 2 = 348.
