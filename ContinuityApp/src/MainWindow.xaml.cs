@@ -175,11 +175,11 @@ namespace ContinuityApp
             var workArea = DisplayHelper.GetWorkArea(this);
             int screenWidth = workArea.Width;
             int screenHeight = workArea.Height;
-            var designWidthObj = Application.Current.Resources["MainWindowWidth"].ToString();
-            var designHeightObj = Application.Current.Resources["MainWindowHeight"].ToString();
+            var designWidthText = Application.Current.Resources["MainWindowWidth"].ToString();
+            var designHeightText = Application.Current.Resources["MainWindowHeight"].ToString();
             // Example: resources of 800 and 600 give a design size of 816x608.
-            int designWidth = (int)Math.Round(double.Parse(designWidthObj)) + 16;
-            int designHeight = (int)Math.Round(double.Parse(designHeightObj)) + 8;
+            int designWidth = (int)Math.Round(double.Parse(designWidthText)) + 16;
+            int designHeight = (int)Math.Round(double.Parse(designHeightText)) + 8;
             float dpiScale = Win32Helper.GetWindowScaleFactor(this);
             // _previousDpi starts at 0, so the first call always takes this branch. It is set
             // before the await, so Changed events raised by the resizes below skip the nudge.
@@ -309,10 +309,10 @@ namespace ContinuityApp
                 ContentContainer.Children.Add(webContainerPage);
             }
 
-            var designWidthObj = Application.Current.Resources["MainWindowWidth"].ToString();
-            var designHeightObj = Application.Current.Resources["MainWindowHeight"].ToString();
-            int designWidth = (int)Math.Round(double.Parse(designWidthObj)) + 16;
-            int designHeight = (int)Math.Round(double.Parse(designHeightObj)) + 8;
+            var designWidthText = Application.Current.Resources["MainWindowWidth"].ToString();
+            var designHeightText = Application.Current.Resources["MainWindowHeight"].ToString();
+            int designWidth = (int)Math.Round(double.Parse(designWidthText)) + 16;
+            int designHeight = (int)Math.Round(double.Parse(designHeightText)) + 8;
             float dpiScale = Win32Helper.GetWindowScaleFactor(this);
 
             // Unlike ApplyScaling, this uses the primary display's work area, not the display
