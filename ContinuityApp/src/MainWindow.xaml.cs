@@ -68,10 +68,10 @@ namespace ContinuityApp
             _appWindow.TitleBar.ButtonBackgroundColor = Microsoft.UI.Colors.Transparent;
             _appWindow.TitleBar.ButtonInactiveBackgroundColor = Microsoft.UI.Colors.Transparent;
 
-            _appWindow.TitleBar.ButtonHoverBackgroundColor = Microsoft.UI.ColorHelper.FromArgb(((byte)(16)), ((byte)(0)), ((byte)(0)), ((byte)(0)));
-            _appWindow.TitleBar.ButtonForegroundColor = Microsoft.UI.ColorHelper.FromArgb(((byte)(229)), ((byte)(0)), ((byte)(0)), ((byte)(0)));
-            _appWindow.TitleBar.ButtonHoverForegroundColor = Microsoft.UI.ColorHelper.FromArgb(((byte)(229)), ((byte)(0)), ((byte)(0)), ((byte)(0)));
-            _appWindow.TitleBar.ButtonInactiveForegroundColor = Microsoft.UI.ColorHelper.FromArgb(((byte)(225)), ((byte)(200)), ((byte)(200)), ((byte)(200)));
+            _appWindow.TitleBar.ButtonHoverBackgroundColor = Microsoft.UI.ColorHelper.FromArgb(16, 0, 0, 0);
+            _appWindow.TitleBar.ButtonForegroundColor = Microsoft.UI.ColorHelper.FromArgb(229, 0, 0, 0);
+            _appWindow.TitleBar.ButtonHoverForegroundColor = Microsoft.UI.ColorHelper.FromArgb(229, 0, 0, 0);
+            _appWindow.TitleBar.ButtonInactiveForegroundColor = Microsoft.UI.ColorHelper.FromArgb(225, 200, 200, 200);
 
             _appWindow.Title = ResourcesHelper.MainResources("AppProductName");
             _appWindow.SetIcon("Assets/NotifyIcon.ico");
@@ -245,7 +245,7 @@ namespace ContinuityApp
             Activate();
             // This follows Activate() so the window is also brought to the foreground through the
             // native helper.
-            NativeApiWrapper.WindowHelper.ForceActivateWindow((IntPtr)WindowNative.GetWindowHandle(this));
+            NativeApiWrapper.WindowHelper.ForceActivateWindow(WindowNative.GetWindowHandle(this));
 
             LogHelper.Debug(LogConsts.AppTag, "ShowActivated, ForceActivateWindow");
             // Without consent, the update checks are not run. They wait for a later call with
