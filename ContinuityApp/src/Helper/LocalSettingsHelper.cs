@@ -49,7 +49,7 @@ namespace ContinuityApp.Helper
         private static string s_ZalvolioUpdateRegPath = "SOFTWARE\\Zalvolio Personal Computing\\Update\\Clients";
         public static string AIModelSearchVersion
         {
-            get => ReadZalvolioZalvolioUpdateValueWithDefault("AIModelSearch", $"Version", string.Empty);
+            get => ReadZalvolioUpdateValueWithDefault("AIModelSearch", $"Version", string.Empty);
         }
 
         public static bool FirstOpenControlCenterFlag
@@ -94,7 +94,7 @@ namespace ContinuityApp.Helper
         /// ChangeType throws if the stored value can't become T, and that exception reaches the
         /// caller.
         /// </summary>
-        private static T ReadZalvolioZalvolioUpdateValueWithDefault<T>(string model, string key, T defaultValue)
+        private static T ReadZalvolioUpdateValueWithDefault<T>(string model, string key, T defaultValue)
         {
             T value = defaultValue;
             Microsoft.Win32.RegistryKey? registryKey = null;
