@@ -94,13 +94,13 @@ namespace ContinuityApp.Helper
         /// ChangeType throws if the stored value can't become T, and that exception reaches the
         /// caller.
         /// </summary>
-        private static T ReadZalvolioUpdateValueWithDefault<T>(string model, string key, T defaultValue)
+        private static T ReadZalvolioUpdateValueWithDefault<T>(string component, string key, T defaultValue)
         {
             T value = defaultValue;
             Microsoft.Win32.RegistryKey? registryKey = null;
             try
             {
-                string updatePath = s_ZalvolioUpdateRegPath + "\\" + model;
+                string updatePath = s_ZalvolioUpdateRegPath + "\\" + component;
                 registryKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(updatePath);
                 if (registryKey != null)
                 {
