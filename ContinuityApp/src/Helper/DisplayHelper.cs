@@ -24,14 +24,14 @@ namespace ContinuityApp.Helper
 
         public static Windows.Foundation.Size GetPhysicalDisplayResolution(Window window)
         {
-            IntPtr windowHDC = MonitorFromWindow (WindowNative.GetWindowHandle (window), (UInt32)(2));
+            IntPtr hMonitor = MonitorFromWindow (WindowNative.GetWindowHandle (window), (UInt32)(2));
 
             MONITORINFO lpmi = new MONITORINFO();
             // 获得monitorInfo结构的大小
             lpmi.cbSize = Marshal.SizeOf(lpmi);
             // The return value is not checked. If the call fails, rcMonitor stays zero and the
             // size comes out as 0x0.
-            GetMonitorInfo(windowHDC, ref lpmi);
+            GetMonitorInfo(hMonitor, ref lpmi);
 
             // 获得物理分辨率
             return new Windows.Foundation.Size(lpmi.rcMonitor.right - lpmi.rcMonitor.left,
@@ -40,14 +40,14 @@ namespace ContinuityApp.Helper
 
         public static Windows.Foundation.Size GetLogicalDisplayResolution(Window window)
         {
-            IntPtr windowHDC = MonitorFromWindow(WindowNative.GetWindowHandle(window), (UInt32)(2));
+            IntPtr hMonitor = MonitorFromWindow(WindowNative.GetWindowHandle(window), (UInt32)(2));
             uint dpix, dpiy;
-            GetDpiForMonitor(windowHDC, MonitorDpiType.EffectiveDPI, out dpix, out dpiy);
+            GetDpiForMonitor(hMonitor, MonitorDpiType.EffectiveDPI, out dpix, out dpiy);
             // 96 DPI is 100% scaling. For example, 144 DPI gives 1.5, so a 2560x1440 monitor
             // reports 1706.67x960 logical pixels.
             float Scalingfactor = (float)dpix / 96;
-            var p = GetPhysicalDisplayResolution(window);
-            return new Windows.Foundation.Size(p.Width / Scalingfactor, p.Height / Scalingfactor);
+            var physicalSize = GetPhysicalDisplayResolution(window);
+            return new Windows.Foundation.Size(physicalSize.Width / Scalingfactor, physicalSize.Height / Scalingfactor);
         }
 
         public static Windows.Graphics.RectInt32 GetWorkArea(Window window)
