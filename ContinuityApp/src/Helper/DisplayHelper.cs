@@ -24,7 +24,7 @@ namespace ContinuityApp.Helper
 
         public static Windows.Foundation.Size GetPhysicalDisplayResolution(Window window)
         {
-            IntPtr hMonitor = MonitorFromWindow (WindowNative.GetWindowHandle (window), (UInt32)(2));
+            IntPtr hMonitor = MonitorFromWindow (WindowNative.GetWindowHandle (window), 2);
 
             MONITORINFO lpmi = new MONITORINFO();
             // 获得monitorInfo结构的大小
@@ -40,7 +40,7 @@ namespace ContinuityApp.Helper
 
         public static Windows.Foundation.Size GetLogicalDisplayResolution(Window window)
         {
-            IntPtr hMonitor = MonitorFromWindow(WindowNative.GetWindowHandle(window), (UInt32)(2));
+            IntPtr hMonitor = MonitorFromWindow(WindowNative.GetWindowHandle(window), 2);
             uint dpix, dpiy;
             GetDpiForMonitor(hMonitor, MonitorDpiType.EffectiveDPI, out dpix, out dpiy);
             // 96 DPI is 100% scaling. For example, 144 DPI gives 1.5, so a 2560x1440 monitor
