@@ -134,10 +134,10 @@ namespace ContinuityApp.Helper
                 using MemoryMappedViewAccessor accessor = mmf.CreateViewAccessor(0, 0, MemoryMappedFileAccess.Read);
                 byte[] array = new byte[accessor.Capacity];
                 accessor.ReadArray(0, array, 0, array.Length);
-                string filesMidropEx = Encoding.Unicode.GetString(array);
+                string mappedText = Encoding.Unicode.GetString(array);
                 // The view must contain a NUL. Without one, IndexOf returns -1 and Substring
                 // throws.
-                files = filesMidropEx.Substring(0, filesMidropEx.IndexOf('\0'));
+                files = mappedText.Substring(0, mappedText.IndexOf('\0'));
                 mmf?.Dispose();
 
                 return true;
@@ -170,9 +170,9 @@ namespace ContinuityApp.Helper
             var msg = TcpReceiveMessageTyps.kMessageTypes_PinApp;
             Win32Helper.SendCopyData(windowClass, windowName, pin_app_info, msg);
         }
-        public static void SendCopyDataToWindow(IntPtr hWnd, string strContent, int iWparam)
+        public static void SendCopyDataToWindow(IntPtr hWnd, string strContent, int messageId)
         {
-            Win32Helper.SendCopyDataByHwnd(hWnd, ref strContent, iWparam);
+            Win32Helper.SendCopyDataByHwnd(hWnd, ref strContent, messageId);
         }
 
         public static void InitLogger()
@@ -221,8 +221,8 @@ namespace ContinuityApp.Helper
         {
             try
             {
-                int documentPathArgPosition = cmdLine.ToList().FindIndex(s => s.StartsWith("--"));
-                if (documentPathArgPosition < 0)
+                int firstLongOptionIndex = cmdLine.ToList().FindIndex(s => s.StartsWith("--"));
+                if (firstLongOptionIndex < 0)
                 {
                     return true;
                 }
