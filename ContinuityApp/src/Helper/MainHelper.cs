@@ -109,8 +109,7 @@ namespace ContinuityApp.Helper
         /// </summary>
         public static void InitTray()
         {
-           var trayServices = App.Current.Services.GetService<ITrayService>();
-           trayServices.Init();
+           App.Current.Services.GetService<ITrayService>().Init();
            TrayControlWrapper.GetInstance().InitTrayWindow();
            EnsureTrayIconVisible();
         }
@@ -394,8 +393,7 @@ namespace ContinuityApp.Helper
                 Request = request,
                 Persistent = true
             };
-            var webViewService = App.Current.Services.GetService<IWebViewService>();
-            webViewService.SendRequest(msg);
+            App.Current.Services.GetService<IWebViewService>().SendRequest(msg);
         }
 
         /// <summary>
