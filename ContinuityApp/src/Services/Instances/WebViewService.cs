@@ -458,11 +458,11 @@ namespace ContinuityApp.Services.Instances
             LogHelper.Debug(LogConsts.AppTag, $"OnNavigationStarting");
         }
 
-        private void GetExeIconAndSendResourceResponse(CoreWebView2WebResourceRequestedEventArgs args, string png)
+        private void GetExeIconAndSendResourceResponse(CoreWebView2WebResourceRequestedEventArgs args, string exePath)
         {
             // The icon is taken from the executable at the configured path and re-encoded as PNG
             // into memory. The stream is handed to WebView2 as the response body.
-            Icon icon = Icon.ExtractAssociatedIcon(png);
+            Icon icon = Icon.ExtractAssociatedIcon(exePath);
             Icon sysicon = (Icon)icon;
             MemoryStream iconStream = new MemoryStream();
             sysicon.ToBitmap().Save(iconStream, System.Drawing.Imaging.ImageFormat.Png);
