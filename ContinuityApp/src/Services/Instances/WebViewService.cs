@@ -463,9 +463,8 @@ namespace ContinuityApp.Services.Instances
             // The icon is taken from the executable at the configured path and re-encoded as PNG
             // into memory. The stream is handed to WebView2 as the response body.
             Icon icon = Icon.ExtractAssociatedIcon(exePath);
-            Icon sysicon = (Icon)icon;
             MemoryStream iconStream = new MemoryStream();
-            sysicon.ToBitmap().Save(iconStream, System.Drawing.Imaging.ImageFormat.Png);
+            icon.ToBitmap().Save(iconStream, System.Drawing.Imaging.ImageFormat.Png);
 
             string reponseHeader = $"Content-Type: {"image/jpeg"}";
             args.Response = _coreWebView2.Environment.CreateWebResourceResponse(iconStream.AsRandomAccessStream(), 200, "OK", reponseHeader);
