@@ -28,7 +28,7 @@ namespace ContinuityApp.Services.Instances
         private readonly string filterUrl = @"https://hyper-connect-windows.example/*";
         private readonly string _online_service_url = @"https://chat.support.vendor.example/page/index/v2?tag=cn&token=YOUR_CHAT_TOKEN&groupId=P0&closedshow=1";
         private readonly long _defaultQueryId = -1;
-        private List<string> _isEnableSmartShareBlueTooth = ["TM2409", "TM2411", "TM2420", "TM2421", "TM2422", "TM2423"];
+        private List<string> _smartShareBluetoothModels = ["TM2409", "TM2411", "TM2420", "TM2421", "TM2422", "TM2423"];
         private readonly string hostName = "hyper-connect-windows.example";
 
         private Dictionary<string, string> _sysConfig;
