@@ -248,9 +248,8 @@ namespace ContinuityApp.Services.Instances
                 var newcookie = cookieManager.CreateCookie("serviceToken", _serviceToken, "chat.support.vendor.example", "/");
                 cookieManager.AddOrUpdateCookie(newcookie);
 
-                var cookieManager2 = _coreWebView2.CookieManager;
-                var newcookie2 = cookieManager2.CreateCookie("cUserId", _cUserId, ".vendor.example", "/");
-                cookieManager2.AddOrUpdateCookie(newcookie2);
+                var newcookie2 = cookieManager.CreateCookie("cUserId", _cUserId, ".vendor.example", "/");
+                cookieManager.AddOrUpdateCookie(newcookie2);
             }
             else if (method == "delete_login_cookies")
             {
