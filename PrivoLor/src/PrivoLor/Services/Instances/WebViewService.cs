@@ -614,34 +614,34 @@ namespace PrivoLor.Services.Instances
         private async Task<byte[]> GetLargePhotoByID(string id)
         {
             IPhotoGalleryProxyService photoGalleryProxyService = IocHelper.GetService<IPhotoGalleryProxyService>();
-            string json = string.Empty;
+            string imageData = string.Empty;
             if (photoGalleryProxyService != null)
             {
-                json = await photoGalleryProxyService.GetThumbnailDataAsync(id, true);
+                imageData = await photoGalleryProxyService.GetThumbnailDataAsync(id, true);
             }
-            return System.Text.Encoding.GetEncoding("ISO-8859-1").GetBytes(json);
+            return System.Text.Encoding.GetEncoding("ISO-8859-1").GetBytes(imageData);
         }
 
         private async Task<byte[]> GetSmallPhotoByID(string id)
         {
             IPhotoGalleryProxyService photoGalleryProxyService = IocHelper.GetService<IPhotoGalleryProxyService>();
-            string json = string.Empty;
+            string imageData = string.Empty;
             if (photoGalleryProxyService != null)
             {
-                json = await photoGalleryProxyService.GetThumbnailDataAsync(id, false);
+                imageData = await photoGalleryProxyService.GetThumbnailDataAsync(id, false);
             }
-            return System.Text.Encoding.GetEncoding("ISO-8859-1").GetBytes(json);
+            return System.Text.Encoding.GetEncoding("ISO-8859-1").GetBytes(imageData);
         }
 
         private async Task<byte[]> GetAlbumCover(string id)
         {
             IPhotoGalleryProxyService photoGalleryProxyService = IocHelper.GetService<IPhotoGalleryProxyService>();
-            string json = string.Empty;
+            string imageData = string.Empty;
             if (photoGalleryProxyService != null)
             {
-                json = await photoGalleryProxyService.GetGalleryCoverDataAsync(id);
+                imageData = await photoGalleryProxyService.GetGalleryCoverDataAsync(id);
             }
-            return System.Text.Encoding.GetEncoding("ISO-8859-1").GetBytes(json);
+            return System.Text.Encoding.GetEncoding("ISO-8859-1").GetBytes(imageData);
         }
 
         private async Task<byte[]> DecryptRecordKey(long requestId, string param)
