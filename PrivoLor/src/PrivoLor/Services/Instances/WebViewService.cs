@@ -30,7 +30,7 @@ namespace PrivoLor.Services.Instances
         private readonly Dictionary<string, Func<Task<byte[]>>> UrlFuncDictionary;
         private readonly long _defaultQueryId = -1L;
         private long _requestId = 0;
-        private string exePath;
+        private string exeFolder;
         
         public WebViewService()
         {
@@ -76,8 +76,8 @@ namespace PrivoLor.Services.Instances
                     return;
                 }
 
-                exePath = Directory.GetParent(exeFullPath)?.FullName;
-                var privolorDistPath = Path.Combine(exePath, "privolor_dist");
+                exeFolder = Directory.GetParent(exeFullPath)?.FullName;
+                var privolorDistPath = Path.Combine(exeFolder, "privolor_dist");
 
                 string initUri = string.Empty;
                 // 设置v页面启动参数
@@ -571,11 +571,11 @@ namespace PrivoLor.Services.Instances
 
        private string GetFilePathByID(string id)
         {
-            if (string.IsNullOrEmpty(exePath))
+            if (string.IsNullOrEmpty(exeFolder))
             {
                 return string.Empty;
             }
-            return Path.Combine(exePath, $"photos\\{id}.jpg");
+            return Path.Combine(exeFolder, $"photos\\{id}.jpg");
         }
 
         private async Task<byte[]> GetPhotoList()
