@@ -24,9 +24,9 @@ namespace PrivoLor.Services.Instances
         private readonly string getPhotoListUrl = "https://windows-connect-app-api.example/photo/list";
         private readonly string getTransferListUrl = "https://windows-connect-app-api.example/transfer/list";
         private readonly string getDeleteListUrl = "https://windows-connect-app-api.example/photo/deleted/list";
-        private readonly string getThumbnail = "https://windows-connect-app-api.example/thumb";
-        private readonly string getAlbumCover = "https://windows-connect-app-api.example/album/cover";
-        private readonly string decryptRecordKey = "https://windows-connect-app-api.example/note/decryptRecordKey";
+        private readonly string thumbnailUrl = "https://windows-connect-app-api.example/thumb";
+        private readonly string albumCoverUrl = "https://windows-connect-app-api.example/album/cover";
+        private readonly string decryptRecordKeyUrl = "https://windows-connect-app-api.example/note/decryptRecordKey";
         private readonly Dictionary<string, Func<Task<byte[]>>> UrlFuncDictionary;
         private readonly long _defaultQueryId = -1L;
         private long _requestId = 0;
@@ -201,7 +201,7 @@ namespace PrivoLor.Services.Instances
                 }
 
                 // IDecryptRecordKey加密数据返回
-                if (requestUrl.Contains(decryptRecordKey))
+                if (requestUrl.Contains(decryptRecordKeyUrl))
                 {
                     var reqId = Interlocked.Increment(ref _requestId);
                     var parameters = UrlHelper.ParseQueryParameters(requestUrl);
@@ -243,7 +243,7 @@ namespace PrivoLor.Services.Instances
                 }
 
                 // 处理Thumb图片请求(Get Cloud Thumb)
-                if (requestUrl.Contains(getThumbnail) || requestUrl.Contains(getAlbumCover))
+                if (requestUrl.Contains(thumbnailUrl) || requestUrl.Contains(albumCoverUrl))
                 {
                     var (path, parameters) = UrlHelper.ParseUrl(requestUrl);
                     var id = "";
