@@ -129,11 +129,11 @@ namespace PrivoLor.Services.Instances
         // Web消息处理
         protected void OnWebMessageReceived(CoreWebView2 sender, CoreWebView2WebMessageReceivedEventArgs args)
         {
-            var _dataStr = args.WebMessageAsJson;
-            if (_dataStr is not null)
+            var messageJson = args.WebMessageAsJson;
+            if (messageJson is not null)
             {
                 var ops = new System.Text.Json.JsonSerializerOptions { PropertyNameCaseInsensitive = true };
-                var jsData = System.Text.Json.JsonSerializer.Deserialize<JsQuery>(_dataStr, ops);
+                var jsData = System.Text.Json.JsonSerializer.Deserialize<JsQuery>(messageJson, ops);
                 HandleJsQuery(jsData);
             }
         }
