@@ -133,8 +133,7 @@ namespace PrivoLor.Services.Instances
             if (messageJson is not null)
             {
                 var ops = new System.Text.Json.JsonSerializerOptions { PropertyNameCaseInsensitive = true };
-                var jsData = System.Text.Json.JsonSerializer.Deserialize<JsQuery>(messageJson, ops);
-                HandleJsQuery(jsData);
+                HandleJsQuery(System.Text.Json.JsonSerializer.Deserialize<JsQuery>(messageJson, ops));
             }
         }
 
@@ -412,8 +411,7 @@ namespace PrivoLor.Services.Instances
 
             LogHelper.Debug(LogConsts.AppTag, $"HandleJsRequest, method: {msg.Request.Method}, persistent: {msg.Persistent.Value}, id: {msg.Id}");
 
-            var handled = JsRequestHandler.HandleInternalRequest(msg);
-            if (handled)
+            if (JsRequestHandler.HandleInternalRequest(msg))
             {
                 return;
             }
