@@ -283,16 +283,16 @@ internal partial class Win32Helper
         PInvoke.GetCursorPos(out originalPos);
     }
 
-    public static void SendCopyData(string className, string windowName, in string files, int kCopyDataParam)
+    public static void SendCopyData(string className, string windowName, in string files, int messageId)
     {
         HWND dest = PInvoke.FindWindow(className, windowName);
-        SendCopyMessage(dest, files, kCopyDataParam);
+        SendCopyMessage(dest, files, messageId);
     }
 
-    public static void SendCopyDataByHwnd(nint hWnd, in string files, int kCopyDataParam)
+    public static void SendCopyDataByHwnd(nint hWnd, in string files, int messageId)
     {
         HWND dest = new HWND(hWnd);
-        SendCopyMessage(dest, files, kCopyDataParam);
+        SendCopyMessage(dest, files, messageId);
     }
 
     /// <summary>
