@@ -78,10 +78,7 @@ internal partial class Win32Helper
     /// </summary>
     private static LRESULT WndProc(HWND hWnd, uint uMsg, WPARAM wParam, LPARAM lParam)
     {
-        const uint WM_SYSCOMMAND = 0x112;
-        const uint SC_MAXIMIZE = 0xF030;
-
-        if (uMsg == WM_SYSCOMMAND && ((uint)(nuint)wParam & 0xFFF0) == SC_MAXIMIZE)
+        if (uMsg == PInvoke.WM_SYSCOMMAND && ((uint)(nuint)wParam & 0xFFF0) == PInvoke.SC_MAXIMIZE)
         {
             return (LRESULT)(nint)1;
         }
@@ -171,9 +168,8 @@ internal partial class Win32Helper
     public static void PostMessageMouseMove(Window window)
     {
         HWND hWnd = (HWND)WindowNative.GetWindowHandle(window);
-        const uint WM_NCMOUSEMOVE = 0x00A0;
         const uint HTCAPTION = 2;
-        PInvoke.PostMessage(hWnd, WM_NCMOUSEMOVE, (WPARAM)(nuint)HTCAPTION, (LPARAM)(nint)0);
+        PInvoke.PostMessage(hWnd, PInvoke.WM_NCMOUSEMOVE, (WPARAM)(nuint)HTCAPTION, (LPARAM)(nint)0);
     }
     
     public static void ShowWindowMinimize(Window window) {
