@@ -109,8 +109,7 @@ internal partial class Win32Helper
         PInvoke.GetCursorPos(out Point originalPos);
         HMONITOR hMonitor = PInvoke.MonitorFromPoint(originalPos, MONITOR_FROM_FLAGS.MONITOR_DEFAULTTONEAREST);
         PInvoke.GetDpiForMonitor(hMonitor, Windows.Win32.UI.HiDpi.MONITOR_DPI_TYPE.MDT_EFFECTIVE_DPI, out uint dpiX, out uint dpiY);
-        float scaleFactor = (float)dpiX / 96f;
-        return scaleFactor;
+        return dpiX / 96f;
     }
 
     /// <summary>
@@ -120,8 +119,7 @@ internal partial class Win32Helper
     {
         HWND hWnd = (HWND)WindowNative.GetWindowHandle(winObject);
         uint dpi = PInvoke.GetDpiForWindow(hWnd);
-        float scalingFactor = ((float)dpi) / 96;
-        return scalingFactor;
+        return dpi / 96f;
     }
 
     /// <summary>
@@ -129,7 +127,7 @@ internal partial class Win32Helper
     /// </summary>
     public static RectInt32 GetWorkArea(Window window)
     {
-        IntPtr hWnd = (IntPtr)(HWND)WindowNative.GetWindowHandle(window);
+        IntPtr hWnd = WindowNative.GetWindowHandle(window);
         var windowId = Win32Interop.GetWindowIdFromWindow(hWnd);
         var appWindow = AppWindow.GetFromWindowId(windowId);
         // Falls back to the primary display if the window is on none; the work area excludes the
