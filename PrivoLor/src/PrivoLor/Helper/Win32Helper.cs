@@ -187,8 +187,7 @@ internal partial class Win32Helper
         // An invalid handle means the file could not be loaded as an icon; callers get null.
         if(hImage.IsInvalid==true)
         {
-            string strMsg = "can not load icon file:" + iconPath;
-            LogHelper.Error("Win32Helper", strMsg);
+            LogHelper.Error("Win32Helper", "can not load icon file:" + iconPath);
             return null;
         }
         // Returns a copy, so the caller owns and disposes its own handle separately from the
@@ -279,14 +278,12 @@ internal partial class Win32Helper
 
     public static void SendCopyData(string className, string windowName, in string files, int messageId)
     {
-        HWND dest = PInvoke.FindWindow(className, windowName);
-        SendCopyMessage(dest, files, messageId);
+        SendCopyMessage(PInvoke.FindWindow(className, windowName), files, messageId);
     }
 
     public static void SendCopyDataByHwnd(nint hWnd, in string files, int messageId)
     {
-        HWND dest = new HWND(hWnd);
-        SendCopyMessage(dest, files, messageId);
+        SendCopyMessage(new HWND(hWnd), files, messageId);
     }
 
     /// <summary>
