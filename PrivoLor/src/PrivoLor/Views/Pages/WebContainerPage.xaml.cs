@@ -77,12 +77,12 @@ namespace PrivoLor.Views.Pages
                 Environment.SetEnvironmentVariable("WEBVIEW2_USER_DATA_FOLDER", webCache);
                 LogHelper.Info(LogConsts.AppTag, "web_cache=" + webCache);
                 await WebView2Container.EnsureCoreWebView2Async();
-                var _webviewService = IocHelper.GetService<IWebViewService>();
+                var webViewService = IocHelper.GetService<IWebViewService>();
                 // The service is initialized only when the core exists and the service is
                 // registered. Otherwise the page gets no bridge, and no error is raised.
-                if (WebView2Container.CoreWebView2 != null && _webviewService != null)
+                if (WebView2Container.CoreWebView2 != null && webViewService != null)
                 {    
-                    _webviewService.Init(WebView2Container.CoreWebView2);
+                    webViewService.Init(WebView2Container.CoreWebView2);
                 }
             }
             catch (Exception ex)
@@ -97,10 +97,10 @@ namespace PrivoLor.Views.Pages
             try
             {
                 await WebView2ContainerTwo.EnsureCoreWebView2Async();
-                var _webviewService = IocHelper.GetService<IWebViewServiceTwo>();
-                if (WebView2ContainerTwo.CoreWebView2 != null && _webviewService != null)
+                var webViewService = IocHelper.GetService<IWebViewServiceTwo>();
+                if (WebView2ContainerTwo.CoreWebView2 != null && webViewService != null)
                 {
-                    _webviewService.Init(WebView2ContainerTwo.CoreWebView2);
+                    webViewService.Init(WebView2ContainerTwo.CoreWebView2);
                 }
             }
             catch (Exception ex)
