@@ -25,7 +25,7 @@ namespace ContinuityApp.PopWindows
         /// <summary>
         /// One prompt at a time; a second call brings the open one forward.
         /// </summary>
-        public void ExitPromptWindows()
+        public void ShowExitPromptWindows()
         {
             if (_exitPromptWindow == null)
             {

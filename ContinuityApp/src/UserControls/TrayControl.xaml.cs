@@ -74,7 +74,7 @@ public sealed partial class TrayControl : UserControl
 
             if (LocalSettingsHelper.ExitApplicationNoticeWindow == ButtonStatus.Open)
             {
-                PopWindow.GetInstance().ExitPromptWindows();
+                PopWindow.GetInstance().ShowExitPromptWindows();
             }
             else
             {
