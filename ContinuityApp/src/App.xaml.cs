@@ -20,7 +20,7 @@ namespace ContinuityApp;
 /// </summary>
 public partial class App : Application, IJsWindowHost
 {
-    private const string AppGuid = "mipccontinuity-continuityapp";
+    private const string SingleInstanceKey = "mipccontinuity-continuityapp";
 
     /// <summary>
     /// The messenger holds its recipients weakly, so the one recipient lives here for the process's life.
@@ -94,7 +94,7 @@ public partial class App : Application, IJsWindowHost
 
         // The key is shared by every launch, so only the first process to register it becomes the
         // current instance; later launches forward their activation to it and then end themselves.
-        var instance = AppInstance.FindOrRegisterForKey(AppGuid);
+        var instance = AppInstance.FindOrRegisterForKey(SingleInstanceKey);
         if (!instance.IsCurrent)
         {
             LogHelper.Info(LogConsts.AppTag, $"{nameof(OnLaunched)}, RedirectActivationToAsync and kill this process");

@@ -20,7 +20,7 @@ namespace PrivoLor;
 /// </summary>
 public partial class App : Application, IJsWindowHost
 {
-    private const string AppGuid = "mipccontinuity-pcprivolor";
+    private const string SingleInstanceKey = "mipccontinuity-pcprivolor";
 
     /// <summary>
     /// 程序启动窗口，与<see cref="_isMainBusinessInit"/>是相对的关系
@@ -166,7 +166,7 @@ public partial class App : Application, IJsWindowHost
         }
         // The key is shared by every launch, so only the first process to register it becomes the
         // current instance; later launches forward their activation to it and then end themselves.
-        var instance = AppInstance.FindOrRegisterForKey(AppGuid);
+        var instance = AppInstance.FindOrRegisterForKey(SingleInstanceKey);
         if (!instance.IsCurrent)
         {
             LogHelper.Info(LogConsts.AppTag, $"{nameof(OnLaunched)}, RedirectActivationToAsync and kill this process");
