@@ -275,14 +275,14 @@ namespace ContinuityApp.ViewModels
         {
             var jsonObj = new JsonObject();
             jsonObj["result"] = (int)res;
-            var val = new JsResponseContext()
+            var response = new JsResponseContext()
             {
                 Code = 0,
                 Data = jsonObj,
                 Message = "",
             };
 
-            var message = JsonSerializer.Serialize(val);
+            var message = JsonSerializer.Serialize(response);
             WebViewService.PostResponse("popup_privacy", message, JsSetPrivacy.PopupPrivacyId);
         }
 
@@ -304,13 +304,13 @@ namespace ContinuityApp.ViewModels
                 data["agree"] = 0;
             }
 
-            var val = new JsResponseContext()
+            var response = new JsResponseContext()
             {
                 Code = 0,
                 Data = data,
                 Message = "",
             };
-            string message = JsonSerializer.Serialize(val);
+            string message = JsonSerializer.Serialize(response);
             WebViewService.PostResponse(method, message, query_id);
         }
 
@@ -331,13 +331,13 @@ namespace ContinuityApp.ViewModels
                 data["agree"] = 0;
             }
 
-            var val = new JsResponseContext()
+            var response = new JsResponseContext()
             {
                 Code = 0,
                 Data = data,
                 Message = "",
             };
-            string message = JsonSerializer.Serialize(val);
+            string message = JsonSerializer.Serialize(response);
             WebViewService.PostResponse(method, message, query_id);
         }
 

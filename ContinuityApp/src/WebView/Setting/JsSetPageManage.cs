@@ -71,13 +71,13 @@ namespace ContinuityApp.WebView.Setting
                 data["btn_switch"] = ButtonStatus.Close;
             }
 
-            var val = new JsResponseContext()
+            var response = new JsResponseContext()
             {
                 Code = 0,
                 Data = data,
                 Message = "",
             };
-            WebViewService.PostResponse(method, JsonSerializer.Serialize(val), query_id);
+            WebViewService.PostResponse(method, JsonSerializer.Serialize(response), query_id);
         }
     }
 }
