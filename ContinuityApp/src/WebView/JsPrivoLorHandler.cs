@@ -36,7 +36,7 @@ namespace ContinuityApp.WebView
             try
             {
                  var method = msg.Request?.Method;
-                 var msgId = (long)msg.Id;
+                 var msgId = msg.Id;
             if (method == "get_privolor_gallery_download_path")
             {
                 // Each request stores its message id before calling native code. The result
