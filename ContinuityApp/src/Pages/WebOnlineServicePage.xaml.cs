@@ -19,8 +19,7 @@ namespace ContinuityApp.Pages
         /// </summary>
         public void SetSource(string url)
         {
-            var currentURL = url;
-            this.MyOnlineService.Source = new Uri(currentURL);
+            this.MyOnlineService.Source = new Uri(url);
         }
 
         public void Close()
