@@ -201,8 +201,7 @@ public partial class App : Application, IJsWindowHost
         // forward.
         if (e.Kind is ExtendedActivationKind.Launch)
         {
-            var data = e.Data;
-            if (data is ILaunchActivatedEventArgs launchArgs)
+            if (e.Data is ILaunchActivatedEventArgs launchArgs)
             {
                 // The Activated event is raised off the UI thread, so the arguments are handled
                 // through the UI dispatcher.
