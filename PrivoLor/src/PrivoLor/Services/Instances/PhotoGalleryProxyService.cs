@@ -137,8 +137,7 @@ namespace PrivoLor.Services.Instances
             // still finds its waiter.
             PhotoGalleryProxyWrapper.GetInstance().GetAllFileList();
             
-            var json = await tcs.Task;
-            return json;
+            return await tcs.Task;
         }
 
         public async Task<string> GetRecycleFileListAsync()
@@ -147,8 +146,7 @@ namespace PrivoLor.Services.Instances
             var tcs = dataListTcs_.GetOrAdd(ListType, _ => new TaskCompletionSource<string>());
             PhotoGalleryProxyWrapper.GetInstance().GetRecycleFileList();
             
-            var json = await tcs.Task;
-            return json;
+            return await tcs.Task;
         }
 
         public async Task<string> GetTransferListAsync()
@@ -156,8 +154,7 @@ namespace PrivoLor.Services.Instances
             var ListType = DataListTypeWrapper.WE_GF_TRANSFER_LIST;
             var tcs = dataListTcs_.GetOrAdd(ListType, _ => new TaskCompletionSource<string>());
             PhotoGalleryProxyWrapper.GetInstance().GetTransferList();
-            var json = await tcs.Task;
-            return json;
+            return await tcs.Task;
         }
         public async Task<string> GetThumbnailDataAsync(string fileId,bool large)
         {
@@ -166,8 +163,7 @@ namespace PrivoLor.Services.Instances
             // one waiter, which the first answer completes.
             var tcs = fileThumbnailTcs_.GetOrAdd(fileKey, _ => new TaskCompletionSource<string>());
             PhotoGalleryProxyWrapper.GetInstance().GetThumbnailData(fileId,large);
-            var thumbnail = await tcs.Task;
-            return thumbnail;
+            return await tcs.Task;
         }
 
         public async Task<string> GetGalleryCoverDataAsync(string groupId)
@@ -177,8 +173,7 @@ namespace PrivoLor.Services.Instances
             FileThumbnailKey fileKey = new(groupId, false);
             var tcs = fileThumbnailTcs_.GetOrAdd(fileKey, _ => new TaskCompletionSource<string>());
             PhotoGalleryProxyWrapper.GetInstance().GetGalleryCoverData(groupId);
-            var thumbnail = await tcs.Task;
-            return thumbnail;
+            return await tcs.Task;
         }
 
         public async Task<string> DecryptRecordKeyAsync(long requestId,string param)
