@@ -130,9 +130,8 @@ namespace PrivoLor.Services.Instances
         }
         public async Task<string> GetAllFileListAsync()
         {
-            var ListType = DataListTypeWrapper.WE_GF_ALL_LIST;
             // Requests of one list made before its answer share one waiter, which the answer completes.
-            var tcs = dataListTcs_.GetOrAdd(ListType, _ => new TaskCompletionSource<string>());
+            var tcs = dataListTcs_.GetOrAdd(DataListTypeWrapper.WE_GF_ALL_LIST, _ => new TaskCompletionSource<string>());
             // The entry is stored before asking the native side, so an answer that arrives at once
             // still finds its waiter.
             PhotoGalleryProxyWrapper.GetInstance().GetAllFileList();
@@ -142,8 +141,7 @@ namespace PrivoLor.Services.Instances
 
         public async Task<string> GetRecycleFileListAsync()
         {
-            var ListType = DataListTypeWrapper.WE_GF_RECYCLE_LIST;
-            var tcs = dataListTcs_.GetOrAdd(ListType, _ => new TaskCompletionSource<string>());
+            var tcs = dataListTcs_.GetOrAdd(DataListTypeWrapper.WE_GF_RECYCLE_LIST, _ => new TaskCompletionSource<string>());
             PhotoGalleryProxyWrapper.GetInstance().GetRecycleFileList();
             
             return await tcs.Task;
@@ -151,8 +149,7 @@ namespace PrivoLor.Services.Instances
 
         public async Task<string> GetTransferListAsync()
         {
-            var ListType = DataListTypeWrapper.WE_GF_TRANSFER_LIST;
-            var tcs = dataListTcs_.GetOrAdd(ListType, _ => new TaskCompletionSource<string>());
+            var tcs = dataListTcs_.GetOrAdd(DataListTypeWrapper.WE_GF_TRANSFER_LIST, _ => new TaskCompletionSource<string>());
             PhotoGalleryProxyWrapper.GetInstance().GetTransferList();
             return await tcs.Task;
         }
