@@ -44,7 +44,6 @@ namespace PrivoLor.WebView
             try
             {
                 string? method = msg.Request?.Method;
-                long id = msg.Id;
                 // A null Request throws here, which leads to false rather than an exception
                 // leaving this method.
                 string request = System.Text.Json.JsonSerializer.Serialize(msg.Request.Params);
