@@ -27,14 +27,14 @@ namespace ContinuityAppControlCenter.Models.DeviceModels
         /// <summary>
         /// 手柄子状态
         /// </summary>
-        private ObservableCollection<KeyValuePair<DeviceSynergyState, DeviceSubWorkState>> _ubWorkStates = new ObservableCollection<KeyValuePair<DeviceSynergyState, DeviceSubWorkState>>();
+        private ObservableCollection<KeyValuePair<DeviceSynergyState, DeviceSubWorkState>> _subWorkStates = new ObservableCollection<KeyValuePair<DeviceSynergyState, DeviceSubWorkState>>();
 
         public ObservableCollection<KeyValuePair<DeviceSynergyState, DeviceSubWorkState>> SubWorkStates
         {
-            get => _ubWorkStates;
+            get => _subWorkStates;
             set
             {
-                SetProperty(ref _ubWorkStates, value);
+                SetProperty(ref _subWorkStates, value);
             }
         }
 
