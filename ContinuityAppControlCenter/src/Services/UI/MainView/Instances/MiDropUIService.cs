@@ -871,9 +871,9 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                 if (miDropFromControlCenterPageVm == null)
                     return;
                 LogInfo("[midrop] OnNotStartedTaskRemoved begin");
-                DropDeviceModels OnTaskSucceededitem = miDropFromControlCenterPageVm.GetDropDeviceItemByID(device_info.id);
-                if (OnTaskSucceededitem != null)
-                    foreach (var task in OnTaskSucceededitem.DropTasks)
+                DropDeviceModels deviceItem = miDropFromControlCenterPageVm.GetDropDeviceItemByID(device_info.id);
+                if (deviceItem != null)
+                    foreach (var task in deviceItem.DropTasks)
                     {
                         // OnTaskStateChanged only enqueues, so DropTasks is not modified during
                         // this loop. The removals run later on the dispatcher.
@@ -882,12 +882,12 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                 else
                 {
                     LogInfo($"[midrop] OnNotStartedTaskRemoved add not exist device,id is {device_info.id}");
-                    OnTaskSucceededitem = BleDeviceToUIDevice(device_info);
+                    deviceItem = BleDeviceToUIDevice(device_info);
                 }
                 // This is a fresh TaskInfoWrapper of no task type (kNone, not the default kSend), so
                 // the toast is shown.
                 TaskInfoWrapper taskInfo = new TaskInfoWrapper { task_type = TaskTypeWrapper.kNone };
-                ShowPopUpTaskTipWindow(OnTaskSucceededitem, taskInfo, MiDropPopWndType.Height, NotifyContentType.BLE_ERROR);
+                ShowPopUpTaskTipWindow(deviceItem, taskInfo, MiDropPopWndType.Height, NotifyContentType.BLE_ERROR);
                 LogInfo("[midrop] OnNotStartedTaskRemoved end");
             });
 
