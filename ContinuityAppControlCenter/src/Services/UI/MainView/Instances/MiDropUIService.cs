@@ -82,7 +82,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
         private DropDeviceModels item = null;
         private DispatcherTimer _clickTimer;
         private string source = null;
-        private bool flag = false;
+        private bool _isReceiving = false;
         private Collection<DropTaskModel> allTasksList = new Collection<DropTaskModel>();
         private uint curPopWndDeviceID = 0;
         private UInt16 curPopWndTaskID = 0;
@@ -236,10 +236,10 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                             if (info.busy_with_me || (!(info.receive_state == DeviceReceivingStateWrapper.kReceivingIdle || info.send_state == DeviceSendingStateWrapper.kSendingIdle)))
                             {
                                 device.BusyWithNoMe = true;
-                                // While this PC is receiving and `flag` mirrors that, every device
+                                // While this PC is receiving and `_isReceiving` mirrors that, every device
                                 // is unmarked. Otherwise one busy device marks every device in the
                                 // list busy.
-                                if (miDropFromControlCenterPageVm.IsReceiving && flag == true)
+                                if (miDropFromControlCenterPageVm.IsReceiving && _isReceiving == true)
                                 {
                                     foreach (var devicelist in dropDeviceCollection)
                                     {
@@ -577,7 +577,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
             });
         }
         /// <summary>
-        /// This mirrors the engine's "receiving" flag onto the view models. `flag` is set alongside
+        /// This mirrors the engine's "receiving" flag onto the view models. `_isReceiving` is set alongside
         /// it and is read by OnDeviceUpdated.
         /// </summary>
         void MiDropUICLRWrapper.OnChangeTaskReceivingStatus(bool recv)
@@ -589,7 +589,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                     if (miDropFromControlCenterPageVm != null)
                     {
                         miDropFromControlCenterPageVm.IsReceiving = recv;
-                        this.flag = recv;
+                        this._isReceiving = recv;
                     }
                     if (miDropSendListPageVm != null)
                     {
