@@ -1025,9 +1025,9 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                 {
                     string text = fileSuffixhelper.BuildProgressSize(current_progress, total_progress);
                     int iValue = 0;
-                    double percore = (double)current_progress / total_progress;
+                    double progressRatio = (double)current_progress / total_progress;
                     // This is truncated, not rounded. For example, 999 of 1000 gives 99.
-                    iValue = (int)(100 * percore);
+                    iValue = (int)(100 * progressRatio);
                     curUIDiapatcherQueue.TryEnqueue(() =>
                     {
 
