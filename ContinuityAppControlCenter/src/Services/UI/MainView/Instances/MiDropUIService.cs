@@ -1076,7 +1076,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
 
                         if (_toastModel != null && curPopWndContent == NotifyContentType.RECEIVING_R)
                         {
-                            string str = "MB";
+                            string unit = "MB";
                             double curValue = 0.0;
                             double totlaValue = 0.0;
                             // The unit is chosen from the total, so current and total share a
@@ -1084,32 +1084,32 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                             // and a current of 1,048,576 shows 1.
                             if (total_progress < 1024)
                             {
-                                str = "B";
+                                unit = "B";
                                 curValue = current_progress;
                                 totlaValue = total_progress;
                             }
                             else if (total_progress < 1024 * 1024)
                             {
-                                str = "KB";
+                                unit = "KB";
                                 curValue = current_progress / 1024.0;
                                 totlaValue = total_progress / 1024.0;
                             }
                             else if (total_progress < 1024 * 1024 * 1024)
                             {
-                                str = "MB";
+                                unit = "MB";
                                 curValue = current_progress / 1024.0 / 1024.0;
                                 totlaValue = total_progress / 1024.0 / 1024.0;
                             }
                             else
                             {
-                                str = "GB";
+                                unit = "GB";
                                 curValue = current_progress / 1024.0 / 1024.0 / 1024.0;
                                 totlaValue = total_progress / 1024.0 / 1024.0 / 1024.0;
                             }
                             _uiService.UpdatePropertyValue(_toastModel, "ProgressContentPrefix", "");
                             _uiService.UpdatePropertyValue(_toastModel, "ProgressCurValue", Math.Round(curValue, 2));
                             _uiService.UpdatePropertyValue(_toastModel, "ProgressTotalValue", Math.Round(totlaValue, 2));
-                            _uiService.UpdatePropertyValue(_toastModel, "ProgressUnit", str);
+                            _uiService.UpdatePropertyValue(_toastModel, "ProgressUnit", unit);
 
                             // This is integer math, truncated. Multiplying first keeps precision
                             // but would overflow UInt64 above about 1.8e17 bytes.
