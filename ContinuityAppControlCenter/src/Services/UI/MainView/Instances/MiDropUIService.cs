@@ -1792,7 +1792,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
             }
 
             LogInfo("[midrop] ShowPopUpTaskTipWindow begin");
-            IToastModel midropViewModel = _uiService.GenerateToastModel(NotifyToastType.CommonNotifyType);
+            IToastModel newToastModel = _uiService.GenerateToastModel(NotifyToastType.CommonNotifyType);
 
             // These fields identify the task that the toast buttons act on. The button lambdas
             // read them when clicked, so a later toast for another task retargets the buttons of
@@ -1912,40 +1912,40 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                 }
             });
 
-            midropViewModel.SetToastMain(bigText, smallText, iconUri, VerticalAlignment.Center);
+            newToastModel.SetToastMain(bigText, smallText, iconUri, VerticalAlignment.Center);
 
-            midropViewModel.SetToastTimeout(timeOut, false);
+            newToastModel.SetToastTimeout(timeOut, false);
 
             if (type == MiDropPopWndType.Height)
             {
-                midropViewModel.SetToastButton(firstButtonContent, secondButtonContent, firstButtonAction, secondButtonAction, closeButtonAction, true, true);
+                newToastModel.SetToastButton(firstButtonContent, secondButtonContent, firstButtonAction, secondButtonAction, closeButtonAction, true, true);
             }
             else if (type == MiDropPopWndType.Medium)
             {
-                midropViewModel.SetToastButton(firstButtonContent, secondButtonContent, firstButtonAction, secondButtonAction, closeButtonAction, true, true);
+                newToastModel.SetToastButton(firstButtonContent, secondButtonContent, firstButtonAction, secondButtonAction, closeButtonAction, true, true);
             }
             else if (type == MiDropPopWndType.Short)
             {
-                midropViewModel.SetToastButton(null, null, null, null, closeButtonAction, true, true);
+                newToastModel.SetToastButton(null, null, null, null, closeButtonAction, true, true);
             }
             // For several received files there is no single file to open, so only the
             // storage-location button is kept.
             if (content == NotifyContentType.RECEIVE_FILE_R && fileCount > 1)
             {
-                midropViewModel.SetToastButton(firstButtonContent, null, firstButtonAction, null, closeButtonAction, true, true);
+                newToastModel.SetToastButton(firstButtonContent, null, firstButtonAction, null, closeButtonAction, true, true);
 
             }
             else if (content == NotifyContentType.RECEIVING_R)
             {
-                midropViewModel.SetToastButton(firstButtonContent, secondButtonContent, firstButtonAction, secondButtonAction, closeButtonAction, true, true);
-                midropViewModel.SetToastProgress("", "");
+                newToastModel.SetToastButton(firstButtonContent, secondButtonContent, firstButtonAction, secondButtonAction, closeButtonAction, true, true);
+                newToastModel.SetToastProgress("", "");
             }
 
             // The old toast is replaced in place and the new model becomes current, so progress
             // updates target it.
-            _uiService.ReplaceToast(midropViewModel, _toastModel);
+            _uiService.ReplaceToast(newToastModel, _toastModel);
 
-            _toastModel = midropViewModel;
+            _toastModel = newToastModel;
             midropWindowShow = true;
 
             LogInfo("[midrop] ShowPopUpTaskTipWindow end;");
