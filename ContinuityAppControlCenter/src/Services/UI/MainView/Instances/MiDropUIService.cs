@@ -2167,27 +2167,27 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
         {
             var logoImagePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "ContinuityAppControlCenter\\Assets\\midrop\\midrop_logo.png");
             var badgeImagePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "ContinuityAppControlCenter\\Assets\\midrop\\video_file_logo.png");
-            var badgeImagePath2 = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "ContinuityAppControlCenter\\Assets\\midrop\\live_photo_logo.png");
+            var livePhotoBadgePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "ContinuityAppControlCenter\\Assets\\midrop\\live_photo_logo.png");
 
             StorageFile thumbnailFile = await StorageFile.GetFileFromPathAsync(thumbnailPath);
             StorageFile logoImageFile = await StorageFile.GetFileFromPathAsync(logoImagePath);
             StorageFile badgeImageFile = await StorageFile.GetFileFromPathAsync(badgeImagePath); 
-            StorageFile badgeImageFile2 =await StorageFile.GetFileFromPathAsync(badgeImagePath2);
+            StorageFile badgeImageFile2 =await StorageFile.GetFileFromPathAsync(livePhotoBadgePath);
 
             var device = new CanvasDevice();
             // This uses 96 DPI so DIPs equal pixels, and the rectangle math below uses pixel sizes
             // directly.
             var canvasRenderTarget = new CanvasRenderTarget(device, 56, 56, 96);
 
-            using (var stream1 = await thumbnailFile.OpenReadAsync())
-            using (var stream2 = await logoImageFile.OpenReadAsync())
-            using (var stream3 = await badgeImageFile.OpenReadAsync())
-            using (var stream4 = await badgeImageFile2.OpenReadAsync())
+            using (var thumbnailStream = await thumbnailFile.OpenReadAsync())
+            using (var logoStream = await logoImageFile.OpenReadAsync())
+            using (var videoBadgeStream = await badgeImageFile.OpenReadAsync())
+            using (var livePhotoBadgeStream = await badgeImageFile2.OpenReadAsync())
             {
-                var canvasBitmap1 = await CanvasBitmap.LoadAsync(device, stream1);
-                var canvasBitmap2 = await CanvasBitmap.LoadAsync(device, stream2);
-                var canvasBitmap3 = await CanvasBitmap.LoadAsync(device, stream3);
-                var canvasBitmap4 = await CanvasBitmap.LoadAsync(device, stream4);
+                var thumbnailBitmap = await CanvasBitmap.LoadAsync(device, thumbnailStream);
+                var logoBitmap = await CanvasBitmap.LoadAsync(device, logoStream);
+                var videoBadgeBitmap = await CanvasBitmap.LoadAsync(device, videoBadgeStream);
+                var livePhotoBadgeBitmap = await CanvasBitmap.LoadAsync(device, livePhotoBadgeStream);
 
                 using (var session = canvasRenderTarget.CreateDrawingSession())
                 {
@@ -2195,29 +2195,29 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                     session.TextAntialiasing = CanvasTextAntialiasing.Aliased;
                     session.Blend = CanvasBlend.SourceOver;
 
-                    session.DrawImage(canvasBitmap1, new Rect(0, 0, 54, 54), new Rect(0, 0, canvasBitmap1.SizeInPixels.Width, canvasBitmap1.SizeInPixels.Height));
+                    session.DrawImage(thumbnailBitmap, new Rect(0, 0, 54, 54), new Rect(0, 0, thumbnailBitmap.SizeInPixels.Width, thumbnailBitmap.SizeInPixels.Height));
                                         
-                    var badgeRect1 = new Rect(56 - canvasBitmap2.SizeInPixels.Width, 
-                                            56 - canvasBitmap2.SizeInPixels.Height, 
-                                            canvasBitmap2.SizeInPixels.Width, 
-                                            canvasBitmap2.SizeInPixels.Height);
-                    session.DrawImage(canvasBitmap2, badgeRect1);
+                    var logoRect = new Rect(56 - logoBitmap.SizeInPixels.Width, 
+                                            56 - logoBitmap.SizeInPixels.Height, 
+                                            logoBitmap.SizeInPixels.Width, 
+                                            logoBitmap.SizeInPixels.Height);
+                    session.DrawImage(logoBitmap, logoRect);
 
                     if (fileType =="视频")
                     {
                         var badgeRect2 = new Rect(0, 
-                                                54 - canvasBitmap3.SizeInPixels.Height, 
-                                                canvasBitmap3.SizeInPixels.Width, 
-                                                canvasBitmap3.SizeInPixels.Height);
-                        session.DrawImage(canvasBitmap3, badgeRect2);
+                                                54 - videoBadgeBitmap.SizeInPixels.Height, 
+                                                videoBadgeBitmap.SizeInPixels.Width, 
+                                                videoBadgeBitmap.SizeInPixels.Height);
+                        session.DrawImage(videoBadgeBitmap, badgeRect2);
                     }
                     if (fileType == "动态照片")
                     {
                         var badgeRect2 = new Rect(0,
-                                                54 - canvasBitmap4.SizeInPixels.Height,
-                                                canvasBitmap4.SizeInPixels.Width,
-                                                canvasBitmap4.SizeInPixels.Height);
-                        session.DrawImage(canvasBitmap4, badgeRect2);
+                                                54 - livePhotoBadgeBitmap.SizeInPixels.Height,
+                                                livePhotoBadgeBitmap.SizeInPixels.Width,
+                                                livePhotoBadgeBitmap.SizeInPixels.Height);
+                        session.DrawImage(livePhotoBadgeBitmap, badgeRect2);
                     }
                 }               
             }
