@@ -466,8 +466,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                     files_type = fileSuffixhelper.GetFilesType(info);
                     // GetFileIcon can create a composite thumbnail on disk. The toast is shown
                     // only after it completes so the icon exists.
-                    string iconpath = await GetFileIcon(info, item);
-                    this.iconPath = iconpath;
+                    this.iconPath = await GetFileIcon(info, item);
                     this.iconUri = new Uri(iconPath);
                     fileCount = info.file_count;
                     ShowPopUpTaskTipWindow(item, info, MiDropPopWndType.Height, NotifyContentType.SEND_REQUIRE_R);
@@ -509,8 +508,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                         item = miDropFromControlCenterPageVm.GetDropDeviceItemByID(info.device_id);
                     }
                     files_type = fileSuffixhelper.GetFilesType(info);
-                    string iconpath = await GetFileIcon(info, item);
-                    this.iconPath = iconpath;
+                    this.iconPath = await GetFileIcon(info, item);
                     this.iconUri = new Uri(iconPath);
                     fileCount = info.file_count;
                     LogDebug($"[midrop] OnTaskCreated task_id: {info.task_id}, device_id: {info.device_id}, icon_Path: {iconPath}, files_type: {files_type}, file_Count: {fileCount}");
