@@ -2302,7 +2302,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
         }
         private string EnumImageByDeviceType(DropDeviceType type)
         {
-            string iconPath = type switch
+            return type switch
             {
                 DropDeviceType.kPhone => $"ms-appx:///ContinuityAppControlCenter/Assets/midrop/deviceIcons/midropPhone.svg",
                 DropDeviceType.kPad => $"ms-appx:///ContinuityAppControlCenter/Assets/midrop/deviceIcons/midropPad.svg",
@@ -2312,7 +2312,6 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                 DropDeviceType.kApplePC => $"ms-appx:///ContinuityAppControlCenter/Assets/midrop/deviceIcons/ApplePC.svg",
                 _ => $"ms-appx:///ContinuityAppControlCenter/Assets/midrop/deviceIcons/midropPhone.svg"
             };
-            return iconPath;
         }
         private DropTaskModel CreateDropTask(TaskInfoWrapper info)
         {
