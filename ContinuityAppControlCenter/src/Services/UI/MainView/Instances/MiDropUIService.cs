@@ -1545,8 +1545,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
         private DropDeviceModels BleDeviceToUIDevice(BleDeviceInfoWrapper info)
         {
             DropDeviceType type = DeviceTypeToUITypeForDroptask(info.device_type);
-            var dropDeviceModels=new DropDeviceModels(info.id, type, info.name, info.rssi, info.found_by_lyra_service, info.found_by_lyra_broadcast, info.busy_with_me, info.receive_state, info.send_state);
-            return dropDeviceModels;
+            return new DropDeviceModels(info.id, type, info.name, info.rssi, info.found_by_lyra_service, info.found_by_lyra_broadcast, info.busy_with_me, info.receive_state, info.send_state);
         }
         private DropDeviceType DeviceTypeToUITypeForDroptask(DeviceTypeWrapper devicetype)
         {
