@@ -125,9 +125,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
             try
             {
                 _uiService = IocHelper.Services.GetService<INotifyToastUIService>();
-                // The cast selects the MiDropUICLRWrapper interface view of this object for the
-                // native side.
-                MiDropBusinessCLRWrapper.GetInstance().SetMiDropUICLRWrapperPtr((MiDropUICLRWrapper)this);
+                MiDropBusinessCLRWrapper.GetInstance().SetMiDropUICLRWrapperPtr(this);
             }
             catch (Exception e)
             {
