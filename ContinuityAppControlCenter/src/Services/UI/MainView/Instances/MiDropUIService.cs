@@ -1872,7 +1872,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                     midropWindowShow = false;
                     // taskInfo is the captured instance. Only the one from OnTaskArrived carries
                     // file_count, nonce and channel, and only that toast reaches this branch.
-                    MiDropBusinessCLRWrapper.GetInstance().HandleReceiveTask(curPopWndTaskID, curPopWndDeviceID, (uint)taskInfo.file_count, taskInfo.nounce, taskInfo.channel);
+                    MiDropBusinessCLRWrapper.GetInstance().HandleReceiveTask(curPopWndTaskID, curPopWndDeviceID, taskInfo.file_count, taskInfo.nounce, taskInfo.channel);
                 }
                 else if (content == NotifyContentType.RECEIVE_FILE_R)
                 {
