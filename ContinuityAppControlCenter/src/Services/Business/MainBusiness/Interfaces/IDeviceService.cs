@@ -48,7 +48,7 @@ namespace ContinuityAppControlCenter.Services.Business.MainBusiness.Interfaces
         public void Clear();
 
         // 设置设备连接状态
-        public void SetDeviceConnectState(string idhash, DeviceConnectState disconnected);
+        public void SetDeviceConnectState(string idhash, DeviceConnectState connectState);
 
         //设置设备名称
         public void SetDeviceName(string idhash, string device_name);
