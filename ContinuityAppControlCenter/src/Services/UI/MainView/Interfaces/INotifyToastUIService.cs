@@ -71,6 +71,6 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Interfaces
         /// <summary>
         /// Removes the given window from the list of tracked toast windows.
         /// </summary>
-        Task RemoveWindowFromList(NotifyToastWindowBase newNotifyToastWindowBase);
+        Task RemoveWindowFromList(NotifyToastWindowBase closeNotifyToastWindowBase);
     }
 }
