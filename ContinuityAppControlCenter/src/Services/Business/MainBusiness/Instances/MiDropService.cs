@@ -133,11 +133,11 @@ namespace ContinuityAppControlCenter.Services.Business.MainBusiness.Instances
                 {
                     return;
                 }
-                Boolean isLocalOpenEnable = false;
+                Boolean isFolder = false;
                 // The toast title shows the first file's name, and the count covers all of the
                 // selected files.
                 var FileDisplayName = System.IO.Path.GetFileName(pickfiles[0]);
-                _miDropUIService.ShowMiDropToastWindow(FileDisplayName, pickfiles.ToList(), (uint)pickfiles.Count, isLocalOpenEnable, false); },
+                _miDropUIService.ShowMiDropToastWindow(FileDisplayName, pickfiles.ToList(), (uint)pickfiles.Count, isFolder, false); },
                 Microsoft.UI.Dispatching.DispatcherQueuePriority.Low);  
         }
 
