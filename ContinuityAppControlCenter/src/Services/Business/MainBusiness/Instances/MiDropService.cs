@@ -120,8 +120,7 @@ namespace ContinuityAppControlCenter.Services.Business.MainBusiness.Instances
             }
             if (!System.IO.Directory.Exists(downloadFolder))
             {
-                string systemDesktopFolder = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-                downloadFolder = systemDesktopFolder;
+                downloadFolder = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             }
             await Task.Delay(0);
             // The picker is shown from the dispatcher; an empty or cancelled selection shows no
