@@ -200,7 +200,7 @@ internal class ClipboardSyncService : IClipboardSyncService, ClrClipboardSyncWra
                         }
                     };
 
-                    Action right_action = () =>
+                    Action exit_action = () =>
                     {
                         // This action only cancels and forgets the entry; it does not call
                         // CloseToast.
@@ -231,11 +231,11 @@ internal class ClipboardSyncService : IClipboardSyncService, ClrClipboardSyncWra
 
                         model.SetToastMain(title, null, icon_path, VerticalAlignment.Center);
                         model.ShowAppIcon = true;
-                        // Transferring uses only the left button plus right_action; other dialog
+                        // Transferring uses only the left button plus exit_action; other dialog
                         // types show both labels, both calling left_action.
                         if (type == PopUpDialogTypeWrapper.Progress)
                         {
-                            model.SetToastButton(left_btn, null, left_action, null, right_action);
+                            model.SetToastButton(left_btn, null, left_action, null, exit_action);
                         }
                         else
                         {
