@@ -139,7 +139,7 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
         {
             // TryRemove makes removal happen once per TaskId even if several delayed calls target
             // the same item.
-            if (ItemDictionary.TryRemove(item.TaskId,out DropTaskModel cmptark))
+            if (ItemDictionary.TryRemove(item.TaskId,out _))
             {
                 curUIDiapatcherQueue.TryEnqueue(
                     new DispatcherQueueHandler(
