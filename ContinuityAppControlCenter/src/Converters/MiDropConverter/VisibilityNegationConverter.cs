@@ -7,23 +7,23 @@ internal class VisibilityNegationConverter : IValueConverter
 {
     public object Convert(object value, Type targetType, object parameter, string language)
     {
-        bool isSemanticZoomOpen = false;
+        bool isVisible = false;
 
         // With no parameter, value must be a bool or null, and null or false shows the element. A
         // non-string parameter always yields Collapsed.
         if (parameter == null)
         {
             // 如果没有提供参数，直接处理value是bool的情况
-            isSemanticZoomOpen = !((bool?)value ?? false);
+            isVisible = !((bool?)value ?? false);
         }
         else if (parameter is string targetValue)
         {
             // 如果提供了参数，比较value是否等于参数
-            isSemanticZoomOpen = value?.ToString() == targetValue;
+            isVisible = value?.ToString() == targetValue;
         }
 
-        // 根据isSemanticZoomOpen来决定Visibility的值
-        return isSemanticZoomOpen ? Visibility.Visible : Visibility.Collapsed;
+        // 根据isVisible来决定Visibility的值
+        return isVisible ? Visibility.Visible : Visibility.Collapsed;
     }
 
     public object ConvertBack(object value, Type targetType, object parameter, string language)
