@@ -73,7 +73,7 @@ namespace ContinuityAppControlCenter.Converters.LanviRaConverter
             // A non-string parameter becomes null and falls through to the Blue/White branch,
             // where it acts as "White".
             var paramEnum = parameter as string;
-            Boolean hasBlueBackground = false, hasFinishBtn = false;
+            Boolean hasBlueBackground = false, isBlueBackgroundState = false;
 
             if (Enum.TryParse(value.ToString(), out EnumDefinition.DropDeviceStatus status))
             {
@@ -105,7 +105,7 @@ namespace ContinuityAppControlCenter.Converters.LanviRaConverter
                 else 
                 {
                     // Holds whether the state is in the IsBlueBackground list.
-                    hasFinishBtn = IsBlueBackground(status);
+                    isBlueBackgroundState = IsBlueBackground(status);
                     // Any parameter other than "Blue" leaves hasBlueBackground false, which is the
                     // same as "White".
                     if (paramEnum == "Blue")
@@ -122,7 +122,7 @@ namespace ContinuityAppControlCenter.Converters.LanviRaConverter
             // Visible when the two flags agree. For example, Waiting with "Blue" gives true^true,
             // so Visible, while Waiting with "White" gives Collapsed. Connected reverses this. An
             // unparsable value leaves both flags false and returns Visible.
-            if (hasFinishBtn ^ hasBlueBackground)
+            if (isBlueBackgroundState ^ hasBlueBackground)
             {
                 return Visibility.Collapsed;
             }
