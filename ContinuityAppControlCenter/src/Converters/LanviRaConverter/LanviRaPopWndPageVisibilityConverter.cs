@@ -41,8 +41,8 @@ namespace ContinuityAppControlCenter.Converters.LanviRaConverter
             // case-sensitively. A null parameter never matches, and an unparsable value collapses.
             if (Enum.TryParse(value.ToString(), out EnumDefinition.MiDropPopWndType type))
             {
-                string parameterString = EnumToString(type);
-                if (paramToString == parameterString) return Visibility.Visible;
+                string typeName = EnumToString(type);
+                if (paramToString == typeName) return Visibility.Visible;
             }
 
             return Visibility.Collapsed;
