@@ -344,10 +344,9 @@ namespace ContinuityAppControlCenter.Helper
         }
 
         /// <summary>
-        /// Despite the name this method is synchronous; it reads and decodes the whole image file
-        /// for jpg and jpeg only.
+        /// It reads and decodes the whole image file, for jpg and jpeg only.
         /// </summary>
-        public EnumDefinition.MediaType GetMediaTypeAsync(string filePath)
+        public EnumDefinition.MediaType GetMediaType(string filePath)
         {
             if (string.IsNullOrEmpty(filePath))
             {

@@ -416,7 +416,7 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
                                     IRandomAccessStreamWithContentType streamWithContentTypeV2 = await videoFileLogoStorageFile.OpenReadAsync();
                                     try
                                     {
-                                        MediaType mediaType = fileSuffixHelper.GetMediaTypeAsync(curDropFilePath);
+                                        MediaType mediaType = fileSuffixHelper.GetMediaType(curDropFilePath);
                                         // Only the first file in the list is rendered, and the
                                         // stack of layers below only suggests the number of files.
                                         if (mediaType == MediaType.OtherPhoto || mediaType == MediaType.LivePhoto)
