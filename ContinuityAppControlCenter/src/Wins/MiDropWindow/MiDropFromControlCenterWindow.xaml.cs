@@ -170,9 +170,9 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
                 titleBar.ButtonForegroundColor = Colors.Black;
 
                 //可拖动区域为从第35像素到整个宽度减去96像素
-                int dragAreaWidth = (int)(35 * scaleFactor);
-                int dragAreaHeight = (int)(96 * scaleFactor);
-                titleBar.SetDragRectangles(new RectInt32[] { new RectInt32(dragAreaWidth, 0, width2 - dragAreaWidth - dragAreaHeight, height) });
+                int dragAreaLeft = (int)(35 * scaleFactor);
+                int captionButtonsWidth = (int)(96 * scaleFactor);
+                titleBar.SetDragRectangles(new RectInt32[] { new RectInt32(dragAreaLeft, 0, width2 - dragAreaLeft - captionButtonsWidth, height) });
             }
         }
 
