@@ -261,7 +261,7 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
             try
             {
                 // 要打开的 URI
-                string uriToOpen = "https://help.example/pc-manager-help";
+                string uriToOpen = GlobalConsts.HELP_SITE;
 
                 // 创建一个 ProcessStartInfo 对象
                 ProcessStartInfo startInfo = new ProcessStartInfo
