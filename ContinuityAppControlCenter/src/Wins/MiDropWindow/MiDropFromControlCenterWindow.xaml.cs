@@ -74,8 +74,6 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
                 overlappedPresenter.IsMinimizable = false;
                 _appWindow.SetPresenter(overlappedPresenter);
                 DisplayArea displayArea = DisplayArea.Primary;
-                int screenWidth = displayArea.WorkArea.Width;
-                int screenHeight = displayArea.WorkArea.Height;
 
                 // Centres the window on the primary work area. With a 1920-wide area and a
                 // 600-pixel window, x = 660.
