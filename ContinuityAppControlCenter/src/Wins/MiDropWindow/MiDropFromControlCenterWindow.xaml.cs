@@ -88,7 +88,7 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
                 // pointer; if the delegate were collected, later window messages would call freed
                 // code. The old procedure is saved so unhandled messages can be passed on.
                 _newWndProcDelegate = WndProc;
-                _oldWndProc = (nint)PInvoke.SetWindowLongPtr((HWND)WindowNative.GetWindowHandle(this), WINDOW_LONG_PTR_INDEX.GWLP_WNDPROC, Marshal.GetFunctionPointerForDelegate(_newWndProcDelegate));
+                _oldWndProc = PInvoke.SetWindowLongPtr((HWND)WindowNative.GetWindowHandle(this), WINDOW_LONG_PTR_INDEX.GWLP_WNDPROC, Marshal.GetFunctionPointerForDelegate(_newWndProcDelegate));
             }
 
             // The shared view model is created only if no earlier window set it, and before the
