@@ -86,11 +86,11 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
         {
 
 
-            float dpi = (float)global::Windows.Win32.PInvoke.GetDpiForWindow(_curHwnd) / 96.0f;
+            float scaleFactor = (float)global::Windows.Win32.PInvoke.GetDpiForWindow(_curHwnd) / 96.0f;
 
             global::Microsoft.UI.Windowing.DisplayArea displayArea = global::Microsoft.UI.Windowing.DisplayArea.Primary;
-            var newwdith = (int)(width * dpi);
-            var newheight = (int)(height * dpi);
+            var newwdith = (int)(width * scaleFactor);
+            var newheight = (int)(height * scaleFactor);
             var diwidth = displayArea.WorkArea.Width - newwdith;
             var diheight = displayArea.WorkArea.Height - newheight;
             float xpercent = 0.5f;
