@@ -134,8 +134,8 @@ public partial class Win32Helper
     public static void SetWindowActive(Window window)
     {
         var selfWinHandle = (HWND)WindowNative.GetWindowHandle(window);
-        var hwndTaskBar = PInvoke.GetForegroundWindow();
-        if (selfWinHandle == hwndTaskBar)
+        var foregroundHwnd = PInvoke.GetForegroundWindow();
+        if (selfWinHandle == foregroundHwnd)
             return;
 
         // 添加一个 WM_ACTIVATE 消息, 激活窗口
