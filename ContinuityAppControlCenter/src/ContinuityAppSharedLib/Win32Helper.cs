@@ -257,12 +257,12 @@ public partial class Win32Helper
     public static void SetWindowPos(Window window, bool isTopmost, int currPosX, int currPosY, int currWindowWidth,
         int currWindowHeight)
     {
-        SET_WINDOW_POS_FLAGS arg = SET_WINDOW_POS_FLAGS.SWP_SHOWWINDOW;
+        SET_WINDOW_POS_FLAGS flags = SET_WINDOW_POS_FLAGS.SWP_SHOWWINDOW;
         HWND selfWinHandle = new HWND(WindowNative.GetWindowHandle(window));
         // HWND_NOTOPMOST takes the window out of the topmost band without sending it to the
         // bottom.
         var localWindowHandleInsertAfter = isTopmost ? HWND.HWND_TOPMOST : HWND.HWND_NOTOPMOST;
-        PInvoke.SetWindowPos(selfWinHandle, localWindowHandleInsertAfter, currPosX, currPosY, currWindowWidth, currWindowHeight, arg);
+        PInvoke.SetWindowPos(selfWinHandle, localWindowHandleInsertAfter, currPosX, currPosY, currWindowWidth, currWindowHeight, flags);
     }
 
     public static nint FindWindowByWindowName(string windowName)
