@@ -277,15 +277,15 @@ public partial class Win32Helper
         PInvoke.GetCursorPos(out originalPos);
     }
 
-    public static void SendCopyData(string className, string windowName, in string files, int kCopyDataParam)
+    public static void SendCopyData(string className, string windowName, in string files, int messageId)
     {
         var hWnd = PInvoke.FindWindow(className, windowName);
-        SendCopyMessage(hWnd, files, kCopyDataParam);
+        SendCopyMessage(hWnd, files, messageId);
     }
 
-    public static void SendCopyDataByHwnd(nint hWnd, in string files, int kCopyDataParam)
+    public static void SendCopyDataByHwnd(nint hWnd, in string files, int messageId)
     {
-        SendCopyMessage((HWND)hWnd, files, kCopyDataParam);
+        SendCopyMessage((HWND)hWnd, files, messageId);
     }
 
     /// <summary>
