@@ -100,8 +100,7 @@ public partial class Win32Helper
     {
         var hwnd = (HWND)WindowNative.GetWindowHandle(winObject);
         // 获取窗口内容的缩放比例
-        var scale = PInvoke.GetDpiForWindow(hwnd) / 96.0f;
-        return scale;
+        return PInvoke.GetDpiForWindow(hwnd) / 96.0f;
     }
 
     public static unsafe void EnableWindowRoundCorner(Window winObject)
@@ -194,8 +193,7 @@ public partial class Win32Helper
         }
 
         // 创建副本以安全地转移所有权
-        var hIcon = PInvoke.CopyIcon(hImage);
-        return hIcon;
+        return PInvoke.CopyIcon(hImage);
     }
 
     // 初始化并显示通知
