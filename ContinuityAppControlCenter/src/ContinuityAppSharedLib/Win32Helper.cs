@@ -217,7 +217,7 @@ public partial class Win32Helper
         var nid = new NOTIFYICONDATAW
         {
             cbSize = (uint)Marshal.SizeOf<NOTIFYICONDATAW>(),
-            hWnd = (HWND)selfWinHandle, // 绑定到之前创建的窗口  
+            hWnd = selfWinHandle, // 绑定到之前创建的窗口  
             uID = 1,
             uFlags = NOTIFY_ICON_DATA_FLAGS.NIF_MESSAGE | NOTIFY_ICON_DATA_FLAGS.NIF_ICON | NOTIFY_ICON_DATA_FLAGS.NIF_TIP,
             uCallbackMessage = WM_TRAYICON,
