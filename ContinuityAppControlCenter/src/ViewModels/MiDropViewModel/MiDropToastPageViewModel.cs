@@ -433,8 +433,8 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
                                             // The width is read from the video encoding properties
                                             // because the video cannot be loaded as a bitmap. The
                                             // shell thumbnail is requested at that width.
-                                            var stream = await MediaClip.CreateFromFileAsync(fileInput);
-                                            var encodingProps = stream.GetVideoEncodingProperties();
+                                            var mediaClip = await MediaClip.CreateFromFileAsync(fileInput);
+                                            var encodingProps = mediaClip.GetVideoEncodingProperties();
                                             uint videoImageWidth = encodingProps.Width;
                                             var videoHeight = encodingProps.Height;
                                             var thumbnail = await fileInput.GetScaledImageAsThumbnailAsync(ThumbnailMode.SingleItem, videoImageWidth, ThumbnailOptions.ResizeThumbnail);
