@@ -421,9 +421,9 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
                                         // stack of layers below only suggests the number of files.
                                         if (mediaType == MediaType.OtherPhoto || mediaType == MediaType.LivePhoto)
                                         {
-                                            using (var fileBitmap = await fileInput.OpenReadAsync())
+                                            using (var fileStream = await fileInput.OpenReadAsync())
                                             {
-                                                inputBitmap = await CanvasBitmap.LoadAsync(device, fileBitmap);
+                                                inputBitmap = await CanvasBitmap.LoadAsync(device, fileStream);
                                             }
                                         }
 
