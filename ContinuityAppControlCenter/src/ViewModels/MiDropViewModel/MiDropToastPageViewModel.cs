@@ -406,14 +406,14 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
                                 CanvasDevice device = new CanvasDevice();
                                 // 1. 获取原始内存流
                                 StorageFile fileInput = await StorageFile.GetFileFromPathAsync(curDropFilePath);
-                                string videoLogoPathLive = (Path.Combine((Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location)), $"ContinuityAppControlCenter\\Assets\\midrop\\live_photo_logo.png"));
-                                string videoLogoPathVideo = (Path.Combine((Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location)), $"ContinuityAppControlCenter\\Assets\\midrop\\video_file_logo.png"));
-                                StorageFile iosLivePhotoLogoStorageFile = await StorageFile.GetFileFromPathAsync(videoLogoPathLive);
-                                StorageFile videoFileLogoStorageFile = await StorageFile.GetFileFromPathAsync(videoLogoPathVideo);
-                                IRandomAccessStreamWithContentType streamWithContentTypeV = await iosLivePhotoLogoStorageFile.OpenReadAsync();
+                                string livePhotoLogoPath = (Path.Combine((Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location)), $"ContinuityAppControlCenter\\Assets\\midrop\\live_photo_logo.png"));
+                                string videoLogoPath = (Path.Combine((Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location)), $"ContinuityAppControlCenter\\Assets\\midrop\\video_file_logo.png"));
+                                StorageFile iosLivePhotoLogoStorageFile = await StorageFile.GetFileFromPathAsync(livePhotoLogoPath);
+                                StorageFile videoFileLogoStorageFile = await StorageFile.GetFileFromPathAsync(videoLogoPath);
+                                IRandomAccessStreamWithContentType livePhotoLogoStream = await iosLivePhotoLogoStorageFile.OpenReadAsync();
                                 try
                                 {
-                                    IRandomAccessStreamWithContentType streamWithContentTypeV2 = await videoFileLogoStorageFile.OpenReadAsync();
+                                    IRandomAccessStreamWithContentType videoLogoStream = await videoFileLogoStorageFile.OpenReadAsync();
                                     try
                                     {
                                         MediaType mediaType = fileSuffixHelper.GetMediaType(curDropFilePath);
@@ -563,10 +563,10 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
                                             switch (mediaType)
                                             {
                                                 case MediaType.Video:
-                                                    logoBitmap = await CanvasBitmap.LoadAsync(device, streamWithContentTypeV2);
+                                                    logoBitmap = await CanvasBitmap.LoadAsync(device, videoLogoStream);
                                                     break;
                                                 case MediaType.LivePhoto:
-                                                    logoBitmap = await CanvasBitmap.LoadAsync(device, streamWithContentTypeV);
+                                                    logoBitmap = await CanvasBitmap.LoadAsync(device, livePhotoLogoStream);
                                                     break;
                                                 default:
                                                     logoBitmap = null;
@@ -642,12 +642,12 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
                                     }
                                     finally
                                     {
-                                        streamWithContentTypeV2.Dispose();
+                                        videoLogoStream.Dispose();
                                     }
                                 }
                                 finally
                                 {
-                                    streamWithContentTypeV.Dispose();
+                                    livePhotoLogoStream.Dispose();
                                 }
                                 #endregion
                             }
