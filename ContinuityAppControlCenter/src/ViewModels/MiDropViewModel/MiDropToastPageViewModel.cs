@@ -977,8 +977,8 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
         {
             var removeDevice = this.MyDropDevices.FirstOrDefault(d => d.ID == id);
             var removeOtherDevice = this.OtherDropDevices.FirstOrDefault(d => d.ID == id);
-            bool tmpRemoveLinkDevice = false;
-            bool tmpRemoveOtherDevice = false;
+            bool removedFromMyDevices = false;
+            bool removedFromOtherDevices = false;
             if (removeDevice != null)
             {
                 // A device whose file pop window is open is not removed. It is only marked
@@ -987,12 +987,12 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
                 if (removeDevice.IsOpenFilePopWindow)
                 {
                     removeDevice.IsValidDevice = false;
-                    tmpRemoveLinkDevice = false;
+                    removedFromMyDevices = false;
                 }
                 else
                 {
                     MyDropDevices.Remove(removeDevice);
-                    tmpRemoveLinkDevice = true;
+                    removedFromMyDevices = true;
                 }
             }
             if (removeOtherDevice != null)
@@ -1000,18 +1000,18 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
                 if (removeOtherDevice.IsOpenFilePopWindow)
                 {
                     removeOtherDevice.IsValidDevice = false;
-                    tmpRemoveOtherDevice = false;
+                    removedFromOtherDevices = false;
                 }
                 else
                 {
                     OtherDropDevices.Remove(removeOtherDevice);
-                    tmpRemoveOtherDevice = true;
+                    removedFromOtherDevices = true;
                 }
             }
 
             // Returns true if the device was actually removed from at least one list. A device
             // that was only marked invalid does not count.
-            return tmpRemoveLinkDevice || tmpRemoveOtherDevice;
+            return removedFromMyDevices || removedFromOtherDevices;
         }
         // 搜索最合适的插入索引
         private int SerarchInsert(ObservableCollection<DropDeviceModels> models, DropDeviceModels target)
