@@ -335,10 +335,10 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
             {
                 // This recursive walk can visit a whole directory tree, which is why it runs
                 // inside Task.Run and not on the UI thread.
-                var calcTotalPathList = CalculateTotalSize(FileList);
-                var fileSize = calcTotalPathList.Item1;
-                var fileCount = calcTotalPathList.Item2;
-                var calcPathList = calcTotalPathList.Item3;
+                var sizeCountAndPaths = CalculateTotalSize(FileList);
+                var fileSize = sizeCountAndPaths.Item1;
+                var fileCount = sizeCountAndPaths.Item2;
+                var calcPathList = sizeCountAndPaths.Item3;
                 UIDispathHelper.TryEnqueue(async () =>
                 {
                     //设置无效图片至托盘
