@@ -505,13 +505,13 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
                                         CanvasRenderTarget finalRenderTarget = new CanvasRenderTarget(device, finalWidth, finalHeight, 96);
                                         using (var finalDs = finalRenderTarget.CreateDrawingSession())
                                         {
-                                            var safeImage = new AlphaMaskEffect
+                                            var maskedImage = new AlphaMaskEffect
                                             {
                                                 Source = cropRenderTarget,
                                                 AlphaMask = maskRenderTarget
                                             };
                                             finalDs.Clear(Colors.Transparent);// 缩放图透明
-                                            finalDs.DrawImage(safeImage);
+                                            finalDs.DrawImage(maskedImage);
                                         }
                                         #endregion
 
