@@ -1080,9 +1080,8 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
             var findIndex = -1;
             for (var index = 0; index < DropDevices.Count; index++)
             {
-                // The ID is widened to long so that a uint ID can be compared with the int
-                // argument without wrapping. A device whose rssi has not changed is left in place.
-                if ((long)DropDevices[index].ID == id && DropDevices[index].Rssi != rssi)
+                // A device whose rssi has not changed is left in place.
+                if (DropDevices[index].ID == id && DropDevices[index].Rssi != rssi)
                 {
                     findIndex = index;
                     break;
