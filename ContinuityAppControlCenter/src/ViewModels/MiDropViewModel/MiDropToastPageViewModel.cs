@@ -500,9 +500,7 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
                                         }
                                         // 绘制完图、遮罩蒙版后，绘制结果到targetDs上
                                         // finalSize 最终大小
-                                        uint finalWidth = thumbWidth;
-                                        uint finalHeight = thumbHeight;
-                                        CanvasRenderTarget finalRenderTarget = new CanvasRenderTarget(device, finalWidth, finalHeight, 96);
+                                        CanvasRenderTarget finalRenderTarget = new CanvasRenderTarget(device, thumbWidth, thumbHeight, 96);
                                         using (var finalDs = finalRenderTarget.CreateDrawingSession())
                                         {
                                             var maskedImage = new AlphaMaskEffect
