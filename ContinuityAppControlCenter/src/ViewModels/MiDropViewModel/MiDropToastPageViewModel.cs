@@ -436,7 +436,6 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
                                             var mediaClip = await MediaClip.CreateFromFileAsync(fileInput);
                                             var encodingProps = mediaClip.GetVideoEncodingProperties();
                                             uint videoImageWidth = encodingProps.Width;
-                                            var videoHeight = encodingProps.Height;
                                             var thumbnail = await fileInput.GetScaledImageAsThumbnailAsync(ThumbnailMode.SingleItem, videoImageWidth, ThumbnailOptions.ResizeThumbnail);
                                             inputBitmap = await CanvasBitmap.LoadAsync(device, thumbnail);
                                         }
