@@ -261,14 +261,14 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
         {
             try
             {
-                var d = model.GetType();
+                var modelType = model.GetType();
                 // The value is converted to the property's declared type. A missing property or a
                 // failed conversion throws, and the catch below logs it instead of letting it
                 // propagate.
-                var newValue = Convert.ChangeType(value, d.GetProperty(propertyName).PropertyType);
+                var newValue = Convert.ChangeType(value, modelType.GetProperty(propertyName).PropertyType);
                 if (newValue != null)
                 {
-                    d.GetProperty(propertyName).SetValue(model, newValue);
+                    modelType.GetProperty(propertyName).SetValue(model, newValue);
                 }
             }
             catch (Exception e)
