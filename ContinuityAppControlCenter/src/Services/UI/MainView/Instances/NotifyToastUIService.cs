@@ -209,10 +209,10 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                 // counts as the oldest and is the first to be stashed again on overflow.
                 if (_notifyToastWindowBaseList.Count < MaxWindowListShowCount && _notifyToastWindowBaseStash.Count > 0)
                 {
-                    var windowStash = _notifyToastWindowBaseStash.Pop();
-                    if (windowStash != null)
+                    var restoredWindow = _notifyToastWindowBaseStash.Pop();
+                    if (restoredWindow != null)
                     {
-                        _notifyToastWindowBaseList.Insert(0, windowStash);
+                        _notifyToastWindowBaseList.Insert(0, restoredWindow);
                     }                   
                 }
             }
