@@ -269,12 +269,12 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                     // device's name.
                     if (!IocHelper.Services.GetService<INotifyToastUIService>().IsToastVisible(_map["screenSharePermission"]))
                     {
-                        var text0 = ResourcesHelper.Resources("SmartShareDesktopPermissionTitle/Text");
+                        var title = ResourcesHelper.Resources("SmartShareDesktopPermissionTitle/Text");
                         // The sentence is the prefix, then the device name, then the suffix. For a
                         // device called "Phone A" that gives prefix + "Phone A" + suffix. A null
                         // device_name is concatenated as empty.
-                        var text1 = ResourcesHelper.Resources("SmartShareDesktopPermission/Text") + device_name + ResourcesHelper.Resources("SmartShareDesktopPermissions/Text");
-                        _map["screenSharePermission"].SetToastMain(text0, text1);
+                        var content = ResourcesHelper.Resources("SmartShareDesktopPermission/Text") + device_name + ResourcesHelper.Resources("SmartShareDesktopPermissions/Text");
+                        _map["screenSharePermission"].SetToastMain(title, content);
                         IocHelper.Services.GetService<INotifyToastUIService>().ShowCommonToast(_map["screenSharePermission"]);
                     }
                 }
@@ -333,24 +333,24 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                     }
                     // Enum values without a case leave both texts empty, but a toast with only the
                     // button is still shown.
-                    string text0 = "";
-                    string text1 = "";
+                    string title = "";
+                    string content = "";
                     switch (type)
                     {
                         case RunPinAppTipsTypeWrapper.kDeviceNotFound:
-                            text0 = ResourcesHelper.Resources("DeviceNotFoundTitle/Text");
-                            text1 = ResourcesHelper.Resources("DeviceNotFound/Text");
+                            title = ResourcesHelper.Resources("DeviceNotFoundTitle/Text");
+                            content = ResourcesHelper.Resources("DeviceNotFound/Text");
                             break;
                         // Conflict and "already exists" have a body but no title.
                         case RunPinAppTipsTypeWrapper.kOtherBusinessBusy:
-                            text1 = ResourcesHelper.Resources("SmartShareDesktopConflict/Text");
+                            content = ResourcesHelper.Resources("SmartShareDesktopConflict/Text");
                             break;
                         case RunPinAppTipsTypeWrapper.kNotSameAccount:
-                            text0 = ResourcesHelper.Resources("NotSameAccountDeviceTitle/Text");
-                            text1 = ResourcesHelper.Resources("NotSameAccountDevice/Text");
+                            title = ResourcesHelper.Resources("NotSameAccountDeviceTitle/Text");
+                            content = ResourcesHelper.Resources("NotSameAccountDevice/Text");
                             break;
                         case RunPinAppTipsTypeWrapper.kShortcutAlreadyExist:
-                            text1 = ResourcesHelper.Resources("ShortcutAlreadyExist/Text");
+                            content = ResourcesHelper.Resources("ShortcutAlreadyExist/Text");
                             break;
                     }
                     var buttonText = ResourcesHelper.Resources("SmartShareDesktopBotton/Text");
@@ -358,7 +358,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                     // therefore always sees a fresh instance, and it will not suppress a second
                     // toast while an earlier tip toast is still open.
                     _map["runPinAppTips"] = IocHelper.Services.GetService<INotifyToastUIService>().GenerateToastModel(NotifyToastType.CommonNotifyType);
-                    _map["runPinAppTips"].SetToastMain(text0, text1);
+                    _map["runPinAppTips"].SetToastMain(title, content);
                     _map["runPinAppTips"].SetToastButton(null, buttonText);
                     if (!IocHelper.Services.GetService<INotifyToastUIService>().IsToastVisible(_map["runPinAppTips"]))
                     {
