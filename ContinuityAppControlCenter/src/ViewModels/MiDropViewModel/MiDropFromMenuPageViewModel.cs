@@ -175,9 +175,9 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
         }
 
         // 增加显示近距离发现的设备(有序排序)
-        public void Append(DropDeviceModels date)
+        public void Append(DropDeviceModels device)
         {
-            InsertDevice(date);
+            InsertDevice(device);
         }
 
         // 删除某个设备的信息
