@@ -141,7 +141,7 @@ namespace ContinuityAppControlCenter.Views.MiDropPage
             }
             _sendTaskListVM.DropTaskItems = item.DropTasks;
             List<string> resPathList = new();
-            var desPath=string.Empty;
+            var parentPath=string.Empty;
             IReadOnlyList<IStorageItem> items;
             try
             {
@@ -169,14 +169,14 @@ namespace ContinuityAppControlCenter.Views.MiDropPage
                     // Items whose path contains the recycle-bin folder name are skipped.
                     if (!storageItem.Path.Contains("Recycle.Bin"))
                     {
-                        // desPath ends up as the parent of the last kept item. If every item is
-                        // skipped, an empty list and an empty desPath are passed on.
-                        desPath = _suffixHelper.GetParentDirectory(storageItem.Path);
+                        // parentPath ends up as the parent of the last kept item. If every item is
+                        // skipped, an empty list and an empty parentPath are passed on.
+                        parentPath = _suffixHelper.GetParentDirectory(storageItem.Path);
                         resPathList.Add(storageItem.Path);
                     }
                 }
             }
-            MiDropBusinessCLRWrapper.GetInstance().HandleCreateSendTask(item.ID, resPathList, desPath, TaskFromTypeWrapper.kDeviceDrag);
+            MiDropBusinessCLRWrapper.GetInstance().HandleCreateSendTask(item.ID, resPathList, parentPath, TaskFromTypeWrapper.kDeviceDrag);
         }
         #endregion
         private void AutoScroll_DragOver(object sender, DragEventArgs e)
