@@ -65,8 +65,7 @@ namespace ContinuityAppControlCenter.Views.MiDropPage
             }
             else
             {
-                var tempVm = _miDropUIService.ReSetDeviceStatus(_miDropUIService.dropContorlCenterPageVM);
-                _dropPageVm = tempVm;
+                _dropPageVm = _miDropUIService.ReSetDeviceStatus(_miDropUIService.dropContorlCenterPageVM);
             }
             // DataContext is only the device collection. The XAML x:Bind paths go through
             // DropPageVM instead.
