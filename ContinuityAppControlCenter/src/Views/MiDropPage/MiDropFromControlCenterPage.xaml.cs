@@ -190,7 +190,7 @@ namespace ContinuityAppControlCenter.Views.MiDropPage
 
             if (y < 72)
             {
-                double adjustmentOffset = (double)(MiDropFromControlCenterPageVerticalScroll.VerticalOffset - 72);
+                double adjustmentOffset = MiDropFromControlCenterPageVerticalScroll.VerticalOffset - 72;
 
                 MiDropFromControlCenterPageVerticalScroll.ChangeView(null, adjustmentOffset, null);
             }
