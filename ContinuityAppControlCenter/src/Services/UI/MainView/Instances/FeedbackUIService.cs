@@ -122,7 +122,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                 try
                 {
                     LogHelper.Debug(GetType().Name, $"-->{MethodBase.GetCurrentMethod().Name}, upload_url: {upload_url}, download_url: {download_url}, result: {result}");
-                    var snapResult = new JsonObject()
+                    var imageUrlResult = new JsonObject()
                     {
                         ["uploadUrl"] = upload_url,
                         ["downloadUrl"] = download_url,
@@ -131,7 +131,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                     var message = new CommonBusinessMessage()
                     {
                         CurBusinessType = CommonBusinessMessage.BusinessType.postFeedbackUploadToFdsResultToWeb,
-                        Param = snapResult.ToJsonString(),
+                        Param = imageUrlResult.ToJsonString(),
                     };
 
                     WeakReferenceMessenger.Default.Send(message, CommonBusinessMessage.MessageToke);
