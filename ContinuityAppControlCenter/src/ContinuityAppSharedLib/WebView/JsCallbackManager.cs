@@ -45,18 +45,18 @@ namespace ContinuityAppSharedLib.WebView
         public bool GetId(string name, out long[] ids)
         {
             ids = null;
-            if (_jsNameIds.TryGetValue(name, out var lists))
+            if (_jsNameIds.TryGetValue(name, out var contexts))
             {   
-                if (lists != null)
+                if (contexts != null)
                 {
                     bool persistent = false; 
-                    ids = new long[lists.Count];
-                    for (int i = 0; i < lists.Count; i++)
+                    ids = new long[contexts.Count];
+                    for (int i = 0; i < contexts.Count; i++)
                     {
-                        ids[i] = lists[i].Id;
+                        ids[i] = contexts[i].Id;
                         // Only the last entry's flag survives the loop, so that one entry decides
                         // whether the whole name is kept or dropped.
-                        persistent = lists[i].Persistent;
+                        persistent = contexts[i].Persistent;
                     }
                     if (!persistent)
                     {
