@@ -62,7 +62,7 @@ internal class DeviceUIService : IDeviceUIService, ConnectionUIWrapper
                     // Flags become 1/0 numbers, while cta_switch, smart_share_desktop and
                     // support_app_list stay booleans; support_app_list is the inverse of
                     // is_lower_os3.
-                    JsonObject main = new JsonObject
+                    JsonObject deviceEntry = new JsonObject
                     {
                         ["device_name"] = device.name,
                         ["device_id"] = device.idhash,
@@ -74,7 +74,7 @@ internal class DeviceUIService : IDeviceUIService, ConnectionUIWrapper
 
                         ["support_app_list"] = !device.is_lower_os3
                     };
-                    list.Add(main);
+                    list.Add(deviceEntry);
                 }
 
                 JsonObject json_obj = new JsonObject
