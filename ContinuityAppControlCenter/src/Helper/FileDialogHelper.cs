@@ -55,29 +55,29 @@ namespace ContinuityAppControlCenter.Helper
                 Guid iid = typeof(IFileOpenDialog).GUID;
                 hr = CoCreateInstance(&clsid, null, CLSCTX.CLSCTX_INPROC_SERVER, &iid, out object unk);
                 hr.ThrowOnFailure();
-                var fod = (IFileOpenDialog)unk;
+                var fileOpenDialog = (IFileOpenDialog)unk;
 
                 // Multi-select is what lets the loop below return more than one path; the
                 // must-exist flags keep typed names limited to existing items.
-                fod.SetOptions(FILEOPENDIALOGOPTIONS.FOS_ALLOWMULTISELECT | FILEOPENDIALOGOPTIONS.FOS_PATHMUSTEXIST | FILEOPENDIALOGOPTIONS.FOS_FILEMUSTEXIST);
+                fileOpenDialog.SetOptions(FILEOPENDIALOGOPTIONS.FOS_ALLOWMULTISELECT | FILEOPENDIALOGOPTIONS.FOS_PATHMUSTEXIST | FILEOPENDIALOGOPTIONS.FOS_FILEMUSTEXIST);
                 fixed(char* pchPath = defaultPath)
                 {
                     iid = typeof(IShellItem).GUID;
                     // The returned HRESULT is not checked, so a path the shell cannot parse shows
                     // up as a failure in SetFolder and ends in the catch.
-                    SHCreateItemFromParsingName(pchPath, null, &iid, out var view);
-                    fod.SetFolder((IShellItem)view);
+                    SHCreateItemFromParsingName(pchPath, null, &iid, out var folderItem);
+                    fileOpenDialog.SetFolder((IShellItem)folderItem);
                 }
 
                 fixed (char* pchTitle = title)
                 {
-                   fod.SetTitle(pchTitle);
+                   fileOpenDialog.SetTitle(pchTitle);
                 }
 
                 // Show's result is not stored in hr, so this cancel check sees the
                 // CoCreateInstance result; a cancel raised by Show as an exception lands in the
                 // catch and still returns null.
-                fod.Show(new Windows.Win32.Foundation.HWND(_startWindowHWnd));
+                fileOpenDialog.Show(new Windows.Win32.Foundation.HWND(_startWindowHWnd));
 
                 if (hr == HRESULT_FROM_WIN32(WIN32_ERROR.ERROR_CANCELLED))
                 {
@@ -86,7 +86,7 @@ namespace ContinuityAppControlCenter.Helper
                 }
                 hr.ThrowOnFailure();
 
-                fod.GetResults(out IShellItemArray iResults);
+                fileOpenDialog.GetResults(out IShellItemArray iResults);
                 iResults.GetCount(out uint count);
 
                 List<string> files = new List<string>();
