@@ -1,3 +1,4 @@
+using ContinuityAppControlCenter.Helper;
 using Microsoft.UI;
 using Microsoft.UI.Windowing;
 using NativeApiWrapper;
@@ -104,8 +105,8 @@ public sealed partial class NotifyToastWindow
         var height = (int)(pageHeight * scalingFactorDPI);
         // The 20-pixel margin is in physical pixels and is not DPI-scaled. A 1920-wide work area
         // with a 540-wide window gives an offset of 1360.
-        var distancePaddingX = display.WorkArea.Width - width - 20; // 距离工作区右侧边缘的间距
-        var distancePaddingY = display.WorkArea.Height - height - 20; // 距离工作区底部边缘的间距
+        var distancePaddingX = display.WorkArea.Width - width - GlobalConsts.MARGIN_RIGHT; // 距离工作区右侧边缘的间距
+        var distancePaddingY = display.WorkArea.Height - height - GlobalConsts.MARGIN_BOTTOM; // 距离工作区底部边缘的间距
         var targetX = display.WorkArea.X + distancePaddingX;
         var targetY = display.WorkArea.Y + distancePaddingY;
         var flags = SWP_NOACTIVATE | SWP_SHOWWINDOW;
