@@ -63,7 +63,6 @@ public sealed partial class NotifyToastWindow
 
         _appWindowChangedAvailable = false;
 
-        var display = DisplayArea.Primary;
         var flags = SWP_NOMOVE;
         SetWindowPos(_curHwnd, InsertAfter, 0, 0, DisplayArea.Primary.WorkArea.Width, DisplayArea.Primary.WorkArea.Height, flags);
     }
