@@ -63,8 +63,7 @@ public sealed partial class NotifyToastWindow
 
         _appWindowChangedAvailable = false;
 
-        var flags = SWP_NOMOVE;
-        SetWindowPos(_curHwnd, InsertAfter, 0, 0, DisplayArea.Primary.WorkArea.Width, DisplayArea.Primary.WorkArea.Height, flags);
+        SetWindowPos(_curHwnd, InsertAfter, 0, 0, DisplayArea.Primary.WorkArea.Width, DisplayArea.Primary.WorkArea.Height, SWP_NOMOVE);
     }
 
     public void ResetWindowPosition(int pageWidth, int pageHeight)
@@ -108,14 +107,12 @@ public sealed partial class NotifyToastWindow
         var distancePaddingY = display.WorkArea.Height - height - GlobalConsts.MARGIN_BOTTOM; // 距离工作区底部边缘的间距
         var targetX = display.WorkArea.X + distancePaddingX;
         var targetY = display.WorkArea.Y + distancePaddingY;
-        var flags = SWP_NOACTIVATE | SWP_SHOWWINDOW;
-        SetWindowPos(_curHwnd, InsertAfter, targetX, targetY, width, height, flags);
+        SetWindowPos(_curHwnd, InsertAfter, targetX, targetY, width, height, SWP_NOACTIVATE | SWP_SHOWWINDOW);
     }
 
     public void MoveAndResizeWindow(int x, int y, int width, int height)
     {
-        var flags = SWP_NOACTIVATE | SWP_SHOWWINDOW;
-        SetWindowPos(_curHwnd, InsertAfter, x, y, width, height, flags);
+        SetWindowPos(_curHwnd, InsertAfter, x, y, width, height, SWP_NOACTIVATE | SWP_SHOWWINDOW);
     }
 
     /// <summary>
