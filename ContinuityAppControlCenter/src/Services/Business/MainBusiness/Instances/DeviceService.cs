@@ -73,17 +73,14 @@ namespace ContinuityAppControlCenter.Services.Business.MainBusiness.Instances
         /// </summary>
         public IList<T> GetSubClass<T>() where T : IDeviceModel
         {
-            var filteredObservableCollection = this._deviceModels.Values.OfType<T>().ToList();
-
-            return filteredObservableCollection;
+            return this._deviceModels.Values.OfType<T>().ToList();
         }
 
         public IEnumerable<DeviceModel> GetAllDevices()
         {
             // Copies the values into a new collection so callers can enumerate while devices are
             // added or removed on other threads.
-            var copiedObservableCollection = new ObservableCollection<DeviceModel>(this._deviceModels.Values);
-            return copiedObservableCollection;
+            return new ObservableCollection<DeviceModel>(this._deviceModels.Values);
         }
 
         public void SetDeviceConnectState(string idhash, DeviceConnectState connectState)
