@@ -33,7 +33,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
         {
             get
             {
-                int windowWidth = (int)220;
+                int windowWidth = 220;
                 int windowHeight = 275;
                 // Created at the origin with a 220 by 275 size, which ModifyWindowSize then
                 // reapplies.
@@ -100,7 +100,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
             LogHelper.Debug("MainControlService", "PreShowSubWindow", "PreShowSubWindow");
             // Sizes against the primary display's work area, which excludes the taskbar, whatever
             // monitor the window is on.
-            Win32Helper.SetWindowPos(_mainWindow, true, 0, 0, (int)DisplayArea.Primary.WorkArea.Width , (int)DisplayArea.Primary.WorkArea.Height);
+            Win32Helper.SetWindowPos(_mainWindow, true, 0, 0, DisplayArea.Primary.WorkArea.Width , DisplayArea.Primary.WorkArea.Height);
         }
 
         private void LogDebug(string message)
