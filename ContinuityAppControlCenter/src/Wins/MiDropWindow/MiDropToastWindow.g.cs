@@ -253,7 +253,7 @@ namespace ContinuityAppControlCenter.Wins.MiDropWindow
                 _appWindow.Resize(size);
 
                 this.Activate();
-                NativeApiWrapper.WindowHelper.ForceActivateWindow(((IntPtr)(WinRT.Interop.WindowNative.GetWindowHandle(this))));
+                NativeApiWrapper.WindowHelper.ForceActivateWindow(WinRT.Interop.WindowNative.GetWindowHandle(this));
             }
         }
 
