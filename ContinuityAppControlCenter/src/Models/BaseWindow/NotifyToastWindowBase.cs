@@ -152,7 +152,7 @@ namespace ContinuityAppControlCenter.Models.BaseWindow
         public void SetContent(Page page)
         {
             Content = page;
-            (page as FrameworkElement).Loaded += PageLoaded;
+            page.Loaded += PageLoaded;
         }
 
         private async void PageLoaded(object sender, RoutedEventArgs args)
