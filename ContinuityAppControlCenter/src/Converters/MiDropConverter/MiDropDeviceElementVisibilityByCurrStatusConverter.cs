@@ -38,7 +38,7 @@ namespace ContinuityAppControlCenter.Converters.MiDropConverter
                         default:
                             // Any other parameter must match the enum member name exactly, e.g.
                             // "Rejected" shows only when the status is Rejected.
-                            return ((DropDeviceStatus)value).ToString() == statusName ? Visibility.Visible : Visibility.Collapsed;
+                            return deviceStatus.ToString() == statusName ? Visibility.Visible : Visibility.Collapsed;
                     }
                 }
             }
