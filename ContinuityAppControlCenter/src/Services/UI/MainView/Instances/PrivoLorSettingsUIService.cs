@@ -130,11 +130,10 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                 {
                     // Opening a browser has no payload. The page relies solely on Code to learn
                     // the outcome.
-                    string result = "";
                     var message = new CommonBusinessMessage()
                     {
                         CurBusinessType = CommonBusinessMessage.BusinessType.PostOPenBrowserToWeb,
-                        Param = result,
+                        Param = "",
                         Code = result_code
                     };
                     WeakReferenceMessenger.Default.Send(message, CommonBusinessMessage.MessageToke);
@@ -155,11 +154,10 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                 {
                     // As with the browser launch, only Code carries the outcome. Param stays
                     // empty.
-                    string result = "";
                     var message = new CommonBusinessMessage()
                     {
                         CurBusinessType = CommonBusinessMessage.BusinessType.PostOPenPrivoLorAppToWeb,
-                        Param = result,
+                        Param = "",
                         Code = result_code
                     };
                     WeakReferenceMessenger.Default.Send(message, CommonBusinessMessage.MessageToke);
