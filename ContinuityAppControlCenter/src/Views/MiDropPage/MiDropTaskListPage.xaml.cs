@@ -249,9 +249,8 @@ namespace ContinuityAppControlCenter.Views.MiDropPage
                     }
                     if (paths.Count > 0)
                     {
-                        string oneFile = paths.FirstOrDefault();
                         // The parent directory comes from the first picked file only.
-                        string parentDirec = _suffixHelper.GetParentDirectory(oneFile);
+                        string parentDirec = _suffixHelper.GetParentDirectory(paths.FirstOrDefault());
                         if (_miDropUIService != null)
                         {
                             foreach (var device in _miDropUIService.dropContorlCenterPageVM.DropDevices)
