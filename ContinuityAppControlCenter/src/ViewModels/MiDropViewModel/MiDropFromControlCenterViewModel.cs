@@ -21,9 +21,6 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
         private MiDropFromControlCenterPageStatus _dropPageStatus;
         private bool _isReceiving;                       // 新的状态 标记
         private DropDeviceModels _curDevice;
-        private int _transporttablePcQuantity;
-        private int _transporttablePhoneQuantity;
-        private int _transporttablePadQuantity;
         private string _source;
         public string Source
         {
@@ -39,53 +36,20 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
         // 支持传输的Pc 设备数量
         public int TransporttablePcQuantity
         {
-            get
-            {
-                // The count is recomputed from the list on every read; an empty list gives 0.
-                _transporttablePcQuantity = 0;
-                foreach (var item in _dropDevices)
-                {
-                    if (item.Type == DropDeviceType.kPC)
-                    {
-                        _transporttablePcQuantity += 1;
-                    }
-                }
-                return _transporttablePcQuantity;
-            }
+            // Counted from the list on every read; an empty list gives 0.
+            get => _dropDevices.Count(item => item.Type == DropDeviceType.kPC);
         }
 
         // 支持传输的Phone 设备数量
         public int TransporttablePhoneQuantity
         {
-            get
-            {
-                _transporttablePhoneQuantity = 0;
-                foreach (var item in _dropDevices)
-                {
-                    if (item.Type == DropDeviceType.kPhone)
-                    {
-                        _transporttablePhoneQuantity += 1;
-                    }
-                }
-                return _transporttablePhoneQuantity;
-            }
+            get => _dropDevices.Count(item => item.Type == DropDeviceType.kPhone);
         }
 
         // 支持传输的搜寻到的Pad 设备数量
         public int TransporttablePadQuantity
         {
-            get
-            {
-                _transporttablePadQuantity = 0;
-                foreach (var item in _dropDevices)
-                {
-                    if (item.Type == DropDeviceType.kPad)
-                    {
-                        _transporttablePadQuantity += 1;
-                    }
-                }
-                return _transporttablePadQuantity;
-            }
+            get => _dropDevices.Count(item => item.Type == DropDeviceType.kPad);
         }
 
         public ObservableCollection<DropDeviceModels> DropDevices
