@@ -134,7 +134,7 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
             UIDispathHelper.TryEnqueue(() =>
             {
                 // A failure reported with task_id 0 is not tied to one task. Every known task is
-                // switched to a failed toast, and the maps are cleared afterwards.
+                // switched to a failed toast, and each is removed from the maps once it has shown.
                 if (task_id == 0 && state == MirrorTaskStateWrapper.kFailed)
                 {
                     LogHelper.Debug(GetType().Name, $"-->{MethodBase.GetCurrentMethod().Name}, Global failed device_id : {device_id}, reason:{fail}");
@@ -174,19 +174,8 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                     UpdateToastForFailedTask(taskId, taskInfo, fail);
                 }
             }
-            
-          // The failed toasts stay visible for 5 seconds. After that, the toasts of the tasks that
-          // failed here are closed and those tasks are removed from both maps.
-          Task.Delay(5000).ContinueWith(_ => 
-          {
-              UIDispathHelper.TryEnqueue(() => 
-              {
-                  foreach (var failedId in allTaskIds)
-                  {
-                      CleanupTask(failedId);
-                  }
-              });
-          });
+            // Each failed toast stays visible for 5 seconds; UpdateToastForFailedTask then closes it
+            // and removes its task from both maps, so a task that starts meanwhile is kept.
       }
 
         private void UpdateToastForCompletedTask(ulong taskId, TaskInfo taskInfo)
@@ -261,18 +250,6 @@ namespace ContinuityAppControlCenter.Services.UI.MainView.Instances
                 _taskToastMap.Remove(taskId);
             }
             _taskInfoMap.Remove(taskId);
-        }
-
-        private void CleanupAllTasks()
-        {
-            // Every toast is closed before the maps are cleared, so no toast is left open without
-            // an entry that could later close it.
-            foreach (var toast in _taskToastMap.Values)
-            {
-                _uiService.CloseToast(toast);
-            }
-            _taskToastMap.Clear();
-            _taskInfoMap.Clear();
         }
 
         public void ClosePopUpTaskTipWindow()
