@@ -96,6 +96,9 @@ public class PrivoLorTests
             JsonNode answer = JsonNode.Parse(await gallery.DecryptRecordKeyAsync(7, parameters["params"]))!;
             Assert.Equal("key-1", (string)answer["data"]!["record_key"]!);
         }
+        // The native side repeats the answer before the request has taken it: the request still gets it.
+        new AnswerRepeated((PhotoGalleryUIWrapper)gallery);
+        Assert.Equal("key-1", (string)JsonNode.Parse(await gallery.DecryptRecordKeyAsync(8, "ab+cd=="))!["data"]!["record_key"]!);
     }
 
     [Fact]

@@ -109,3 +109,24 @@ public sealed class AnswerHeldBack : PhotoGalleryUIWrapper
 
     public void OnDecryptRecordKeyReady(long request_id, string json) { }
 }
+
+/// <summary>
+/// A gallery listener registered after the proxy: it hands the proxy each record-key answer once more, as a native
+/// side that repeats a callback before the request has taken its answer.
+/// </summary>
+public sealed class AnswerRepeated : PhotoGalleryUIWrapper
+{
+    private readonly PhotoGalleryUIWrapper proxy;
+
+    public AnswerRepeated(PhotoGalleryUIWrapper proxy)
+    {
+        this.proxy = proxy;
+        PhotoGalleryProxyWrapper.GetInstance().AddPhotoGalleryUI(this);
+    }
+
+    public void OnThumbnailDataReady(string file_id, bool large, string buffer) { }
+
+    public void OnDataListReady(DataListTypeWrapper type, string json) { }
+
+    public void OnDecryptRecordKeyReady(long request_id, string json) => proxy.OnDecryptRecordKeyReady(request_id, json);
+}

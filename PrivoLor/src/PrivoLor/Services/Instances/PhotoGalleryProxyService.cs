@@ -125,7 +125,7 @@ namespace PrivoLor.Services.Instances
         { 
             if(recordKeyListTcs_.TryGetValue(request_id, out var record_key_list_tcs))
             {
-                record_key_list_tcs.SetResult(json);
+                record_key_list_tcs.TrySetResult(json);
             }
         }
         public async Task<string> GetAllFileListAsync()
