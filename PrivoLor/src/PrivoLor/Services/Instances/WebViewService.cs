@@ -317,11 +317,15 @@ namespace PrivoLor.Services.Instances
         private void OnNewWindowRequested(CoreWebView2 sender, CoreWebView2NewWindowRequestedEventArgs args)
         {
             // 在系统默认浏览器中打开链接
-            Process.Start(new ProcessStartInfo
+            if (Uri.TryCreate(args.Uri, UriKind.Absolute, out Uri target)
+                && (target.Scheme == Uri.UriSchemeHttp || target.Scheme == Uri.UriSchemeHttps))
             {
-                FileName = args.Uri,
-                UseShellExecute = true,
-            });
+                Process.Start(new ProcessStartInfo
+                {
+                    FileName = target.AbsoluteUri,
+                    UseShellExecute = true,
+                });
+            }
             args.Handled = true;
         }
 
