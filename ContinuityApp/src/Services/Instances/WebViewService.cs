@@ -396,6 +396,7 @@ namespace ContinuityApp.Services.Instances
 
         private async void OnWebResourceRequested(CoreWebView2 sender, CoreWebView2WebResourceRequestedEventArgs args)
         {
+            Deferral deferral = null;
             try
             {
                 string url = args.Request.Uri;
@@ -428,7 +429,7 @@ namespace ContinuityApp.Services.Instances
                     // The deferral keeps WebView2 waiting for args.Response across the awaits
                     // below. It is taken after the path check, so a rejected request never holds
                     // one.
-                    Deferral deferral = args.GetDeferral(); // 获得一个defer对象，防止异步提前返回空响应
+                    deferral = args.GetDeferral(); // 获得一个defer对象，防止异步提前返回空响应
                     var storagefile = await StorageFile.GetFileFromPathAsync(iconPath);
                     IRandomAccessStreamWithContentType stream = await storagefile.OpenReadAsync();
 
@@ -449,6 +450,7 @@ namespace ContinuityApp.Services.Instances
             catch (Exception e)
             {
                 LogHelper.Error(LogConsts.AppTag, MethodBase.GetCurrentMethod().Name + ", exeption: " + e.Message, "OnWebResourceRequested");
+                deferral?.Complete();
             }
         }
 
