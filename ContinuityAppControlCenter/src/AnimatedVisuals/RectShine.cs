@@ -259,19 +259,13 @@ namespace AnimatedVisuals
             {
                 var result = _c.CreateLinearGradientBrush();
                 var stops = result.ColorStops;
-                // Each stop is added twice; both copies carry the same offset and colour. The
-                // pairs give clear at 0, 40% white at 0.25, 80% at 0.5, 40% at 0.75 and clear at
-                // 1.
+                // The stops give clear at 0, 40% white at 0.25, 80% at 0.5, 40% at 0.75 and clear
+                // at 1. This brush uses the _0 stops and LinearGradientBrush_1 the _1 stops.
                 stops.Add(GradientStop_0_TransparentWhite_0());
-                stops.Add(GradientStop_0_TransparentWhite_1());
                 stops.Add(GradientStop_0p25_SemiTransparentWhite_0());
-                stops.Add(GradientStop_0p25_SemiTransparentWhite_1());
                 stops.Add(GradientStop_0p5_SemiTransparentWhite_0());
-                stops.Add(GradientStop_0p5_SemiTransparentWhite_1());
                 stops.Add(GradientStop_0p75_SemiTransparentWhite_0());
-                stops.Add(GradientStop_0p75_SemiTransparentWhite_1());
                 stops.Add(GradientStop_1_TransparentWhite_0());
-                stops.Add(GradientStop_1_TransparentWhite_1());
                 result.MappingMode = CompositionMappingMode.Absolute;
                 // The points are absolute, in the rectangle's local space, and run across its
                 // width, about -7.6 to 31.2 in x. This sets the gradient across the band, clear at
@@ -287,15 +281,10 @@ namespace AnimatedVisuals
                 // This brush needs its own stops, separate from LinearGradientBrush_0. It uses the
                 // _1 stops while the other uses the _0 stops, so no stop object belongs to both
                 // brushes.
-                stops.Add(GradientStop_0_TransparentWhite_0());
                 stops.Add(GradientStop_0_TransparentWhite_1());
-                stops.Add(GradientStop_0p25_SemiTransparentWhite_0());
                 stops.Add(GradientStop_0p25_SemiTransparentWhite_1());
-                stops.Add(GradientStop_0p5_SemiTransparentWhite_0());
                 stops.Add(GradientStop_0p5_SemiTransparentWhite_1());
-                stops.Add(GradientStop_0p75_SemiTransparentWhite_0());
                 stops.Add(GradientStop_0p75_SemiTransparentWhite_1());
-                stops.Add(GradientStop_1_TransparentWhite_0());
                 stops.Add(GradientStop_1_TransparentWhite_1());
                 result.MappingMode = CompositionMappingMode.Absolute;
                 result.StartPoint = new Vector2(-7.5935011f, 44.8905f);
