@@ -1217,10 +1217,18 @@ namespace ContinuityAppControlCenter.ViewModels.MiDropViewModel
             }
             foreach (var dir in Directory.GetDirectories(directoryPath))
             {
-                var (dirSize, dirCount, desPathList) = GetDirectorySize(dir);
-                size += dirSize;
-                fileCount += dirCount;
-                allPath.AddRange(desPathList);
+                try
+                {
+                    var (dirSize, dirCount, desPathList) = GetDirectorySize(dir);
+                    size += dirSize;
+                    fileCount += dirCount;
+                    allPath.AddRange(desPathList);
+                }
+                catch (UnauthorizedAccessException ex)
+                {
+                    // A subfolder that cannot be read adds nothing to the size, count and paths.
+                    LogHelper.Error("MiDropToastPageViewModel", $"--> skip folder:{dir} catch error:{ex.Message}");
+                }
             }
 
             return (size, fileCount, allPath);
